@@ -1,0 +1,93 @@
+using UnityEngine;
+
+public class Blinkers : MonoBehaviour
+{
+	public Blinkers.BlinkerType myType;
+
+	[HideInInspector]
+	public bool blinkerOn;
+
+	public Blinkers otherBlinker;
+
+	public GameObject myChild;
+
+	public Blinkers()
+	{
+	}
+
+	public void StartBlinker()
+	{
+		GAHelper.LogEvent("Indicators", "Tapped");
+		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
+		UnityEngine.MonoBehaviour.print(component.name);
+		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
+		if (!this.myChild.activeSelf)
+		{
+			this.myChild.SetActive(true);
+			this.otherBlinker.StopBlinker();
+			this.otherBlinker.blinkerOn = false;
+			this.blinkerOn = false;
+			base.Invoke("StopBlinker", 7f);
+			GAHelper.LogEvent("Blinkers", "Tapped");
+			if (this.myType == Blinkers.BlinkerType.Right)
+			{
+				component.StartRightBlinker(true);
+				cars.StartBlinker();
+				return;
+			}
+			if (this.myType == Blinkers.BlinkerType.Left)
+			{
+				component.StartLeftBlinker(true);
+				cars.StartBlinker();
+			}
+		}
+		else
+		{
+			this.myChild.SetActive(false);
+			this.blinkerOn = true;
+			if (this.myType == Blinkers.BlinkerType.Right)
+			{
+				component.StartRightBlinker(false);
+				cars.StopBlinker();
+				return;
+			}
+			if (this.myType == Blinkers.BlinkerType.Left)
+			{
+				component.StartLeftBlinker(false);
+				cars.StopBlinker();
+			}
+		}
+	}
+
+	public void StopBlinker()
+	{
+		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
+		base.transform.GetChild(0).gameObject.SetActive(false);
+		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
+		if (this.myType == Blinkers.BlinkerType.Right)
+		{
+			cars.StopBlinker();
+			component.StartRightBlinker(false);
+			return;
+		}
+		if (this.myType == Blinkers.BlinkerType.Left)
+		{
+			cars.StopBlinker();
+			component.StartLeftBlinker(false);
+		}
+	}
+
+	private void Start()
+	{
+	}
+
+	private void UpdateBlinker()
+	{
+	}
+
+	public enum BlinkerType
+	{
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,141 @@
+/*
+ * Persistent singleton holding unlock art and per-car star thresholds. On start it fills
+ * minMaxStarForCars from saved PlayerPrefs, and its helpers search carStars for the nearest star
+ * counts around a value. The P and M keys call the car lookups for testing.
+ */
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Each record names the PlayerPrefs keys for one car and holds the car number that
+/// GetLatestUnlockedCar returns.
+/// </summary>
+[Serializable]
+public class carUnlockStats
+{
+   public string minPlayerPrefs;
+   public string maxPlayerPrefs;
+   public int carNumber;
+}
+public class CarAndLevelUnlockManager : MonoBehaviour {
+
+    public static CarAndLevelUnlockManager instance;
+    public Sprite notificationSprite;
+    public string subHeader;
+    public Sprite[] allLevelSprites;
+    public Sprite[] allCarSprites;
+    public Vector3[] minMaxStarForCars;
+    public carUnlockStats[] carStats;
+
+    private int[] carStars = new int[32];
+
+	void Awake () {
+        if (instance == null)
+        {
+            DontDestroyOnLoad(gameObject);
+            instance = this;
+        }
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+        }
+	}
+
+	void Start () {
+        for (int i = 0; i < carStats.Length; i++)
+        {
+            // Presence is tested under the carStats key names, but values are read from
+            // unlock_car_ keys: for i = 0, x comes from unlock_car_1 and y from unlock_car_2.
+            // minMaxStarForCars needs at least carStats.Length entries.
+            if(PlayerPrefs.HasKey(carStats[i].minPlayerPrefs))
+            {
+                minMaxStarForCars[i].x = PlayerPrefs.GetInt("unlock_car_" + (i+1).ToString());
+            }
+
+            if(PlayerPrefs.HasKey(carStats[i].maxPlayerPrefs))
+            {
+                minMaxStarForCars[i].y = PlayerPrefs.GetInt("unlock_car_"+(i+2));
+            }
+        }
+	}
+	
+	void Update () {
+        if(Input.GetKeyDown(KeyCode.P))
+        {
+            GetLatestUnlockedCar();
+        }
+        if(Input.GetKeyDown(KeyCode.M))
+        {
+            print(GetLatestUnlockedCar2());
+        }
+	}
+
+    /// <summary>
+    /// /LEVEL CHECK FOR UNLOCK
+    /// </summary>
+    public void CheckIfLevelIsAlreadyUnlocked()
+    {
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// /CAR CHECK FOR UNLOCK
+    /// </summary>
+    public void CheckIfCarIsAlreadyUnlocked()
+    {
+        subHeader = string.Empty;
+    }
+
+    public int GetNextLowerStars(int curStars)
+    {
+        int val = 0;
+
+        // Returns the largest entry not above curStars, or 0 if there is none; with entries 0, 5
+        // and 10 and curStars 7, the result is 5.
+        for (int i = 0; i < carStars.Length; i++)
+        {
+            if(carStars[i] <= curStars)
+            if(val <= carStars[i])
+            {
+                val = carStars[i];
+            }
+        }
+
+        return val;
+    }
+
+    public int GetNextHigherStars(int curStars)
+    {
+        int val = 10000;
+        
+        // Returns the smallest entry above curStars, or 10000 when there is none; with entries 0,
+        // 5 and 10 and curStars 7, the result is 10.
+        for (int i = carStars.Length-1; i >= 0; i--)
+        {
+            if(carStars[i] != curStars)
+            if (carStars[i] > curStars)
+                 if (carStars[i] < val)
+                     {
+                         val = carStars[i];
+                     }
+        }
+
+        return val;
+    }
+
+    public int GetLatestUnlockedCar2()
+    {
+        int val = 0;
+
+        return val;
+    }
+
+
+    public int GetLatestUnlockedCar()
+    {
+        int val=0;
+
+        // This always reads the first record, so carStats must not be empty.
+        return carStats[val].carNumber;
+    }
+}

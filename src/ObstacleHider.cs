@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ObstacleHider : MonoBehaviour
+{
+	public ObstacleHider()
+	{
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class PaletteMananger : MonoBehaviour
+{
+	public GameObject[] allPalettes;
+
+	public static PaletteMananger palette;
+
+	public PaletteMananger()
+	{
+	}
+
+	private void Awake()
+	{
+		PaletteMananger.palette = this;
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

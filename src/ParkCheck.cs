@@ -1,0 +1,89 @@
+using System.Collections;
+using UnityEngine;
+
+public class ParkCheck : MonoBehaviour
+{
+	private MainParker mp;
+
+	private Rigidbody r;
+
+	public static int count;
+
+	public bool checkForAi;
+
+	static ParkCheck()
+	{
+		ParkCheck.count = 0;
+	}
+
+	public ParkCheck()
+	{
+	}
+
+	private IEnumerator _AIWon()
+	{
+		yield return new WaitForSeconds(1.8f);
+		this.mp.AIwin();
+		yield break;
+	}
+
+	private IEnumerator CheckVelo(Rigidbody r)
+	{
+		if (this.mp.checks == 4)
+		{
+			if (r.velocity.magnitude < 0.4f)
+			{
+				this.mp.noVelo = true;
+			}
+			yield return new WaitForSeconds(0.1f);
+			base.StartCoroutine(this.CheckVelo(r));
+		}
+		yield break;
+	}
+
+	private void OnTriggerEnter(Collider c)
+	{
+		if (c.gameObject.tag == "Car")
+		{
+			if (this.r == null)
+			{
+				this.r = c.gameObject.GetComponentInParent<Rigidbody>();
+			}
+			this.mp.checks++;
+			if (this.mp.checks == 4 && !this.mp._checkpoint)
+			{
+				base.StartCoroutine(this.mp.fullParked());
+				base.StopCoroutine("CheckVelo");
+				base.StartCoroutine(this.CheckVelo(this.r));
+				return;
+			}
+			if (this.mp.checks == 1 && this.mp._checkpoint)
+			{
+				base.StartCoroutine(this.mp.fullParked());
+			}
+		}
+		else if (c.gameObject.tag == "Obstacles" && this.checkForAi)
+		{
+			ParkCheck.count = ParkCheck.count + 1;
+			Debug.Log(string.Concat("entered AI:", ParkCheck.count));
+			if (ParkCheck.count == 1)
+			{
+				base.StartCoroutine(this._AIWon());
+			}
+		}
+	}
+
+	private void OnTriggerExit(Collider c)
+	{
+		if (c.gameObject.tag == "Car")
+		{
+			this.mp.checks--;
+		}
+	}
+
+	private void Start()
+	{
+		this.mp = base.gameObject.GetComponentInParent<MainParker>();
+		ParkCheck.count = 0;
+	}
+}

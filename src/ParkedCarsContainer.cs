@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+public class ParkedCarsContainer : MonoBehaviour
+{
+	public GameObject[] allCars;
+
+	public static ParkedCarsContainer instance;
+
+	public ParkedCarsContainer()
+	{
+	}
+
+	private void Awake()
+	{
+		if (ParkedCarsContainer.instance == null)
+		{
+			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			ParkedCarsContainer.instance = this;
+		}
+		else if (ParkedCarsContainer.instance != this)
+		{
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+}

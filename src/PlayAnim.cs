@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayAnim : MonoBehaviour {
+
+	public bool isCheckpoint;
+	public bool isParkticket;
+
+	void Start () 
+	{
+	}
+}

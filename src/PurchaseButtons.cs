@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class PurchaseButtons : MonoBehaviour
+{
+	public PurchaseButtons.allPurchasableCars myType;
+
+	public bool isRateUsButton;
+
+	public PurchaseButtons()
+	{
+	}
+
+	private void OnEnable()
+	{
+		if (this.myType == PurchaseButtons.allPurchasableCars.pinkLambo)
+		{
+			UnityEngine.MonoBehaviour.print(string.Concat("lambo rate status ", GameConstants.dynamic_rateus));
+			if (GameConstants.dynamic_rateus)
+			{
+				UnityEngine.MonoBehaviour.print("there");
+				base.gameObject.SetActive(false);
+			}
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	public enum allPurchasableCars
+	{
+		pinkLambo,
+		porsche,
+		miniTruck,
+		combo,
+		cadillac,
+		merc,
+		camero,
+		nissan_gtr,
+		aston_martin_db5,
+		chev_s10,
+		hummer,
+		shelby_kr_pro,
+		silvia_s13r,
+		bmw_gt3,
+		r8,
+		range_rover,
+		ferrari_458,
+		mc_laren,
+		agera,
+		Dodge_charger
+	}
+}

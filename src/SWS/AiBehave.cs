@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+namespace SWS {
+public class AiBehave : MonoBehaviour {
+	private minimalMove _move;
+	public static bool stopRotation=false;
+
+	public bool fixedRotation;
+
+	// Use this for initialization
+	void Start ()
+	{
+		_move = gameObject.GetComponent<minimalMove> ();
+		
+		stopRotation = false;
+			
+	}
+
+	void Update()
+	{
+		if (fixedRotation) {
+			transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.x, transform.localRotation.y, 0));
+		}
+	}
+
+	void OnTriggerEnter(Collider obj)
+	{
+		if (obj.gameObject.tag == "Car") {
+			StopCoroutine ("startcar");
+			stopRotation = true;
+            _move.ChangeSpeed (0);
+		}
+
+	}
+
+	void  OnTriggerExit (Collider obj) {
+		
+			if (obj.gameObject.tag == "Car") {
+				StartCoroutine ("startcar");
+
+			}
+		
+	}
+
+	IEnumerator startcar()
+	{
+		yield return new WaitForSeconds(1);
+
+		stopRotation = false;
+		_move.ChangeSpeed (5);
+		StopCoroutine ("startcar");
+	}
+
+}
+}

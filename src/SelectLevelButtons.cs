@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using System;
+public class SelectLevelButtons : MonoBehaviour {
+
+	Button thisButton;
+	[HideInInspector]
+	public int myButtonNumber=1;
+	public Sprite star,noStar,lockIcon;
+	public Image star1,star2,star3;
+	public GameObject locksprite,text;
+    Animator _anim;
+    public bool isNight = false;
+	void TaskOnClick()
+	{
+		Application.LoadLevelAdditive("Loading");
+	}
+
+	void Start () {
+		Button btn=transform.GetComponent<Button>();
+		btn.onClick.AddListener(TaskOnClick);
+		myButtonNumber=Convert.ToInt16(this.gameObject.name);
+		_anim = GetComponent<Animator>();
+			if(PlayerPrefs.GetInt("Level"+myButtonNumber)==0 && myButtonNumber!=1)
+			{
+
+				GetComponent<Button>().interactable=false;
+				star2.gameObject.SetActive(false);
+				star1.gameObject.SetActive(false);
+				star3.gameObject.SetActive(false);
+				text.SetActive(false);
+				locksprite.SetActive(true);
+			}
+			else{
+				locksprite.SetActive(false);
+			}
+			
+			
+			if(PlayerPrefs.GetInt("Level"+myButtonNumber)==4)
+			{
+				
+				star1.sprite=star;
+				star2.sprite=star;
+				star3.sprite=star;
+				text.SetActive(true);
+				locksprite.SetActive(false);
+			}
+			else if(PlayerPrefs.GetInt("Level"+myButtonNumber)==3)
+			{
+				
+				star1.sprite=star;
+				star2.sprite=star;
+				text.SetActive(true);
+				locksprite.SetActive(false);
+			}
+			else if(PlayerPrefs.GetInt("Level"+myButtonNumber)==2)
+			{
+				star1.sprite=star;
+				text.SetActive(true);
+				locksprite.SetActive(false);
+			}
+			else if(PlayerPrefs.GetInt("Level"+myButtonNumber)==1)
+			{
+				
+				_anim.Play("pingpong");
+			}
+
+
+	}
+
+    void OnEnable()
+    {
+        _anim = GetComponent<Animator>();
+        if (PlayerPrefs.GetInt("Level" +myButtonNumber) == 1)
+        {
+
+            _anim.Play("pingpong");
+        }
+    }
+}

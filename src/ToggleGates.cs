@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ToggleGates : MonoBehaviour
+{
+
+	public Gateentry[] gates; 
+
+	void OnTriggerEnter(Collider c)
+	{
+		if (c.gameObject.tag == "Car")
+		{
+			foreach (Gateentry ge in gates)
+			{
+				ge.toggleGate();
+			}
+		}
+	}
+
+
+}
