@@ -208,7 +208,7 @@ public class CustomPlayerController : MonoBehaviour
     {
 		Debug.Log("Active scene " + GameManager.gameManager.thisLevelNumber);
 
-		if (RALVENIXGameConstants.gameModePF == RALVENIXGameConstants.PlayerFreedom.LIMITED && (GameManager.gameManager.thisLevelNumber == 1 || GameManager.gameManager.thisLevelNumber == 2))
+		if (RALVENIXGameConstants.gameModePF == GameModePF.TRAINING && (GameManager.gameManager.thisLevelNumber == 1 || GameManager.gameManager.thisLevelNumber == 2))
 			return;
 
 		GameManager.gameManager.currentDamage--;

@@ -317,7 +317,7 @@ public class GameManager : MonoBehaviour
             }
             if (RALVENIXGameConstants.gameModePF == GameModePF.SPECIAL_OPS)
             {
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.NONE)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK)
                 {
                     PlayerPrefs.SetString("CurrentCar", "FireTruck");
 

@@ -553,7 +553,7 @@ public class RALVENIXAdHelper : MonoBehaviour
         if (RALVENIXGameConstants.isRewardForDoubleCoins)
         {
             RALVENIXGameConstants.isRewardForDoubleCoins = false;
-            RALVENIXGameConstants.rewardDoubleCoinEvent();
+            RALVENIXGameConstants.rewardDoubleCoinEvent.Invoke();
         }
         else if (RALVENIXGameConstants.isRewardFromStore)
         {

@@ -55,7 +55,7 @@ public class TrafficDetector : MonoBehaviour {
 				{
 					CustomPlayerController cc = GameManager.gameManager.myCar.GetComponent<CustomPlayerController>();
 					GameManager.gameManager.currentDamage--;					
-					if(GameManager.gameManager.thisLevelNumber==8 && RALVENIXGameConstants.gameModePF==RALVENIXGameConstants.GameMode.NORMAL)
+					if(GameManager.gameManager.thisLevelNumber==8 && RALVENIXGameConstants.gameModePF==GameModePF.NORMAL)
 					{
 						UIManager.ui.ShowCustomNotification("You lose health when you break a signal!");
 					}
