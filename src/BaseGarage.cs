@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Prime31;
-using MarchingBytes;
 using UnityEngine.SceneManagement;
 
 public class BaseGarage : MonoBehaviour
