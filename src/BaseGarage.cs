@@ -160,7 +160,6 @@ public class BaseGarage : MonoBehaviour
 	{
 		coinBalance.text = ScoreManager.GetCoinBalance().ToString();
 		ComboPrice.text = G2WIAPHelper.DynamicPrices[3].ToString();
-		RALVENIXGameConstants.CarUnlockBlip = false;
 		if (RALVENIXGameConstants.takeToCarDirectly != -1)
 		{
 			RALVENIXGameConstants.CarUnlockBlip = false;
@@ -975,7 +974,6 @@ public class BaseGarage : MonoBehaviour
 
 	public void SliderColorApplication(Color SliderVal)
 	{
-		SliderVal = ColorFromSlider;
 		if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
 		{
 			UnityEngine.Object.FindObjectOfType<Cars>().myMaterials[4].color = SliderVal;

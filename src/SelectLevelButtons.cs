@@ -14,7 +14,14 @@ public class SelectLevelButtons : MonoBehaviour {
     public bool isNight = false;
 	void TaskOnClick()
 	{
-		Application.LoadLevelAdditive("Loading");
+		LevelDataManager.instance.LoadNextLevel(myButtonNumber);
+	}
+
+	int LevelState()
+	{
+		string level = "Level_" + (int)RALVENIXGameConstants.gameModePF + "_" + myButtonNumber;
+		int stars = PlayerPrefs.GetInt(RALVENIXGameConstants.KEY_LEVELSTARS + level);
+		return stars > 0 ? stars + 1 : PlayerPrefs.GetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + level);
 	}
 
 	void Start () {
@@ -22,7 +29,7 @@ public class SelectLevelButtons : MonoBehaviour {
 		btn.onClick.AddListener(TaskOnClick);
 		myButtonNumber=Convert.ToInt16(this.gameObject.name);
 		_anim = GetComponent<Animator>();
-			if(PlayerPrefs.GetInt("Level"+myButtonNumber)==0 && myButtonNumber!=1)
+			if(LevelState()==0 && myButtonNumber!=1)
 			{
 
 				GetComponent<Button>().interactable=false;
@@ -37,7 +44,7 @@ public class SelectLevelButtons : MonoBehaviour {
 			}
 			
 			
-			if(PlayerPrefs.GetInt("Level"+myButtonNumber)==4)
+			if(LevelState()==4)
 			{
 				
 				star1.sprite=star;
@@ -46,7 +53,7 @@ public class SelectLevelButtons : MonoBehaviour {
 				text.SetActive(true);
 				locksprite.SetActive(false);
 			}
-			else if(PlayerPrefs.GetInt("Level"+myButtonNumber)==3)
+			else if(LevelState()==3)
 			{
 				
 				star1.sprite=star;
@@ -54,13 +61,13 @@ public class SelectLevelButtons : MonoBehaviour {
 				text.SetActive(true);
 				locksprite.SetActive(false);
 			}
-			else if(PlayerPrefs.GetInt("Level"+myButtonNumber)==2)
+			else if(LevelState()==2)
 			{
 				star1.sprite=star;
 				text.SetActive(true);
 				locksprite.SetActive(false);
 			}
-			else if(PlayerPrefs.GetInt("Level"+myButtonNumber)==1)
+			else if(LevelState()==1)
 			{
 				
 				_anim.Play("pingpong");
@@ -72,7 +79,7 @@ public class SelectLevelButtons : MonoBehaviour {
     void OnEnable()
     {
         _anim = GetComponent<Animator>();
-        if (PlayerPrefs.GetInt("Level" +myButtonNumber) == 1)
+        if (LevelState() == 1)
         {
 
             _anim.Play("pingpong");
