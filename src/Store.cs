@@ -289,7 +289,8 @@ public class Store : MonoBehaviour {
                     P31Prefs.setBool("CarIsUnlock_" + CarProperties._instance.Cars[k]._CarName, true);
                     PlayerPrefs.Save();
 
-                    StartCoroutine(BaseGarage._inst.ReInit());
+                    if (BaseGarage._inst != null)
+                        StartCoroutine(BaseGarage._inst.ReInit());
                 }
 
 
