@@ -11,11 +11,18 @@ using UnityEngine.UI;
 /// </summary>
 public abstract class MenuTest : GameTest
 {
+    // Static game state the menus change, put back for the tests that follow.
+    readonly GameModePF mode = RALVENIXGameConstants.gameModePF;
+    readonly int tilt = RALVENIXGameConstants.tiltSensitivity;
+    readonly bool revive = GameConstants.isReviveOn;
+
     protected MenuTest()
     {
         SceneManager.sceneLoaded += Build;
+        Inactive<AudioManager>("AudioManager", a => a.BGAudio = new AudioClip[0]);
         new GameObject("CarProperties").AddComponent<CarProperties>();
         new GameObject("LevelDataManager").AddComponent<LevelDataManager>();
+        // The garage-drive manager's level list, one record per LevelCars entry, as its scene holds it.
         Inactive<GarageDriveManager>("GarageDriveManager", g => g.levels = GarageDriveManager.LevelCars.Select(c => new GarageDriveManager.LevelData()).ToList());
         Car("FireTruck", "firetruck", RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK);
         Car("Ambulance", "Ambulance", RALVENIXGameConstants.AllVehicleTypes.AMBULANCE);
@@ -27,6 +34,10 @@ public abstract class MenuTest : GameTest
     {
         SceneManager.sceneLoaded -= Build;
         Prime31.IAP.answerPaid = false;
+        AudioListener.volume = 1f;
+        RALVENIXGameConstants.gameModePF = mode;
+        RALVENIXGameConstants.tiltSensitivity = tilt;
+        GameConstants.isReviveOn = revive;
         Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null);
         base.Dispose();
     }
