@@ -17,6 +17,7 @@ public class SelectLevelButtons : MonoBehaviour {
 		LevelDataManager.instance.LoadNextLevel(myButtonNumber);
 	}
 
+	// 0 locked, 1 unlocked, 2 to 4 one to three stars, from the chapter's keys (chapter = gameModePF).
 	int LevelState()
 	{
 		string level = "Level_" + (int)RALVENIXGameConstants.gameModePF + "_" + myButtonNumber;

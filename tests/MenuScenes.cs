@@ -61,6 +61,7 @@ public abstract class MenuTest : GameTest
         return c;
     }
 
+    /// <summary>A car prefab as Resources holds it: controller, body with five paints, steering wheel, three upgrade steps.</summary>
     static void Car(string name, string carName, RALVENIXGameConstants.AllVehicleTypes type)
     {
         var go = new GameObject(name);
