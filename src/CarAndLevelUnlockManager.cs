@@ -44,17 +44,15 @@ public class CarAndLevelUnlockManager : MonoBehaviour {
 	void Start () {
         for (int i = 0; i < carStats.Length; i++)
         {
-            // Presence is tested under the carStats key names, but values are read from
-            // unlock_car_ keys: for i = 0, x comes from unlock_car_1 and y from unlock_car_2.
             // minMaxStarForCars needs at least carStats.Length entries.
             if(PlayerPrefs.HasKey(carStats[i].minPlayerPrefs))
             {
-                minMaxStarForCars[i].x = PlayerPrefs.GetInt("unlock_car_" + (i+1).ToString());
+                minMaxStarForCars[i].x = PlayerPrefs.GetInt(carStats[i].minPlayerPrefs);
             }
 
             if(PlayerPrefs.HasKey(carStats[i].maxPlayerPrefs))
             {
-                minMaxStarForCars[i].y = PlayerPrefs.GetInt("unlock_car_"+(i+2));
+                minMaxStarForCars[i].y = PlayerPrefs.GetInt(carStats[i].maxPlayerPrefs);
             }
         }
 	}

@@ -116,7 +116,7 @@ public static class CodeTimer {
 		lock(timerNames){
 			for(int i = 0; i < timerNames.Length; i++){
 				if(timerNames[i] != null)
-					if(timerNames[i].Contains(n)){
+					if(timerNames[i] == n){
 						return i;
 					}
 			}
@@ -153,25 +153,21 @@ public static class CodeTimer {
 	 * Get the elapsed time by name
 	 */
 	public static float GetElapsedTime(string timerName){
+		if(timerName == null || timerName == string.Empty)
+			timerName = "Timer";
 
 		//Find index in timer name cache
 		int index = FindIndexOfTimer(timerName);
 
 		if(index != -1){
-			string[] a;
+			float t;
 			
 			lock(timerWatches)
 			{	
-				// TimeSpan text has the form hh:mm:ss.fffffff, and the seconds field and its
-				// fraction become milliseconds: "00:00:01.2500000" gives 1000 + 250 = 1250. An
+				// The whole milliseconds elapsed, minutes included: 1 min 1.25 s gives 61250. An
 				// unknown name returns -1.
-				a = timerWatches[index].Elapsed.ToString().Split(':');
+				t = timerWatches[index].ElapsedMilliseconds;
 			}
-			
-			string[] b = a[2].Split('.');
-			
-			float t = float.Parse(b[0]) * 1000;
-			t += float.Parse("0." + b[1]) * 1000;
 			
 			return t;
 		}

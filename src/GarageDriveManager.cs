@@ -199,8 +199,6 @@ public class GarageDriveManager : MonoBehaviour {
 		for (int i =0; i < levels.Count; i++) {
 
 			levels [i].carType = LevelCars [i];
-			// For example, i = 25 gives Missions, number 6. The unlock key uses only that number,
-			// so levels 6, 26 and 46 read the same key.
 			if(i <= 19)
 			{
 				levels [i].levelMode = "Training";
@@ -215,7 +213,7 @@ public class GarageDriveManager : MonoBehaviour {
 			{
 				levels [i].levelMode = "Missions";
 				levels [i].index = i - 19;
-				if (PlayerPrefs.GetInt (RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_1_" + levels [i].index) == 1)
+				if (PlayerPrefs.GetInt (RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_" + levels [i].index) == 1)
 				{
 					levels [i].isLevelUnlocked = true;
 				}
@@ -224,7 +222,7 @@ public class GarageDriveManager : MonoBehaviour {
 			{
 				levels [i].levelMode = "SpecialOps";
 				levels [i].index = i - 39;
-				if (PlayerPrefs.GetInt (RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_1_" + levels [i].index) == 1)
+				if (PlayerPrefs.GetInt (RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_3_" + levels [i].index) == 1)
 				{
 					levels [i].isLevelUnlocked = true;
 				}
@@ -233,8 +231,7 @@ public class GarageDriveManager : MonoBehaviour {
 		}
 		
 
-		// The first level is opened whatever the stored flags say; this throws if the list is
-		// empty.
+		// The first level is opened whatever the stored flags say.
 		levels [0].isLevelUnlocked = true;
 		
 	}
@@ -249,6 +246,11 @@ public class GarageDriveManager : MonoBehaviour {
 			// The whole list is replaced, so the level count now comes from the file.
 			levels = (List<LevelData>)bf.Deserialize (file);
 			file.Close ();
+		} else {
+			// First run: one record per LevelCars entry, filled in by InitialiselevelData.
+			levels = new List<LevelData> ();
+			foreach (string car in LevelCars)
+				levels.Add (new LevelData ());
 		}
 
 	}

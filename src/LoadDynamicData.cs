@@ -64,14 +64,14 @@ public class LoadDynamicData : MonoBehaviour
 		WWW rootwww = new WWW (rooturl);
 		yield return rootwww;
 
-		// On error the string is left as it was and is still parsed below.
+		// On error the root document is not parsed and the group files are still requested.
 		if (null == rootwww.error) {
 			Debug.Log ("Loaded following JSON string" + rootwww.data);     
 			rootjsonstring = rootwww.data;
+			root_values = SimpleJSON.JSON.Parse(rootjsonstring);
 		} else {
 			Debug.Log ("ERROR: " + rootwww.error); 
 		}
-		root_values = SimpleJSON.JSON.Parse(rootjsonstring);
 
 
 

@@ -21,21 +21,12 @@ public static class Logger {
 	
 	private static string[][] logData = new string[20][]; //Array of of time stamps[by index][0] and message[by index][1]
 	private static int logCount = 0;
+	private static readonly object logLock = new object(); //Guards logData and logCount, which Log replaces and moves
 	
 	/**
 	 * Log something
 	 */
 	public static void Log(object msg){
-		
-		//Expand log if it is to small
-		if(logCount >= logData.Length)
-			lock(logData){
-				string[][] myLogData = new string[logData.Length + 20][];
-				
-				logData.CopyTo(myLogData, 0);
-				
-				logData = myLogData;
-			}
 		
 		// One builder is reused for every entry, and it is only filled inside the lock below.
 		if(timeBuilder == null)
@@ -43,7 +34,16 @@ public static class Logger {
 			
 		
 		//Append log
-		lock(logData){
+		lock(logLock){
+			//Expand log if it is to small
+			if(logCount >= logData.Length){
+				string[][] myLogData = new string[logData.Length + 20][];
+				
+				logData.CopyTo(myLogData, 0);
+				
+				logData = myLogData;
+			}
+			
 			//Build time stamp 
 			timeBuilder.Length = 0;
 			// Fields are not zero-padded, so 9:05:03.042 is written as "[9:5:3.42] ".
@@ -73,7 +73,7 @@ public static class Logger {
 	 * Clear Log data
 	 */
 	public static void Clear(){	
-		lock(logData){
+		lock(logLock){
 			logData = new string[20][];
 		}
 		
@@ -84,7 +84,7 @@ public static class Logger {
 	 * Get the log
 	 */
 	public static string[][] GetLog(){
-		lock(logData){
+		lock(logLock){
 			return logData;
 		}
 	}
@@ -93,7 +93,7 @@ public static class Logger {
 	 * Get the log at index
 	 */
 	public static string[] GetLog(int i){
-		lock(logData){
+		lock(logLock){
 			return logData[i];
 		}
 	}
@@ -104,7 +104,7 @@ public static class Logger {
 	 *  j = 1 for the log message
 	 */
 	public static string GetLog(int i, int j){
-		lock(logData){
+		lock(logLock){
 			return logData[i][j];
 		}
 	}
@@ -113,7 +113,7 @@ public static class Logger {
 	 * Get the log Count
 	 */
 	public static int GetLogCount(){
-		lock(logData){
+		lock(logLock){
 			return logCount;
 		}
 	}
@@ -122,7 +122,7 @@ public static class Logger {
 	 * Get the size of the log
 	 */
 	public static int GetLogSize(){
-		lock(logData){
+		lock(logLock){
 			return logData.Length;
 		}
 	}

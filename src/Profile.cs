@@ -158,8 +158,8 @@ public class Profile : MonoBehaviour
 
 	void UpdateTime()
 	{
-		// Passes Time.time, the seconds since the app started.
-		UpdateTimeSpent(Time.time);
+		// Adds the 20 seconds since the last call.
+		UpdateTimeSpent(20);
 	}
 
     public int UpdateTimeSpent(float value)

@@ -116,7 +116,7 @@ public class RALVENIXBackButtonHelper : MonoBehaviour {
 				{
 					GameOver._inst.FeedbackPanel.SetActive(false);
 				}
-				else if(NewCarUnlocked.instance.CarUnlockPopUpActive)
+				else if(NewCarUnlocked.instance != null && NewCarUnlocked.instance.CarUnlockPopUpActive)
 				{
 					NewCarUnlocked.instance.CarUnlockPopUpActive = false;
 					SceneManager.UnloadScene("CarUnlocked");
@@ -125,6 +125,10 @@ public class RALVENIXBackButtonHelper : MonoBehaviour {
 					RALVENIXGameConstants.GarageFromLevelSelect = false;
 					RALVENIXGameConstants.gameState = GameStates.LEVEL_SELECT;
 					SceneManager.LoadScene("LevelSelect_Challenge");
+				}
+				else if(RALVENIXGameConstants.gameModePF == GameModePF.SPECIAL_OPS){
+					RALVENIXGameConstants.gameState = GameStates.LEVEL_SELECT;
+					SceneManager.LoadScene("LevelSelect_SpecialOps");
 				}
 				else
 				{

@@ -18,7 +18,7 @@ public class RateUsButton : MonoBehaviour
 			UnityEngine.MonoBehaviour.print("here");
 			base.gameObject.SetActive(false);
 		}
-		if (PlayerPrefs.GetInt("rated") == 1)
+		if (PlayerPrefs.GetInt("AppRated") == 1)
 		{
 			if (UnityEngine.Object.FindObjectOfType<StarsRequired>() != null)
 			{

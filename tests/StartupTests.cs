@@ -1,24 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using Object = UnityEngine.Object;
 
-public class StartupTests : GameTest
+#pragma warning disable SYSLIB0011
+public class StartupTests : HostTest
 {
+    // Job 1: the first screen's managers, one of each across scene loads, and the level records file.
     [Fact]
-    public void StartupManagersKeepOneInstanceAcrossSceneLoads()
+    public void FirstScreenManagersStayOnceAndKeepTheLevelRecords()
     {
-        var audio = Make<AudioManager>();
-        var profile = Make<Profile>();
-        Step();
-        var laterAudio = Make<AudioManager>();
-        var laterProfile = Make<Profile>();
-        Step();
+        PlayerPrefs.SetInt("islevelunlocked_Level_2_3", 1);
+        PlayerPrefs.SetInt("islevelunlocked_Level_3_2", 1);
+        OnSceneLoaded("ChapterSelect", FirstScreen.CreateManagers);
         SceneManager.LoadScene("ChapterSelect");
         Step();
+        GarageDriveManager records = GarageDriveManager.instance;
+        records.levels[5].isLevelUnlocked = true;
+        SceneManager.LoadScene("ChapterSelect");
+        Step();
+        records.gameObject.SendMessage("OnApplicationPause", true);
 
-        Assert.True(audio != null && profile != null);
-        Assert.True(laterAudio == null && laterProfile == null);
-        Assert.Same(audio, AudioManager.aud);
-        Assert.Same(profile, Profile.profile);
+        Type[] managers = { typeof(AudioManager), typeof(LevelDataManager), typeof(GarageDriveManager), typeof(Profile),
+            typeof(AppraterManager), typeof(CarAndLevelUnlockManager), typeof(RALVENIXBackButtonHelper), typeof(RALVENIXAdHelper),
+            typeof(RALVENIXDynamic), typeof(LoadDynamicData), typeof(CarProperties), typeof(GameConstants) };
+        Assert.All(managers, t => Assert.Single(Object.FindObjectsOfType(t)));
+        Assert.Equal(60, records.levels.Count);
+        Assert.Equal(new[] { "Training", "Missions", "SpecialOps" }, records.levels.Select(l => l.levelMode).Distinct());
+        Assert.Equal(new[] { 0, 5, 22, 41 }, Enumerable.Range(0, 60).Where(i => records.levels[i].isLevelUnlocked));
+        Assert.True(File.Exists(Path.Combine(dataPath, "garageDrive.noo")));
+        Assert.Empty(exceptions);
+
+        Object.Destroy(records.gameObject);
+        var next = Make<GarageDriveManager>();
+        Step();
+        Assert.True(next.levels[5].isLevelUnlocked);
+    }
+
+    [Fact]
+    public void LevelRecordsFileOfAnotherTypeIsRefused()
+    {
+        using (FileStream file = File.Create(Path.Combine(dataPath, "garageDrive.noo")))
+            new BinaryFormatter().Serialize(file, new List<string> { "not a level" });
+
+        var manager = Make<GarageDriveManager>();
+
+        Assert.Contains(exceptions, e => e.Contains("Unexpected type in level data"));
+        Assert.Null(manager.levels);
+    }
+
+    // Job 10: the stats, 20 s of play time per tick, and the edited name saved.
+    [Fact]
+    public void ProfileShowsTheStatsAndSavesAnEditedName()
+    {
+        Profile.WinCount = 3;
+        Profile.LoseCount = 1;
+        Profile.TimeSpent = 3725;
+        PlayerPrefs.SetInt("islevelunlocked_Level_1_1", 1);
+        PlayerPrefs.SetInt("islevelunlocked_Level_3_1", 1);
+        Make<Profile>();
+        StepSeconds(41);
+
+        var screen = Build<ProfileUI>();
+        Step();
+        screen.usernameInput.text = "Sam";
+        screen.EditNameEndEdit();
+
+        Assert.Equal("1h:2m:45s", screen.TimeSpend.text);
+        Assert.Equal("75%", screen.WinPercentage.text);
+        Assert.Equal("2%", screen.GameProgressPercentage.text);
+        Assert.Equal("1/25", screen.ChallangesCompleted.text);
+        Assert.Equal("Player", screen.usernamePlaceholder.text);
+        Assert.Equal("Sam", PlayerPrefs.GetString("UserName"));
+    }
+
+    // Job 11: the chosen instructor, the vehicle intro shown once, the driving side.
+    [Fact]
+    public void InstructorIntroAndControlsAreRemembered()
+    {
+        var instructors = Build<SelectInstructor>(s => s.Chosen_CharacterTick = new[] { "Katie", "Owen", "Beckie", "Lucas" }.Select(n => Child(s.gameObject, n)).ToArray());
+        Step();
+        bool lockedAtFirst = !instructors.ContinueCharacterSelection.interactable;
+        instructors.SelectCharacter(2);
+
+        var intro = Build<CharacterIntro>(i => i.isPoliceIntro = true);
+        Step();
+        var introAgain = Build<CharacterIntro>(i => i.isPoliceIntro = true);
+        Step();
+
+        Level(4);
+        UIManager.ui = Build<UIManager>(asleep: true);
+        var controls = Build<ControlSelect>();
+        Step();
+        controls.SelectRHC();
+        var controlsAgain = Build<ControlSelect>();
+        Step();
+
+        Assert.True(lockedAtFirst && instructors.ContinueCharacterSelection.interactable);
+        Assert.Equal("Beckie", PlayerPrefs.GetString("CurrentlyChosenCharacter"));
+        Assert.Equal(new[] { false, false, true, false }, instructors.Chosen_CharacterTick.Select(t => t.activeSelf));
+        Assert.True(intro != null && introAgain == null);
+        Assert.Equal(2, PlayerPrefs.GetInt("drive"));
+        Assert.Equal(GameManager.allDrives.RIGHT_HAND, GameManager.gameManager.currentDrive);
+        Assert.True(controlsAgain.LHC.interactable && !controlsAgain.RHC.interactable);
+    }
+
+    // Job 30: aspect ratio sorted from the camera; phone below a 6.5 inch diagonal.
+    [Theory]
+    [InlineData(4f / 3f, 1024, 768, DeviceSize.ScreenAspect.ASPECT_4_3, true)]
+    [InlineData(16f / 10f, 2560, 1600, DeviceSize.ScreenAspect.ASPECT_16_10, false)]
+    [InlineData(16f / 9f, 1920, 1080, DeviceSize.ScreenAspect.ASPECT_427_240, false)]
+    public void DeviceSizeSortsTheAspectAndTellsPhoneFromTablet(float aspect, int width, int height, DeviceSize.ScreenAspect sorted, bool phone)
+    {
+        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.GetComponent<Camera>().aspect = aspect;
+        Screen.SetResolution(width, height, true);
+        Make<DeviceSize>();
+        bool isPhone = DeviceSize.isPhone();
+        Screen.SetResolution(1920, 1080, true);
+
+        Assert.Equal(sorted, DeviceSize.m_curAspectRatio);
+        Assert.Equal(phone, isPhone);
+    }
+
+    // Job 31: thresholds read from the keys each car record names.
+    [Fact]
+    public void UnlockThresholdsComeFromTheKeysTested()
+    {
+        PlayerPrefs.SetInt("ambulance_min_stars", 10);
+        PlayerPrefs.SetInt("ambulance_max_stars", 25);
+        var unlocks = Build<CarAndLevelUnlockManager>(m =>
+        {
+            m.carStats = new[] {
+                new carUnlockStats { minPlayerPrefs = "ambulance_min_stars", maxPlayerPrefs = "ambulance_max_stars", carNumber = 1 },
+                new carUnlockStats { minPlayerPrefs = "police_min_stars", maxPlayerPrefs = "police_max_stars", carNumber = 2 } };
+            m.minMaxStarForCars = new Vector3[2];
+        });
+        Step();
+
+        Assert.Equal((10f, 25f), (unlocks.minMaxStarForCars[0].x, unlocks.minMaxStarForCars[0].y));
+        Assert.Equal((0f, 0f), (unlocks.minMaxStarForCars[1].x, unlocks.minMaxStarForCars[1].y));
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the ironSource ads SDK (IronSource, IronSourceEvents, IronSourceAdUnits, IronSourceError,
 // IronSourcePlacement): no ad is fetched or played. It keeps the SDK's state and raises its events at
 // once: after init a rewarded video is available; showing it raises opened, rewarded and closed; a
-// loaded interstitial raises ready, and showing it raises opened and closed.
+// loaded interstitial raises ready, and showing it raises opened and closed. interstitialsShown counts
+// the interstitials shown.
 using System;
 
 public class IronSource
@@ -11,6 +12,7 @@ public class IronSource
     public string userId;
     public bool initialized;
     public bool interstitialLoaded;
+    public int interstitialsShown;
 
     public void setUserId(string userId) { this.userId = userId; }
 
@@ -37,6 +39,7 @@ public class IronSource
     public void showInterstitial()
     {
         interstitialLoaded = false;
+        interstitialsShown++;
         IronSourceEvents.InterstitialShown();
     }
 
