@@ -27,6 +27,7 @@ public abstract class HostTest : GameTest
         Application.logMessageReceived -= onLog;
         foreach (var handler in unhook) SceneManager.sceneLoaded -= handler;
         RALVENIXGameConstants.gameModePF = GameModePF.GAME_MODE_NONE;
+        Pause.inPause = false;
         base.Dispose();
     }
 
@@ -35,8 +36,9 @@ public abstract class HostTest : GameTest
         Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "ReachableViaLocalAreaNetwork");
     }
 
-    /// <summary>Creates T as a scene holds it: every unset UI, GameObject or Sprite reference it declares
-    /// points at a child object; setup runs before it wakes (asleep: it stays inactive).</summary>
+    /// <summary>Creates T as a scene holds it: every unset UI, GameObject (a hidden panel) or Sprite
+    /// reference it declares points at a child object; setup runs before it wakes (asleep: it stays
+    /// inactive).</summary>
     protected static T Build<T>(Action<T> setup = null, bool asleep = false) where T : Component
     {
         var go = new GameObject(typeof(T).Name);
@@ -47,7 +49,7 @@ public abstract class HostTest : GameTest
             {
                 if (f.GetValue(c) != null) continue;
                 if (f.FieldType == typeof(Sprite)) f.SetValue(c, Sprite.Create(new Texture2D(2, 2) { name = f.Name }, new Rect(0, 0, 2, 2), Vector2.zero));
-                else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(go, f.Name));
+                else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(go, f.Name, false));
                 else if (typeof(Component).IsAssignableFrom(f.FieldType) && (f.FieldType.Namespace ?? "").StartsWith("UnityEngine"))
                     f.SetValue(c, Child(go, f.Name).AddComponent(f.FieldType));
             }
@@ -56,10 +58,11 @@ public abstract class HostTest : GameTest
         return c;
     }
 
-    protected static GameObject Child(GameObject parent, string name)
+    protected static GameObject Child(GameObject parent, string name, bool active = true)
     {
         var child = new GameObject(name);
         child.transform.parent = parent.transform;
+        child.SetActive(active);
         return child;
     }
 
