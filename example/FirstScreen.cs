@@ -18,16 +18,18 @@ public static class FirstScreen
     };
 
     // What Unity's player gives the game: BinaryFormatter (GarageDriveManager's file) and the bundled
-    // Resources beside the build (the build copies them to src/Resources: LinkBase does not apply inside
-    // the project folder, so the host copies them once).
+    // Resources beside the build (the build copies them to src/Resources, as LinkBase does not apply
+    // inside the project folder, so the host copies them to Resources).
     static FirstScreen()
     {
         AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
         string built = Path.Combine(AppContext.BaseDirectory, "src", "Resources"), resources = Path.Combine(AppContext.BaseDirectory, "Resources");
-        if (Directory.Exists(built) && !Directory.Exists(resources))
+        if (!Directory.Exists(built)) return;
+        Directory.CreateDirectory(resources);
+        foreach (string file in Directory.GetFiles(built))
         {
-            Directory.CreateDirectory(resources);
-            foreach (string file in Directory.GetFiles(built)) File.Copy(file, Path.Combine(resources, Path.GetFileName(file)));
+            string copy = Path.Combine(resources, Path.GetFileName(file));
+            if (!File.Exists(copy) || File.GetLastWriteTimeUtc(copy) < File.GetLastWriteTimeUtc(file)) File.Copy(file, copy, true);
         }
     }
 
@@ -40,9 +42,9 @@ public static class FirstScreen
         RALVENIXGameConstants.dynamicDataLink = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
     }
 
-    /// <summary>The persistent managers as the first scene holds them (with its camera). Online, let
-    /// RALVENIXDynamic store the server's links first (FetchConfig), or LoadDynamicData asks the hosts
-    /// named in the code.</summary>
+    /// <summary>The persistent managers as the first scene holds them, with a main camera when the scene
+    /// has none (DeviceSize reads it). Online, let RALVENIXDynamic store the server's links first
+    /// (FetchConfig), or LoadDynamicData asks the hosts named in the code.</summary>
     public static void CreateManagers()
     {
         PointAtServer();
