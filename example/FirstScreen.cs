@@ -69,7 +69,7 @@ public static class FirstScreen
 
     public static void StepUntil(Func<bool> done)
     {
-        for (int i = 0; i < 1000 && !done(); i++)
+        for (int i = 0; i < 3000 && !done(); i++)
         {
             EngineHost.Step();
             Thread.Sleep(2);

@@ -28,6 +28,7 @@ public abstract class HostTest : GameTest
         foreach (var handler in unhook) SceneManager.sceneLoaded -= handler;
         RALVENIXGameConstants.gameModePF = GameModePF.GAME_MODE_NONE;
         Pause.inPause = false;
+        LanleRex.DailyRewardsInterface.currentDay = 0;
         base.Dispose();
     }
 

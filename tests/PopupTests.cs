@@ -135,6 +135,7 @@ public class PopupTests : HostTest
     {
         OnSceneLoaded("DailyReward", () => new GameObject("DailyRewards").AddComponent<DailyRewardsInterface>());
         OnSceneLoaded("Store", () => Build<Store>());
+        RALVENIXGameConstants.letsTakeMissions = RALVENIXGameConstants.SettingsOpen = false;
         Make<RALVENIXBackButtonHelper>();
         SceneManager.LoadScene("LevelSelect");
         var noCar = Make<RequiredCar>();
