@@ -17,22 +17,6 @@ public static class FirstScreen
         typeof(GameConstants)
     };
 
-    // What Unity's player gives the game: BinaryFormatter (GarageDriveManager's file) and the bundled
-    // Resources beside the build (the build copies them to src/Resources, as LinkBase does not apply
-    // inside the project folder, so the host copies them to Resources).
-    static FirstScreen()
-    {
-        AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
-        string built = Path.Combine(AppContext.BaseDirectory, "src", "Resources"), resources = Path.Combine(AppContext.BaseDirectory, "Resources");
-        if (!Directory.Exists(built)) return;
-        Directory.CreateDirectory(resources);
-        foreach (string file in Directory.GetFiles(built))
-        {
-            string copy = Path.Combine(resources, Path.GetFileName(file));
-            if (!File.Exists(copy) || File.GetLastWriteTimeUtc(copy) < File.GetLastWriteTimeUtc(file)) File.Copy(file, copy, true);
-        }
-    }
-
     /// <summary>Points RALVENIXGameConstants.dynamicDataLink at the setting GAME_SERVER_URL; when it is
     /// unset, starts the server stand-in and sets it to the stand-in's root document.</summary>
     public static void PointAtServer()
