@@ -30,7 +30,7 @@ public class CustomPlayerController : MonoBehaviour
 			}
 			else
 			{
-				msg1 = texts[Random.Range(0,1)];
+				msg1 = texts[Random.Range(0,texts.Length)];
 				msg2 = "Gosh! Another hit and you’ll have to start over.";
 			}
 		}

@@ -29,7 +29,6 @@ public class GameManager : MonoBehaviour
 
     public GameObject pointercompass;
 
-    private GameObject tempObject;
     [HideInInspector]
     public GameObject currentParkingspot;
     [HideInInspector]
@@ -239,11 +238,6 @@ public class GameManager : MonoBehaviour
         {
             GameConstants.constants.currentScene = GameConstants.Scenes.LEVEL_SELECT;
         }
-
-        if (isRaining)
-        {
-            GameObject.Find("Rain").transform.parent = myCar.transform;
-        }
     }
     void Start()
     {
@@ -359,6 +353,11 @@ public class GameManager : MonoBehaviour
             myCarRigidbody = myCar.GetComponent<Rigidbody>();
             myCar = temp.GetComponent<VehicleControl>();
             curCar = temp.GetComponent<Cars>();
+        }
+
+        if (isRaining)
+        {
+            GameObject.Find("Rain").transform.parent = myCar.transform;
         }
 
         if (myCar != null)
@@ -1572,8 +1571,8 @@ public class GameManager : MonoBehaviour
                 if (Time.timeSinceLevelLoad > reviveStartTimer + 5)
                 {
                     //revive over
+                    timeOver = true;
                     currentGameState = AllGameStates.GAMELOSE;
-                    SceneManager.LoadScene("GameOver");
                 }
                 break;
             case AllGameStates.OTHER:
@@ -1863,7 +1862,7 @@ public class GameManager : MonoBehaviour
         Debug.Log("it came to display");
         if (!manualSelect)
         {
-            tempObject.SendMessage("EnablePointer", obj);
+            myCar.gameObject.SendMessage("EnablePointer", obj);
         }
         else
         {
@@ -1882,6 +1881,7 @@ public class GameManager : MonoBehaviour
     {
         myCar = car.GetComponent<VehicleControl>();
         myCarRigidbody = car.GetComponent<Rigidbody>();
+        curCar = car.GetComponent<Cars>();
     }
 
     string GetDuration()
@@ -1951,6 +1951,7 @@ public class GameManager : MonoBehaviour
         temp.transform.localScale = Vector3.one;
         myCar = temp.GetComponent<VehicleControl>();
         myCarRigidbody = myCar.GetComponent<Rigidbody>();
+        curCar = temp.GetComponent<Cars>();
     }
     private void LogGAReviveCoins(string chapterNumber, bool win)
     {

@@ -589,11 +589,11 @@ public class RALVENIXAdHelper : MonoBehaviour
             RALVENIXGameConstants.gameOverByPedestrian = false;
             if (FindObjectOfType<ControlSFX>() != null)
             {
-                FindObjectOfType<ControlSFX>().GetComponent<AudioSource>().volume = RALVENIXGameConstants.sfx;
+                FindObjectOfType<ControlSFX>().GetComponent<AudioSource>().volume = RALVENIXGameConstants.sfx / 6f;
             }
             if (GameManager.gameManager.GetComponent<AudioSource>() != null)
             {
-                GameManager.gameManager.GetComponent<AudioSource>().volume = RALVENIXGameConstants.music;
+                GameManager.gameManager.GetComponent<AudioSource>().volume = RALVENIXGameConstants.music / 6f;
             }
             Profile.RevivesUsed++;
         }

@@ -135,7 +135,7 @@ public class UIManager : MonoBehaviour
 
     public void UpdateStarSpecOps(int starCount)
     {
-        UpdateStars(starCount + 1);
+        UpdateStars(starCount);
     }
 
     public void UpdateMultiCarText(int current, int total)
