@@ -13,10 +13,11 @@ public class LevelTests : LevelTest
     {
         PlayLevel.rainy = true;
         string exception = null;
-        Application.logMessageReceived += (text, trace, type) => { if (type == LogType.Exception) exception = text; };
-
+        Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) exception = text; };
+        Application.logMessageReceived += log;
         PlayLevel.StartLevel(GameModePF.TRAINING, 3);
         Step();
+        Application.logMessageReceived -= log;
 
         Assert.Null(exception);
         Assert.Equal("Level_1_3", SceneManager.GetSceneAt(SceneManager.sceneCount - 1).name);
