@@ -20,7 +20,7 @@ public class AiColorSwitch : MonoBehaviour {
 
     void  OnEnable()
     {
-        SwitchColor(Random.Range(0, myMaterials.Length - 1));
+        SwitchColor(Random.Range(0, myMaterials.Length));
     }
 
     public void SwitchColor(int num)

@@ -23,7 +23,7 @@ public class TimeTrail : MonoBehaviour {
 	void Update ()
 	{
 		if(Input.GetKeyDown(KeyCode.R))
-			carchanging(carCounter++);
+			carchanging(++carCounter);
 		
 		cam = Camera.main.GetComponent<CarCameras>();
 
