@@ -15,7 +15,7 @@ public class DisplayPointer : MonoBehaviour
 	void Update () 
 	{
 		if(_object!=null && lookat)
-			transform.LookAt(_object.transform.position);
+			pointingArrows.transform.LookAt(_object.transform.position);
 	}
 
 	public void EnablePointer(Transform obj)

@@ -17,7 +17,7 @@ public class WorldNavigationTests : WorldTest
         minimap.SetActive(true);
         Step();
         VehicleControl car = gm.myCar;
-        car.accelInput = 1f;
+        car.accelInput = 1f; // the pedal, as the HUD presses it
         car.CarSteer(0.2f);
         StepSeconds(3f, 0.02f);
 
@@ -109,21 +109,22 @@ public class WorldNavigationTests : WorldTest
     }
 
     [Fact]
-    public void ReversePointerShowsItsArrowsTowardTheSpotForFiveSeconds()
+    public void ReversePointerTurnsItsArrowsNotTheCarTowardTheSpotForFiveSeconds()
     {
-        GameObject holder = Child(new GameObject("Car"), "Pointer", new Vector3(0f, 2f, 0f));
-        holder.SetActive(false);
-        DisplayPointer pointer = holder.AddComponent<DisplayPointer>();
-        pointer.pointingArrows = Child(holder, "Arrows");
-        holder.SetActive(true);
+        cam = MakeCamera();
+        GameObject car = MakeCar("Car", Vector3.zero, false);
+        DisplayPointer pointer = car.AddComponent<DisplayPointer>();
+        pointer.pointingArrows = Child(car, "Arrows", new Vector3(0f, 3f, 0f));
+        car.SetActive(true);
         Transform spot = new GameObject("Spot").transform;
-        spot.position = new Vector3(30f, 2f, 0f);
+        spot.position = new Vector3(30f, 3f, 0f);
         Step();
         Assert.False(pointer.pointingArrows.activeSelf);
-        pointer.EnablePointer(spot);
+        car.SendMessage("EnablePointer", spot);
         Step();
         Assert.True(pointer.pointingArrows.activeSelf);
-        Assert.True(Vector3.Angle(holder.transform.forward, Vector3.right) < 0.1f);
+        Assert.True(Vector3.Angle(pointer.pointingArrows.transform.forward, Vector3.right) < 0.1f);
+        Assert.Equal(Vector3.forward, car.transform.forward);
         StepSeconds(5.1f);
         Assert.False(pointer.pointingArrows.activeSelf);
     }

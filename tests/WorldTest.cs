@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Base of the world tests (AI traffic, navigation and cameras, time trial, free drive): builds what a
@@ -12,6 +14,15 @@ public abstract class WorldTest : GameTest
     protected readonly List<string> exceptions = new List<string>();
     protected CarCameras cam;
     protected Compass compass;
+    protected bool freeMode;
+    UnityAction<Scene, LoadSceneMode> host;
+
+    /// <summary>Creates each scene's objects when it loads, as a host does, until the test ends.</summary>
+    protected void Host(UnityAction<Scene, LoadSceneMode> handler)
+    {
+        host = handler;
+        SceneManager.sceneLoaded += host;
+    }
 
     protected WorldTest() { Application.logMessageReceived += Record; }
 
@@ -23,11 +34,10 @@ public abstract class WorldTest : GameTest
     public override void Dispose()
     {
         Application.logMessageReceived -= Record;
+        if (host != null) SceneManager.sceneLoaded -= host;
         Input.SetKey(KeyCode.R, false);
-        Input.SetKey(KeyCode.H, false);
         Input.SetMouseButton(0, false);
         Input.SetAxis("Mouse X", 0f);
-        Input.touchCount = 0;
         base.Dispose();
     }
 
@@ -92,6 +102,7 @@ public abstract class WorldTest : GameTest
         go.AddComponent<AudioSource>();
         GameManager gm = go.AddComponent<GameManager>();
         gm.multiParkingLevel = multiCar;
+        gm.isFreeMode = freeMode;
         gm.CompanionSelect = new GameManager.characterSlect();
         gm.allParkings = spots.Select((p, i) =>
         {

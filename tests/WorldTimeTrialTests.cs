@@ -18,7 +18,7 @@ public class WorldTimeTrialTests : WorldTest
         Input.SetKey(KeyCode.R, true);
         Step();
         Input.SetKey(KeyCode.R, false);
-        gm.myCar.accelInput = 1f;
+        gm.myCar.accelInput = 1f; // the pedal, as the HUD presses it, and a stale one on the first car
         cars[0].GetComponent<VehicleControl>().accelInput = 1f;
         StepSeconds(1f, 0.02f);
 
