@@ -6,16 +6,6 @@ public class WorldFreeDriveTests : WorldTest
 {
     static bool Loaded(string scene) { return SceneManager.GetSceneByName(scene).isLoaded; }
 
-    static T Make<T>(string name, System.Action<T> setup) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        T part = go.AddComponent<T>();
-        setup(part);
-        go.SetActive(true);
-        return part;
-    }
-
     [Fact]
     public void CityGatesStreamTheCityInAndOutAroundTheFreeDrive()
     {

@@ -9,12 +9,11 @@ public class WorldNavigationTests : WorldTest
         Vector3 spot = new Vector3(-20f, 0f, 60f);
         GameManager gm = MakeLevel(false, spot);
         compass.transform.parent.gameObject.AddComponent<CamFollw>().isCompass = true;
-        var minimap = new GameObject("MiniMap");
-        minimap.SetActive(false);
-        Map map = minimap.AddComponent<Map>();
-        map.playerCam = Child(minimap, "MapCamera", new Vector3(0f, 100f, 0f)).transform;
-        map.playerMark = Child(minimap, "PlayerMark").transform;
-        minimap.SetActive(true);
+        Map map = Make<Map>("MiniMap", m =>
+        {
+            m.playerCam = Child(m.gameObject, "MapCamera", new Vector3(0f, 100f, 0f)).transform;
+            m.playerMark = Child(m.gameObject, "PlayerMark").transform;
+        });
         Step();
         VehicleControl car = gm.myCar;
         car.accelInput = 1f; // the pedal, as the HUD presses it

@@ -8,10 +8,7 @@ public class WorldTimeTrialTests : WorldTest
     {
         GameManager gm = MakeLevel(true, new Vector3(0f, 0f, 50f), new Vector3(20f, 0f, 50f), new Vector3(40f, 0f, 50f));
         GameObject[] cars = { MakeCar("Car0", new Vector3(0f, 0f, 0f)), MakeCar("Car1", new Vector3(20f, 0f, 0f)), MakeCar("Car2", new Vector3(40f, 0f, 0f)) };
-        var trial = new GameObject("TimeTrail");
-        trial.SetActive(false);
-        trial.AddComponent<TimeTrail>().cars = cars;
-        trial.SetActive(true);
+        Make<TimeTrail>("TimeTrail", t => t.cars = cars);
         Step();
         Assert.Same(cars[0].GetComponent<VehicleControl>(), gm.myCar);
 

@@ -167,25 +167,25 @@ public class WorldTrafficTests : WorldTest
     {
         Random.InitState(7);
         Material[] paints = { new Material(), new Material(), new Material() }, decals = { new Material(), new Material(), new Material() };
-        var ai = new GameObject("AiCar");
-        ai.SetActive(false);
-        AiColorSwitch paint = ai.AddComponent<AiColorSwitch>();
-        paint.body = Child(ai, "Body").AddComponent<MeshRenderer>();
-        paint.body.materials = new Material[3];
-        paint.leftDoor = Child(ai, "LeftDoor").AddComponent<MeshRenderer>();
-        paint.myMaterials = paints;
-        paint.myDecalMaterials = decals;
-        paint.myMaterialNumInOrder = 2;
-        paint.myDecalMaterialNum = 1;
+        AiColorSwitch paint = Make<AiColorSwitch>("AiCar", p =>
+        {
+            p.body = Child(p.gameObject, "Body").AddComponent<MeshRenderer>();
+            p.body.materials = new Material[3];
+            p.leftDoor = Child(p.gameObject, "LeftDoor").AddComponent<MeshRenderer>();
+            p.myMaterials = paints;
+            p.myDecalMaterials = decals;
+            p.myMaterialNumInOrder = 2;
+            p.myDecalMaterialNum = 1;
+        });
         var seen = new System.Collections.Generic.HashSet<int>();
         for (int i = 0; i < 20; i++)
         {
-            ai.SetActive(true);
             int n = System.Array.IndexOf(paints, paint.body.materials[2]);
             Assert.Same(decals[n], paint.body.materials[1]);
             Assert.Same(paints[n], paint.leftDoor.materials[0]);
             seen.Add(n);
-            ai.SetActive(false);
+            paint.gameObject.SetActive(false);
+            paint.gameObject.SetActive(true);
         }
         Assert.Equal(3, seen.Count);
 
