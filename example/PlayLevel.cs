@@ -113,6 +113,8 @@ public static class PlayLevel
         cars.upgradeValues = Enumerable.Range(0, 3).Select(i => new CarUpdates { durability = 4, topSpeed = 1f, braking = 40, handling = 25 }).ToArray();
         cars.body = Child<MeshRenderer>(car, "Body");
         cars.steeringWheel = Child(car, "SteeringWheel").transform;
+        cars.interiorPoint = Child(car, "InteriorPoint").transform;
+        cars.interiorPoint2 = Child(car, "InteriorPoint2").transform;
         car.AddComponent<CustomPlayerController>();
         car.AddComponent<DisplayPointer>().pointingArrows = Child(car, "PointingArrows");
         Child<BoxCollider>(cars.body.gameObject, "Collider").tag = "Car";

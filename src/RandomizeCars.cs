@@ -29,7 +29,7 @@ public class RandomizeCars : MonoBehaviour
 		}
 		else if (randomInt == 2)
 		{
-			str = "FireTruck";
+			str = "firetruck";
 			this.ground.localPosition = new Vector3(-0.62f, 0.819f, -5.32f);
 			this.ground.localEulerAngles = new Vector3(9.601f, 12.929f, 356.0132f);
 		}

@@ -9,7 +9,8 @@ using Prime31;
  * readouts, and the controls that match the saved control choice, which it also hands to
  * GameManager as currentDriveLocal. The pedals and steering buttons pass their input to the car.
  * When the level is lost the revive panel offers coins (Revive_Coins, then _2, then _3) or a
- * rewarded video; either puts the level back in play with full health. Escape opens the Pause scene.
+ * rewarded video; either puts the level back in play with full health. Escape opens the Pause scene,
+ * and the camera button goes round the follow, interior and bonnet views.
  */
 public class UIManager : MonoBehaviour
 {
@@ -63,7 +64,7 @@ public class UIManager : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape) && !Pause.inPause
+        if (Input.GetKeyDown(KeyCode.Escape) && Pause.pause == null
             && (GameManager.gameManager.currentGameState == GameManager.AllGameStates.INGAME || GameManager.gameManager.currentGameState == GameManager.AllGameStates.WAITING))
         {
             IsEscapePause = true;
@@ -140,7 +141,7 @@ public class UIManager : MonoBehaviour
 
     public void UpdateMultiCarText(int current, int total)
     {
-        multiCarText.text = current + "/" + total;
+        multiCarText.text = (current + 1) + "/" + total;
     }
 
     public void UpdateCharacter()
@@ -195,6 +196,29 @@ public class UIManager : MonoBehaviour
     public void SteerButton(int direction)
     {
         GameManager.gameManager.buttonSensitivity = direction;
+    }
+
+    /// <summary>
+    /// The camera button: the follow view, then the interior, then the bonnet view, and round again.
+    /// </summary>
+    public void ChangeCamera()
+    {
+        Cars car = GameManager.gameManager.curCar;
+        if (car.currentCamPos == Cars.allCamPos.normal)
+        {
+            car.currentCamPos = Cars.allCamPos.interior;
+            GameConstants.camCounter = 1;
+        }
+        else if (car.currentCamPos == Cars.allCamPos.interior)
+        {
+            car.currentCamPos = Cars.allCamPos.bonet;
+            GameConstants.camCounter = 2;
+        }
+        else
+        {
+            car.currentCamPos = Cars.allCamPos.normal;
+            GameConstants.camCounter = 0;
+        }
     }
 
     public void HideOnScreenUI()

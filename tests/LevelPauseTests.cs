@@ -42,6 +42,11 @@ public class LevelPauseTests : LevelTest
         Assert.NotEqual(before, gm);
         Assert.Equal("Level_1_3", SceneManager.GetSceneAt(SceneManager.sceneCount - 1).name);
         Assert.Equal(GameManager.AllGameStates.WAITING, gm.currentGameState);
+
+        Input.SetKey(KeyCode.Escape, true);
+        Step(2);
+        Input.SetKey(KeyCode.Escape, false);
+        Assert.True(UIManager.IsEscapePause && SceneManager.GetSceneByName("Pause").IsValid());
     }
 
     [Fact]

@@ -31,6 +31,23 @@ public class LevelTests : LevelTest
     }
 
     [Fact]
+    public void CameraButton_GoesRoundTheInteriorBonnetAndFollowViews()
+    {
+        Play(1);
+        Step();
+        Transform seat = gm.curCar.interiorPoint;
+        ui.ChangeCamera();
+        Step();
+        Assert.Same(seat, Camera.main.transform.parent);
+        ui.ChangeCamera();
+        Step();
+        Assert.NotSame(seat, Camera.main.transform.parent);
+        Assert.Equal(2, GameConstants.camCounter);
+        ui.ChangeCamera();
+        Assert.Equal(Cars.allCamPos.normal, gm.curCar.currentCamPos);
+    }
+
+    [Fact]
     public void Drive_TapStartsAndTheWheelButtonsOrTiltSteerTheCar()
     {
         PlayLevel.StartLevel(GameModePF.TRAINING, 1);

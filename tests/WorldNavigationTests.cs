@@ -60,8 +60,8 @@ public class WorldNavigationTests : WorldTest
         wall.tag = pole.tag = "Obstacle";
         StepSeconds(0.5f);
         // A trigger message that is a coroutine runs as one, as the engine runs it.
-        duck.StartCoroutine("OnTriggerEnter", wall);
-        duck.StartCoroutine("OnTriggerEnter", pole);
+        duck.SendMessage("OnTriggerEnter", wall);
+        duck.SendMessage("OnTriggerEnter", pole);
         StepSeconds(1f);
         Assert.Equal(6f, cam.distance);
         Assert.True(cam.height <= 2.5f && cam.pitchAngle >= -1f, cam.height + " " + cam.pitchAngle);

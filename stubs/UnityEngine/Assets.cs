@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: assets and storage. Resources.Load reads text assets from the game's
 // Resources folder (copied beside the build), returns the GameObjects a host registered as prefabs,
 // and gives a blank placeholder for art that is not shipped. PlayerPrefs persist to one file in
-// Application.persistentDataPath. WWW downloads for real (HttpClient; file:// read from disk).
+// Application.persistentDataPath. Paths ignore case, as in the engine. WWW downloads for real (HttpClient; file:// read from disk).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -66,7 +66,8 @@ namespace UnityEngine
             if (prefab != null && systemTypeInstance.IsInstanceOfType(prefab)) return prefab;
             if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
             {
-                string file = textExtensions.Select(e => Path.Combine(Folder, path + e)).FirstOrDefault(File.Exists);
+                string file = Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*", SearchOption.AllDirectories).FirstOrDefault(f =>
+                    textExtensions.Contains(Path.GetExtension(f).ToLowerInvariant()) && string.Equals(Path.GetRelativePath(Folder, f).Replace('\\', '/'), path + Path.GetExtension(f), StringComparison.OrdinalIgnoreCase)) : null;
                 if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
             }
             if (systemTypeInstance == typeof(Sprite)) return Sprite.Create(new Texture2D(2, 2) { name = path }, new Rect(0, 0, 2, 2), Vector2.zero);

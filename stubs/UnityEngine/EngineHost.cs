@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class EngineHost
     {
         static readonly List<GameObject> objects = new List<GameObject>();
-        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Object> pendingDestroy = new List<Object>();
@@ -150,11 +150,14 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>Calls the named message on mb; an exception is logged, as the engine does. False when mb has no such method.</summary>
+        /// <summary>Calls the named message on mb; an exception is logged, as the engine does. A trigger or collision
+        /// message written as a coroutine runs as one. False when mb has no such method.</summary>
         internal static bool Call(MonoBehaviour mb, string name, object arg, bool hasArg)
         {
             object result;
-            return TryCall(mb, name, arg, hasArg, out result);
+            bool found = TryCall(mb, name, arg, hasArg, out result);
+            if ((name.StartsWith("OnTrigger") || name.StartsWith("OnCollision")) && result is IEnumerator routine) StartCoroutine(mb, routine, null);
+            return found;
         }
 
         internal static object CallForResult(MonoBehaviour mb, string name, object arg)
