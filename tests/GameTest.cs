@@ -40,6 +40,17 @@ public abstract class GameTest : IDisposable
         return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
     }
 
+    /// <summary>A component set up before it wakes, as a scene holds it.</summary>
+    protected static T Make<T>(string name, Action<T> setup) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        T part = go.AddComponent<T>();
+        setup(part);
+        go.SetActive(true);
+        return part;
+    }
+
     protected static void Step(int frames = 1, float deltaTime = 1f / 60f)
     {
         for (int i = 0; i < frames; i++) EngineHost.Step(deltaTime);

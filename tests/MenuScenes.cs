@@ -19,11 +19,11 @@ public abstract class MenuTest : GameTest
     protected MenuTest()
     {
         SceneManager.sceneLoaded += Build;
-        Inactive<AudioManager>("AudioManager", a => a.BGAudio = new AudioClip[0]);
+        Make<AudioManager>("AudioManager", a => a.BGAudio = new AudioClip[0]);
         new GameObject("CarProperties").AddComponent<CarProperties>();
         new GameObject("LevelDataManager").AddComponent<LevelDataManager>();
         // The garage-drive manager's level list, one record per LevelCars entry, as its scene holds it.
-        Inactive<GarageDriveManager>("GarageDriveManager", g => g.levels = GarageDriveManager.LevelCars.Select(c => new GarageDriveManager.LevelData()).ToList());
+        Make<GarageDriveManager>("GarageDriveManager", g => g.levels = GarageDriveManager.LevelCars.Select(c => new GarageDriveManager.LevelData()).ToList());
         Car("FireTruck", "firetruck", RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK);
         Car("Ambulance", "Ambulance", RALVENIXGameConstants.AllVehicleTypes.AMBULANCE);
         Car("Dodge_Charger_Police", "Dodge_Charger_Police", RALVENIXGameConstants.AllVehicleTypes.POLICE_CAR);
@@ -50,17 +50,6 @@ public abstract class MenuTest : GameTest
 
     protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    /// <summary>Creates the component on an inactive object, lets setup fill its inspector fields, then wakes it.</summary>
-    protected static T Inactive<T>(string name, Action<T> setup) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        setup(c);
-        go.SetActive(true);
-        return c;
-    }
-
     /// <summary>A car prefab as Resources holds it: controller, body with five paints, steering wheel, three upgrade steps.</summary>
     static void Car(string name, string carName, RALVENIXGameConstants.AllVehicleTypes type)
     {
@@ -86,7 +75,7 @@ public abstract class MenuTest : GameTest
         switch (scene.name)
         {
             case "ChapterSelect":
-                Inactive<ChapterSelect>("ChapterSelect", c => Wire(c));
+                Make<ChapterSelect>("ChapterSelect", c => Wire(c));
                 break;
             case "LevelSelect":
             case "LevelSelect_Challenge":
@@ -100,16 +89,16 @@ public abstract class MenuTest : GameTest
                 break;
             case "Garage":
                 new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-                var garage = Inactive<BaseGarage>("BaseGarage", c => Wire(c));
+                var garage = Make<BaseGarage>("BaseGarage", c => Wire(c));
                 garage.upgradeCostText.transform.SetParent(new GameObject("UpgradeButton", typeof(Button)).transform, false);
                 garage.ColorSlider.maxValue = 5f;
                 garage.ColorSlider.onValueChanged.AddListener(v => garage.ColorSliderValueChange());
                 break;
             case "Store":
-                Inactive<Store>("Store", c => Wire(c));
+                Make<Store>("Store", c => Wire(c));
                 break;
             case "Settings":
-                var settings = Inactive<Settings>("Settings", c => Wire(c));
+                var settings = Make<Settings>("Settings", c => Wire(c));
                 settings.sfxSlider.maxValue = settings.musicSlider.maxValue = 6f;
                 settings.tiltSensitivitySlider.maxValue = 11f;
                 settings.sfxSlider.onValueChanged.AddListener(v => settings.UpdateSFX());

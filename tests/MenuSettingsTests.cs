@@ -17,11 +17,11 @@ public class MenuSettingsTests : MenuTest
         RALVENIXGameConstants.gameModePF = GameModePF.TRAINING;
         new GameObject("Main Camera", typeof(Camera), typeof(CarCameras)).tag = "MainCamera";
         new GameObject("Compass", typeof(Compass));
-        Inactive<AllCarsContainer>("AllCarsContainer", c => c.allCars = new[] { new GameObject("Slot") });
+        Make<AllCarsContainer>("AllCarsContainer", c => c.allCars = new[] { new GameObject("Slot") });
         var spot = new GameObject("Spot", typeof(MainParker)).GetComponent<MainParker>();
-        GameManager game = Inactive<GameManager>("Game Manager", g => { g.gameObject.AddComponent<AudioSource>(); g.allParkings = new[] { spot }; });
+        GameManager game = Make<GameManager>("Game Manager", g => { g.gameObject.AddComponent<AudioSource>(); g.allParkings = new[] { spot }; });
         new GameObject("Siren", typeof(AudioSource), typeof(ControlSFX));
-        Inactive<UIManager>("HUD", u => Wire(u)).steeringWheel.AddComponent<Steering>();
+        Make<UIManager>("HUD", u => Wire(u)).steeringWheel.AddComponent<Steering>();
         Step();
         return game;
     }

@@ -49,17 +49,6 @@ public abstract class WorldTest : GameTest
         return go;
     }
 
-    /// <summary>A component set up before it wakes, as a scene holds it.</summary>
-    protected static T Make<T>(string name, System.Action<T> setup) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        T part = go.AddComponent<T>();
-        setup(part);
-        go.SetActive(true);
-        return part;
-    }
-
     protected static CarCameras MakeCamera()
     {
         var go = new GameObject("Main Camera") { tag = "MainCamera" };
