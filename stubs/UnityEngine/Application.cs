@@ -23,6 +23,8 @@ namespace UnityEngine
         /// <summary>Stand-in record of the addresses OpenURL was asked to open (nothing is opened).</summary>
         public static readonly List<string> openedURLs = new List<string>();
 
+        static string createdPath;
+
         public static string persistentDataPath
         {
             get
@@ -30,7 +32,7 @@ namespace UnityEngine
                 string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
                 if (string.IsNullOrEmpty(path))
                     path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DrivingSchool");
-                Directory.CreateDirectory(path);
+                if (path != createdPath) Directory.CreateDirectory(createdPath = path);
                 return path;
             }
         }

@@ -208,7 +208,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Sends a message with no argument to every active MonoBehaviour (OnApplicationPause and the like go through SendMessage).</summary>
+        /// <summary>Sends a message to every MonoBehaviour on an active object (OnLevelWasLoaded after a scene load).</summary>
         internal static void Broadcast(string message, object arg, bool hasArg)
         {
             foreach (GameObject go in LiveObjects())

@@ -43,8 +43,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static readonly List<Scene> loaded = new List<Scene> { NewLoaded("", -1) };
-        static readonly Queue<KeyValuePair<Scene, KeyValuePair<LoadSceneMode, AsyncOperation>>> queue =
-            new Queue<KeyValuePair<Scene, KeyValuePair<LoadSceneMode, AsyncOperation>>>();
+        static readonly Queue<KeyValuePair<Scene, LoadSceneMode>> queue = new Queue<KeyValuePair<Scene, LoadSceneMode>>();
         static Scene active = loaded[0];
         static Scene? loading;
 
@@ -96,7 +95,7 @@ namespace UnityEngine.SceneManagement
             var scene = new Scene(name ?? buildIndex.ToString(), buildIndex);
             var op = new AsyncOperation();
             op.done = () => scene.isLoaded;
-            queue.Enqueue(new KeyValuePair<Scene, KeyValuePair<LoadSceneMode, AsyncOperation>>(scene, new KeyValuePair<LoadSceneMode, AsyncOperation>(mode, op)));
+            queue.Enqueue(new KeyValuePair<Scene, LoadSceneMode>(scene, mode));
             if (!EngineHost.inFrame) ProcessQueue();
             return op;
         }
@@ -106,7 +105,7 @@ namespace UnityEngine.SceneManagement
             while (queue.Count > 0)
             {
                 var request = queue.Dequeue();
-                Load(request.Key, request.Value.Key);
+                Load(request.Key, request.Value);
             }
         }
 
