@@ -18,9 +18,6 @@ public static class PlayLevel
     public static void Prepare()
     {
         FirstScreen.CreateManagers();
-        new GameObject("LevelDataManager").AddComponent<LevelDataManager>();
-        new GameObject("GameConstants").AddComponent<GameConstants>();
-        new GameObject("LoadDynamicData").AddComponent<LoadDynamicData>();
         AudioManager.aud.BGAudio = new AudioClip[0];
         AudioManager.aud.honkAudio = AudioManager.aud.blipAudio = new AudioClip();
         foreach (string car in new[] { "FireTruck", "Ambulance", "Dodge_Charger_Police", "GazTiger" }) RegisterCar(car);
