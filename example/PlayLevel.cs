@@ -35,6 +35,8 @@ public static class PlayLevel
         if (scene.name.StartsWith("Level_")) BuildLevel(int.Parse(scene.name.Split('_')[2]));
         else if (scene.name == "Pause") BuildPause();
         else if (scene.name == "GameOver") BuildGameOver();
+        else if (scene.name == "CarUnlocked") BuildCarUnlocked();
+        else if (scene.name == "ChapterUnlocked") new GameObject("ChapterUnlocked").AddComponent<NewChapterUnlocked>().isMissions = true;
     }
 
     /// <summary>Plays a level as the level select does and steps until its car stands in the slot.</summary>
@@ -95,7 +97,19 @@ public static class PlayLevel
         Console.WriteLine("Training level 1: " + screen.resultText.text + ", stars " + PlayerPrefs.GetInt(RALVENIXGameConstants.KEY_LEVELSTARS + "Level_1_1")
             + ", coins " + coinsBefore + " -> " + ScoreManager.GetCoinBalance() + " (earned " + screen.coinsText.text + ")"
             + ", level 2 unlocked: " + (PlayerPrefs.GetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_1_2") == 1));
-        Console.WriteLine("GameOver screen stars: " + screen.stars.Count(s => s.activeSelf) + ", double coins offered: " + screen.doubleCoinsButton.activeSelf);
+        Console.WriteLine("GameOver screen stars: " + screen.stars.Count(s => s.activeSelf) + ", double coins offered: " + screen.doubleCoinsButton.activeSelf
+            + ", rate prompt: " + screen.appRaterPopup.activeSelf);
+
+        screen.RateLater();
+        gm = StartLevel(GameModePF.TRAINING, 5);
+        Tap();
+        DriveInto(gm.allParkings[0]);
+        screen = StepToGameOver();
+        EngineHost.Step();
+        Console.WriteLine("Training level 5: " + screen.resultText.text + ", popups raised: "
+            + string.Join(", ", new[] { "CarUnlocked", "ChapterUnlocked" }.Where(popup => SceneManager.GetSceneByName(popup).isLoaded))
+            + " (car " + RALVENIXGameConstants.CarUnlockPopUpNumber + ", missions level 1 unlocked: " + (PlayerPrefs.GetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_1") == 1)
+            + "), rate prompt: " + screen.appRaterPopup.activeSelf);
         Stop();
     }
 
@@ -223,6 +237,16 @@ public static class PlayLevel
         screen.doubleCoinsButton = Child(root, "DoubleCoins");
         root.SetActive(true);
         return screen;
+    }
+
+    public static NewCarUnlocked BuildCarUnlocked()
+    {
+        GameObject root = Inactive("CarUnlocked");
+        NewCarUnlocked popup = root.AddComponent<NewCarUnlocked>();
+        popup.popup1 = Child(root, "Popup1", false);
+        popup.popup2 = Child(root, "Popup2", false);
+        root.SetActive(true);
+        return popup;
     }
 
     static GameObject Inactive(string name)

@@ -152,6 +152,34 @@ public class LevelTests : LevelTest
         Assert.Equal(2 * earned, ScoreManager.GetCoinBalance());
         Assert.Equal((2 * earned).ToString(), screen.coinsText.text);
         Assert.False(screen.doubleCoinsButton.activeSelf);
+
+        Step();
+        Assert.True(SceneManager.GetSceneByName("CarUnlocked").isLoaded);
+        Assert.Equal(1, RALVENIXGameConstants.CarUnlockPopUpNumber);
+        Assert.True(SceneManager.GetSceneByName("ChapterUnlocked").isLoaded);
+        Assert.Equal(1, PlayerPrefs.GetInt("islevelunlocked_Level_2_1"));
+        Assert.True(screen.appRaterPopup.activeSelf);
+        screen.RateNow();
+        Assert.Equal(RALVENIXGameConstants.RateUsLink, Application.openedURLs.Last());
+        RateUsButton rateUs = Make<RateUsButton>();
+        Step();
+        Assert.False(rateUs.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RatePrompt_OnceADayAfterAThreeStarWinOfANewLevel()
+    {
+        bool[] shown = new bool[2];
+        for (int level = 1; level <= 2; level++)
+        {
+            Play(level);
+            PlayLevel.DriveInto(gm.allParkings[0]);
+            GameOver screen = PlayLevel.StepToGameOver();
+            shown[level - 1] = screen.appRaterPopup.activeSelf;
+            screen.RateLater();
+        }
+        Assert.Equal(new[] { true, false }, shown);
+        Assert.Equal(0, AppraterManager.AppRated);
     }
 
     [Fact]
@@ -218,6 +246,7 @@ public class LevelTests : LevelTest
 
         GameOver screen = PlayLevel.StepToGameOver();
         Assert.Equal("LEVEL FAILED", screen.resultText.text);
+        Assert.Equal("Time Up", screen.reasonText.text);
         Assert.Equal(1, Profile.LoseCount);
     }
 
@@ -259,6 +288,9 @@ public class LevelTests : LevelTest
         Assert.Equal(2, screen.stars.Count(s => s.activeSelf));
         Assert.Equal(3, PlayerPrefs.GetInt("levelstars_Level_1_3"));
         Assert.Equal(2 * 13, ScoreManager.GetCoinBalance());
+        Step();
+        Assert.False(SceneManager.GetSceneByName("CarUnlocked").isLoaded || SceneManager.GetSceneByName("ChapterUnlocked").isLoaded);
+        Assert.False(screen.appRaterPopup.activeSelf);
     }
 
     [Fact]
