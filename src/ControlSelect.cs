@@ -45,12 +45,12 @@ public class ControlSelect : MonoBehaviour {
 	{
 		RHC.interactable = false;
 		LHC.interactable = true;
+		PlayerPrefs.SetInt("drive", 2);
+		PlayerPrefs.Save();
 		if(GameManager.gameManager != null)
 		{
 			GameManager.gameManager.currentDrive = GameManager.allDrives.RIGHT_HAND;
 			UIManager.ui.UpdateDrive();
-			PlayerPrefs.SetInt("drive", 2);
-			PlayerPrefs.Save();
 			print(PlayerPrefs.GetInt ("drive"));
 		}
 	}

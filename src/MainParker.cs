@@ -92,6 +92,8 @@ public class MainParker : MonoBehaviour
                         gm.notificationTime = notificationTimer;
                         UIManager.ui.ShowNotificationPanel("HEY! YOU NEED TO PARK IN REVERSE ONLY.",true);
                     }
+                    yield return new WaitForSeconds(0.1f);
+                    StartCoroutine(fullParked());
                 }
             }
         }
@@ -121,6 +123,8 @@ public class MainParker : MonoBehaviour
                         gm.notificationTime = notificationTimer;
                         UIManager.ui.ShowNotificationPanel("HEY! YOU NEED TO PARK IN REVERSE ONLY.", true);
                     }
+                    yield return new WaitForSeconds(0.1f);
+                    StartCoroutine(fullParked());
                 }
             }
         }
@@ -150,6 +154,8 @@ public class MainParker : MonoBehaviour
                         gm.notificationTime = notificationTimer;
                         UIManager.ui.ShowNotificationPanel("HEY! YOU NEED TO PARK IN REVERSE ONLY.", true);
                     }
+                    yield return new WaitForSeconds(0.1f);
+                    StartCoroutine(fullParked());
                 }
             }
         }                                                                                                                                          //normal parking ecnes here

@@ -586,6 +586,8 @@ public class RALVENIXAdHelper : MonoBehaviour
             UIManager.ui.onScreenUIPanel.SetActive(true);
             UIManager.ui.revivePanel.SetActive(false);
             UIManager.ui.UpdateDamage();
+            GameManager.gameManager.reviveCounter++;
+            GameManager.gameManager.currentGameState = GameManager.AllGameStates.INGAME;
             RALVENIXGameConstants.gameOverByPedestrian = false;
             if (FindObjectOfType<ControlSFX>() != null)
             {

@@ -78,7 +78,7 @@ public class Settings : MonoBehaviour
 
 		restoreButton.SetActive(false);
 
-		flipControlsToggle.isOn = !RALVENIXGameConstants.ControlsFlipped;
+		flipControlsToggle.isOn = PlayerPrefs.GetInt("drive", 1) == 2;
 		if(Pause.pause!=null)
 		{
 			Pause.pause.Resume ();

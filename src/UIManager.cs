@@ -7,7 +7,8 @@ using Prime31;
  * The in-game HUD. It claims the static slot ui when it wakes. It shows the instructor's messages
  * for GameManager.notificationTime seconds, the health bars, speed, stars, timer and multi-car
  * readouts, and the controls that match the saved control choice, which it also hands to
- * GameManager as currentDriveLocal. The pedals and steering buttons pass their input to the car.
+ * GameManager as currentDriveLocal, on the saved side ("drive"). The pedals and steering buttons
+ * pass their input to the car.
  * When the level is lost the revive panel offers coins (Revive_Coins, then _2, then _3) or a
  * rewarded video; either puts the level back in play with full health. Escape opens the Pause scene,
  * and the camera button goes round the follow, interior and bonnet views.
@@ -174,6 +175,17 @@ public class UIManager : MonoBehaviour
         }
         steeringWheel.SetActive(control == 0);
         buttonControls.SetActive(control == 1);
+        // "drive" 1 (left-hand) puts the steering on the left and the pedals on the right, 2 mirrors them.
+        float side = PlayerPrefs.GetInt("drive", 1) == 1 ? -1f : 1f;
+        PutOnSide(steeringWheel, side);
+        PutOnSide(buttonControls, side);
+        PutOnSide(brakeButton.gameObject, -side);
+    }
+
+    static void PutOnSide(GameObject group, float side)
+    {
+        Vector3 position = group.transform.localPosition;
+        group.transform.localPosition = new Vector3(side * Mathf.Abs(position.x), position.y, position.z);
     }
 
     public void Accelerator(int value)
@@ -268,12 +280,8 @@ public class UIManager : MonoBehaviour
 
     public void ReviveWithVideo()
     {
+        // The video's reward, when it arrives, puts the level back in play (RALVENIXAdHelper).
         RALVENIXAdHelper.ShowRewardedVideo();
-        // The video's reward restores health and hides this panel.
-        if (!revivePanel.activeSelf)
-        {
-            BackInPlay();
-        }
     }
 
     public void SkipRevive()

@@ -149,6 +149,7 @@ public class LevelTests : LevelTest
         Assert.Contains(RALVENIXGameConstants.ACH_Fire_Fighter, GameServicesHelper.unlockedAchievements);
 
         screen.DoubleCoins();
+        Step();
         Assert.Equal(2 * earned, ScoreManager.GetCoinBalance());
         Assert.Equal((2 * earned).ToString(), screen.coinsText.text);
         Assert.False(screen.doubleCoinsButton.activeSelf);
@@ -275,6 +276,7 @@ public class LevelTests : LevelTest
         Assert.True(ui.revivePanel.activeSelf);
 
         ui.ReviveWithVideo();
+        Step();
         Assert.Equal(4, HealthBars);
         Assert.False(ui.revivePanel.activeSelf);
         Assert.Equal(GameManager.AllGameStates.INGAME, gm.currentGameState);
@@ -287,7 +289,6 @@ public class LevelTests : LevelTest
     {
         Play(1);
         MainParker spot = gm.allParkings[0];
-        ParkCheck check = spot.GetComponentInChildren<ParkCheck>();
         ui.Accelerator(1);
         StepSeconds(1f);
         foreach (ParkCheck each in spot.GetComponentsInChildren<ParkCheck>()) Trigger(each);
@@ -301,14 +302,10 @@ public class LevelTests : LevelTest
         while (gm.myCar.speed > 0.5f) Step();
         ui.Brake(0);
         StepSeconds(0.2f);
-        Trigger(check, "OnTriggerExit");
-        Trigger(check);
         Assert.Equal("HEY! YOU NEED TO PARK IN REVERSE ONLY.", ui.notificationText.text);
         Assert.False(ui.goodText.activeSelf);
 
         gm.myCar.transform.eulerAngles = new Vector3(0f, 180f, 0f);
-        Trigger(check, "OnTriggerExit");
-        Trigger(check);
         Assert.Equal("LEVEL COMPLETE", PlayLevel.StepToGameOver().resultText.text);
     }
 

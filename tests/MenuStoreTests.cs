@@ -77,6 +77,7 @@ public class MenuStoreTests : MenuTest
         Make<RALVENIXAdHelper>();
         Store store = OpenStoreFromChapterSelect();
         store.WatchVideoBtn();
+        Step();
         Assert.Equal(RALVENIXGameConstants.RewardVideo_Coins, ScoreManager.GetCoinBalance());
 
         store.OpenDailyRewards();

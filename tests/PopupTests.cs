@@ -251,6 +251,7 @@ public class PopupTests : HostTest
         int offlineCoins = ScoreManager.GetCoinBalance();
         Online();
         store.WatchVideoBtn();
+        Step();
 
         Assert.Equal(("NO INTERNET CONNECTION.", 0), (offlineAlert, offlineCoins));
         Assert.Equal(RALVENIXGameConstants.RewardVideo_Coins, ScoreManager.GetCoinBalance());

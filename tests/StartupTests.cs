@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -79,7 +80,7 @@ public class StartupTests : HostTest
         Assert.Equal("Sam", PlayerPrefs.GetString("UserName"));
     }
 
-    // Job 11: the chosen instructor, the vehicle intro shown once, the driving side.
+    // Job 11: the chosen instructor, the vehicle intro shown once, the driving side on the HUD, kept by Settings in the menu.
     [Fact]
     public void InstructorIntroAndControlsAreRemembered()
     {
@@ -94,34 +95,41 @@ public class StartupTests : HostTest
         Step();
 
         Level(4);
-        UIManager.ui = Build<UIManager>(asleep: true);
+        UIManager hud = UIManager.ui = Build<UIManager>(u => { u.steeringWheel.transform.localPosition = Vector3.left; u.brakeButton.transform.localPosition = Vector3.right; }, asleep: true);
         var controls = Build<ControlSelect>();
         Step();
         controls.SelectRHC();
         var controlsAgain = Build<ControlSelect>();
+        Step();
+        Object.Destroy(hud.gameObject);
+        Object.Destroy(GameManager.gameManager.gameObject);
+        Build<Settings>(s => { s.controlBtnImages = new[] { s.buttonControlsImage, s.steeringCongrolImage, s.tiltCongrolImage }; s.audioButton.gameObject.AddComponent<Image>(); });
         Step();
 
         Assert.True(lockedAtFirst && instructors.ContinueCharacterSelection.interactable);
         Assert.Equal("Beckie", PlayerPrefs.GetString("CurrentlyChosenCharacter"));
         Assert.Equal(new[] { false, false, true, false }, instructors.Chosen_CharacterTick.Select(t => t.activeSelf));
         Assert.True(intro != null && introAgain == null);
+        Assert.True(hud.steeringWheel.transform.localPosition.x > 0f && hud.brakeButton.transform.localPosition.x < 0f);
         Assert.Equal(2, PlayerPrefs.GetInt("drive"));
         Assert.Equal(GameManager.allDrives.RIGHT_HAND, GameManager.gameManager.currentDrive);
         Assert.True(controlsAgain.LHC.interactable && !controlsAgain.RHC.interactable);
     }
 
-    // Job 30: aspect ratio sorted from the camera; phone below a 6.5 inch diagonal.
+    // Job 30: aspect ratio sorted from the screen's size; phone below a 6.5 inch diagonal at the screen's dpi.
     [Theory]
-    [InlineData(4f / 3f, 1024, 768, DeviceSize.ScreenAspect.ASPECT_4_3, true)]
-    [InlineData(16f / 10f, 2560, 1600, DeviceSize.ScreenAspect.ASPECT_16_10, false)]
-    [InlineData(16f / 9f, 1920, 1080, DeviceSize.ScreenAspect.ASPECT_427_240, false)]
-    public void DeviceSizeSortsTheAspectAndTellsPhoneFromTablet(float aspect, int width, int height, DeviceSize.ScreenAspect sorted, bool phone)
+    [InlineData(1280, 720, 320f, DeviceSize.ScreenAspect.ASPECT_427_240, true)]
+    [InlineData(2048, 1536, 264f, DeviceSize.ScreenAspect.ASPECT_4_3, false)]
+    [InlineData(2560, 1600, 480f, DeviceSize.ScreenAspect.ASPECT_16_10, true)]
+    public void DeviceSizeSortsTheAspectAndTellsPhoneFromTablet(int width, int height, float dpi, DeviceSize.ScreenAspect sorted, bool phone)
     {
-        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.GetComponent<Camera>().aspect = aspect;
+        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         Screen.SetResolution(width, height, true);
+        Screen.dpi = dpi;
         Make<DeviceSize>();
         bool isPhone = DeviceSize.isPhone();
         Screen.SetResolution(1920, 1080, true);
+        Screen.dpi = 320f;
 
         Assert.Equal(sorted, DeviceSize.m_curAspectRatio);
         Assert.Equal(phone, isPhone);

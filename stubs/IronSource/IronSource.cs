@@ -1,9 +1,12 @@
 // Stand-in for the ironSource ads SDK (IronSource, IronSourceEvents, IronSourceAdUnits, IronSourceError,
-// IronSourcePlacement): no ad is fetched or played. It keeps the SDK's state and raises its events at
-// once: after init a rewarded video is available; showing it raises opened, rewarded and closed; a
-// loaded interstitial raises ready, and showing it raises opened and closed. interstitialsShown counts
-// the interstitials shown.
+// IronSourcePlacement): no ad is fetched or played. It keeps the SDK's state and raises its events:
+// after init a rewarded video is available; showing it raises opened, rewarded and closed on a later
+// frame, as the SDK's messages reach the game through its IronSourceEvents object; a loaded
+// interstitial raises ready, and showing it raises opened and closed, at once. interstitialsShown
+// counts the interstitials shown.
 using System;
+using System.Collections;
+using UnityEngine;
 
 public class IronSource
 {
@@ -69,7 +72,7 @@ public class IronSourceError
 
 public class IronSourcePlacement { }
 
-public static class IronSourceEvents
+public class IronSourceEvents : MonoBehaviour
 {
     public static event Action onRewardedVideoAdOpenedEvent;
     public static event Action onRewardedVideoAdClosedEvent;
@@ -90,9 +93,18 @@ public static class IronSourceEvents
 
     internal static void RewardedVideoShown()
     {
+        GameObject sdk = new GameObject("IronSourceEvents");
+        DontDestroyOnLoad(sdk);
+        sdk.AddComponent<IronSourceEvents>().StartCoroutine(RaiseRewardedVideoEvents(sdk, Time.frameCount));
+    }
+
+    static IEnumerator RaiseRewardedVideoEvents(GameObject sdk, int shownFrame)
+    {
+        while (Time.frameCount == shownFrame) yield return null;
         onRewardedVideoAdOpenedEvent?.Invoke();
         onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement());
         onRewardedVideoAdClosedEvent?.Invoke();
+        Destroy(sdk);
     }
 
     internal static void InterstitialReady() { onInterstitialAdReadyEvent?.Invoke(); }

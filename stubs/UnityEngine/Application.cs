@@ -112,7 +112,8 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
-        public static float dpi { get { return 320f; } }
+        /// <summary>The screen's dots per inch; a host sets it as it sets the size.</summary>
+        public static float dpi { get; set; } = 320f;
         public static bool fullScreen = true;
         public static int sleepTimeout;
 

@@ -13,8 +13,11 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
-        public float aspect = 16f / 9f;
         public float depth;
+        float? setAspect;
+
+        /// <summary>Screen.width / Screen.height unless set, as the engine computes it.</summary>
+        public float aspect { get { return setAspect ?? (float)Screen.width / Screen.height; } set { setAspect = value; } }
 
         public static Camera main
         {
