@@ -109,6 +109,9 @@ public static class PlayLevel
         cars.carName = name;
         cars.upgradeValues = Enumerable.Range(0, 3).Select(i => new CarUpdates { durability = 4, topSpeed = 1f, braking = 40, handling = 25 }).ToArray();
         cars.body = Child<MeshRenderer>(car, "Body");
+        cars.body.materials = new Material[3];
+        cars.myMaterials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
+        cars.myDecalMaterials = new Material[0];
         cars.steeringWheel = Child(car, "SteeringWheel").transform;
         cars.interiorPoint = Child(car, "InteriorPoint").transform;
         cars.interiorPoint2 = Child(car, "InteriorPoint2").transform;

@@ -492,9 +492,9 @@ public class BaseGarage : MonoBehaviour
 		}
 		else
 		{
-			SelectCurrentCar.GetComponentInChildren<Text>().text = "DRIVE";
+			SelectCurrentCar.GetComponentInChildren<Text>(true).text = "DRIVE";
 			SelectCurrentCar.GetComponent<Image>().sprite = YellowUnselected;
-			SelectCurrentCar.GetComponentInChildren<Text>().color = selectedTextColor;
+			SelectCurrentCar.GetComponentInChildren<Text>(true).color = selectedTextColor;
 		}
 		carnumb = RALVENIXGameConstants.Last_Current_Index + 1;
 		CarNumber.text = carnumb.ToString();
@@ -951,7 +951,7 @@ public class BaseGarage : MonoBehaviour
 		if (MatNo != 4)
 		{
 			UnityEngine.Object.FindObjectOfType<Cars>().SwitchColor(MatNo);
-			PlayerPrefs.SetInt("CurrentColorOf_" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName, MatNo);
+			PlayerPrefs.SetInt("CurrentColorOf_" + UnityEngine.Object.FindObjectOfType<Cars>().carName, MatNo);
 			PlayerPrefs.Save();
 		}
 		else if (!RALVENIXGameConstants.IsColorPickerPurchased)
@@ -961,7 +961,7 @@ public class BaseGarage : MonoBehaviour
 		}
 		else
 		{
-			PlayerPrefs.SetInt("CurrentColorOf_" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName, MatNo);
+			PlayerPrefs.SetInt("CurrentColorOf_" + UnityEngine.Object.FindObjectOfType<Cars>().carName, MatNo);
 			PlayerPrefs.Save();
 		}
 	}
@@ -1050,7 +1050,7 @@ public class BaseGarage : MonoBehaviour
 	{
 		ColorButtonParent.SetActive(true);
 		ColorSliderPurchase.SetActive(false);
-		int index = PlayerPrefs.GetInt("CurrentColorOf_" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName);
+		int index = PlayerPrefs.GetInt("CurrentColorOf_" + UnityEngine.Object.FindObjectOfType<Cars>().carName);
 		Debug.Log("Color code : " + index);
 		UnityEngine.Object.FindObjectOfType<Cars>().SwitchColor(index);
 	}

@@ -189,6 +189,8 @@ public class Cars : MonoBehaviour
 		current.r = PlayerPrefs.GetFloat ("ColorCodeOf5thMat_red_" + carName);
 		current.g = PlayerPrefs.GetFloat ("ColorCodeOf5thMat_green_" + carName);
 		current.b = PlayerPrefs.GetFloat ("ColorCodeOf5thMat_blue_" + carName);
+		myMaterials[4].color = current;
+		SwitchColor(currentColor);
 		if(interior != null)
 		interior.SetActive(false);
 

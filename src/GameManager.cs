@@ -1471,18 +1471,21 @@ public class GameManager : MonoBehaviour
                 {
                     PlayerPrefs.SetString("ChapterLevelStatus", "city_driving_" + gameManager.nextLevelNumber);
                     PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_1_" + gameManager.nextLevelNumber, 1);
+                    GarageDriveManager.instance.levels[gameManager.thisLevelNumber - 1].isLevelCompleted = true;
                     RALVENIXGameConstants.LastUnlockedLevel = "Chapter 1 : " + nextLevelNumber;
                 }
                 else if (RALVENIXGameConstants.gameModePF == GameModePF.CHALLENGE)
                 {
                     PlayerPrefs.SetString("ChapterLevelStatus", "challenge_" + gameManager.nextLevelNumber);
                     PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_" + gameManager.nextLevelNumber, 1);
+                    GarageDriveManager.instance.levels[20 + gameManager.thisLevelNumber - 1].isLevelCompleted = true;
                     RALVENIXGameConstants.LastUnlockedLevel = "Chapter 2 : " + nextLevelNumber;
                 }
                 else if (RALVENIXGameConstants.gameModePF == GameModePF.SPECIAL_OPS)
                 {
                     PlayerPrefs.SetString("ChapterLevelStatus", "specialops_" + gameManager.nextLevelNumber);
                     PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_3_" + gameManager.nextLevelNumber, 1);
+                    GarageDriveManager.instance.levels[40 + gameManager.thisLevelNumber - 1].isLevelCompleted = true;
                     RALVENIXGameConstants.LastUnlockedLevel = "Chapter 3 : " + nextLevelNumber;
                 }
                 SaveUnlockedCars();

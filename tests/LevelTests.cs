@@ -12,6 +12,8 @@ public class LevelTests : LevelTest
     public void StartLevel_SpawnsTheCarInTheSlotAndStartsTheHud()
     {
         PlayLevel.rainy = true;
+        PlayerPrefs.SetInt("CurrentColorOf_FireTruck", 4);
+        PlayerPrefs.SetFloat("ColorCodeOf5thMat_red_FireTruck", 1f);
         string exception = null;
         Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) exception = text; };
         Application.logMessageReceived += log;
@@ -22,6 +24,7 @@ public class LevelTests : LevelTest
         Assert.Null(exception);
         Assert.Equal("Level_1_3", SceneManager.GetSceneAt(SceneManager.sceneCount - 1).name);
         Assert.Equal("FireTruck", gm.myCar.GetComponent<Cars>().carName);
+        Assert.Equal(new Color(1f, 0f, 0f, 0f), gm.myCar.GetComponent<Cars>().body.materials[2].color);
         Assert.Equal(new Vector3(0f, 0.55f, 0f), gm.myCar.transform.position);
         Assert.Equal(gm.myCar.transform, GameObject.Find("Rain").transform.parent);
         Assert.Equal(4, HealthBars);
@@ -145,6 +148,7 @@ public class LevelTests : LevelTest
         Assert.Equal(earned, ScoreManager.GetCoinBalance());
         Assert.Equal(3, PlayerPrefs.GetInt("levelstars_Level_1_5"));
         Assert.Equal(1, PlayerPrefs.GetInt("islevelunlocked_Level_1_6"));
+        Assert.True(GarageDriveManager.instance.levels[4].isLevelCompleted);
         Assert.Equal(1, Profile.WinCount);
         Assert.Contains(RALVENIXGameConstants.ACH_Fire_Fighter, GameServicesHelper.unlockedAchievements);
 

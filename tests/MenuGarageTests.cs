@@ -28,6 +28,7 @@ public class MenuGarageTests : MenuTest
         garage._Next();
         Step();
         Assert.Equal("Ambulance", ShownCar);
+        Assert.Equal("2", garage.CarNumber.text);
         Assert.Equal("3000", garage.CoinButtonText.text);
         garage.IAPPurchaseButton();
         Step();
@@ -47,12 +48,13 @@ public class MenuGarageTests : MenuTest
         Assert.False(P31Prefs.getBool("CarIsUnlock_Dodge_Charger_Police"));
 
         garage._Previous();
+        GarageDriveManager.instance.levels[5].isLevelCompleted = true; // level 6 won
         garage.SelectCar();
         Assert.Equal("Ambulance", PlayerPrefs.GetString("CurrentCar"));
         Assert.True(Loaded("Loading"));
         StepSeconds(0.2f);
         Assert.Equal("Training_Ground_Day", SceneManager.GetActiveScene().name);
-        Assert.True(Loaded("Level_1_6"));
+        Assert.True(Loaded("Level_1_7"));
     }
 
     [Fact]
@@ -62,7 +64,11 @@ public class MenuGarageTests : MenuTest
         BaseGarage garage = OpenGarage(price - 1);
         garage.ColorButton_MultipleColor_func(2);
         Assert.Same(Find<Cars>().myMaterials[2], Find<Cars>().body.materials[2]);
-        Assert.Equal(2, PlayerPrefs.GetInt("CurrentColorOf_FireTruck"));
+        Assert.Equal(2, PlayerPrefs.GetInt("CurrentColorOf_firetruck"));
+        garage._Next();
+        garage._Previous();
+        Step();
+        Assert.Same(Find<Cars>().myMaterials[2], Find<Cars>().body.materials[2]);
 
         garage.ColorButton_MultipleColor_func(4);
         Assert.True(garage.ColorSliderPurchase.activeSelf);

@@ -192,7 +192,7 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return components.Where(c => c is T && c.IsAlive).Cast<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>() { return ownTransform.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return ownTransform.GetComponentInChildren<T>(includeInactive); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return ownTransform.GetComponentsInChildren<T>(includeInactive); }
 
@@ -255,7 +255,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return transform.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }

@@ -125,9 +125,9 @@ namespace UnityEngine
             return false;
         }
 
-        public new T GetComponentInChildren<T>()
+        public new T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return GetComponentsInChildren<T>().FirstOrDefault();
+            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         }
 
         public new T[] GetComponentsInChildren<T>(bool includeInactive = false)
