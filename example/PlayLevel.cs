@@ -120,7 +120,8 @@ public static class PlayLevel
         car.AddComponent<AudioSource>();
         car.AddComponent<VehicleControl>();
         Cars cars = car.AddComponent<Cars>();
-        cars.carName = name;
+        // The fire truck's own name is lower-case, as the garage's keys and checks read it.
+        cars.carName = name == "FireTruck" ? "firetruck" : name;
         cars.upgradeValues = Enumerable.Range(0, 3).Select(i => new CarUpdates { durability = 4, topSpeed = 1f, braking = 40, handling = 25 }).ToArray();
         cars.body = Child<MeshRenderer>(car, "Body");
         cars.body.materials = new Material[3];

@@ -12,8 +12,8 @@ public class LevelTests : LevelTest
     public void StartLevel_SpawnsTheCarInTheSlotAndStartsTheHud()
     {
         PlayLevel.rainy = true;
-        PlayerPrefs.SetInt("CurrentColorOf_FireTruck", 4);
-        PlayerPrefs.SetFloat("ColorCodeOf5thMat_red_FireTruck", 1f);
+        PlayerPrefs.SetInt("CurrentColorOf_firetruck", 4);
+        PlayerPrefs.SetFloat("ColorCodeOf5thMat_red_firetruck", 1f);
         string exception = null;
         Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) exception = text; };
         Application.logMessageReceived += log;
@@ -23,7 +23,7 @@ public class LevelTests : LevelTest
 
         Assert.Null(exception);
         Assert.Equal("Level_1_3", SceneManager.GetSceneAt(SceneManager.sceneCount - 1).name);
-        Assert.Equal("FireTruck", gm.myCar.GetComponent<Cars>().carName);
+        Assert.Equal("firetruck", gm.myCar.GetComponent<Cars>().carName);
         Assert.Equal(new Color(1f, 0f, 0f, 0f), gm.myCar.GetComponent<Cars>().body.materials[2].color);
         Assert.Equal(new Vector3(0f, 0.55f, 0f), gm.myCar.transform.position);
         Assert.Equal(gm.myCar.transform, GameObject.Find("Rain").transform.parent);
