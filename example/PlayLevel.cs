@@ -123,10 +123,7 @@ public static class PlayLevel
         // The fire truck's own name is lower-case, as the garage's keys and checks read it.
         cars.carName = name == "FireTruck" ? "firetruck" : name;
         cars.upgradeValues = Enumerable.Range(0, 3).Select(i => new CarUpdates { durability = 4, topSpeed = 1f, braking = 40, handling = 25 }).ToArray();
-        cars.body = Child<MeshRenderer>(car, "Body");
-        cars.body.materials = new Material[3];
-        cars.myMaterials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
-        cars.myDecalMaterials = new Material[0];
+        Paint(cars, Child<MeshRenderer>(car, "Body"));
         cars.steeringWheel = Child(car, "SteeringWheel").transform;
         cars.interiorPoint = Child(car, "InteriorPoint").transform;
         cars.interiorPoint2 = Child(car, "InteriorPoint2").transform;
@@ -251,6 +248,15 @@ public static class PlayLevel
         popup.popup2 = Child(root, "Popup2", false);
         root.SetActive(true);
         return popup;
+    }
+
+    /// <summary>The car's body with its three material slots, and the five paints and no decals a car prefab holds.</summary>
+    public static void Paint(Cars cars, MeshRenderer body)
+    {
+        cars.body = body;
+        cars.body.materials = new Material[3];
+        cars.myMaterials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
+        cars.myDecalMaterials = new Material[0];
     }
 
     static GameObject Inactive(string name)

@@ -60,10 +60,7 @@ public abstract class MenuTest : GameTest
         var car = go.AddComponent<Cars>();
         car.carName = carName;
         car.thisVehicle = type;
-        car.body = go.AddComponent<MeshRenderer>();
-        car.body.materials = new Material[3];
-        car.myMaterials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
-        car.myDecalMaterials = new Material[0];
+        PlayLevel.Paint(car, go.AddComponent<MeshRenderer>());
         car.steeringWheel = new GameObject("Wheel").transform;
         car.steeringWheel.SetParent(go.transform, false);
         car.upgradeValues = Enumerable.Range(0, 3).Select(i => new CarUpdates { durability = 3 + i, durabilityBar = 2 + i, topSpeed = 1f }).ToArray();

@@ -67,10 +67,7 @@ public abstract class WorldTest : GameTest
         Cars cars = car.AddComponent<Cars>();
         cars.carName = name;
         cars.upgradeValues = new CarUpdates[0];
-        cars.body = Child(car, "Body").AddComponent<MeshRenderer>();
-        cars.body.materials = new Material[3];
-        cars.myMaterials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
-        cars.myDecalMaterials = new Material[0];
+        PlayLevel.Paint(cars, Child(car, "Body").AddComponent<MeshRenderer>());
         cars.interior = Child(car, "Interior");
         cars.interiorPoint = Child(car, "InteriorPoint", new Vector3(-0.4f, 1.2f, 0.3f)).transform;
         cars.interiorPoint2 = Child(car, "BonnetPoint", new Vector3(0f, 1.3f, 1.5f)).transform;
