@@ -18,7 +18,7 @@ public abstract class HostTest : GameTest
     {
         FirstScreen.PointAtServer();
         RALVENIXGameConstants.isLevelDynamicDataLoaded = false;
-        onLog = (message, stack, type) => { if (type == LogType.Exception && !message.Contains("Java bridge")) exceptions.Add(message); };
+        onLog = (message, stack, type) => { if (type == LogType.Exception) exceptions.Add(message); };
         Application.logMessageReceived += onLog;
     }
 

@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 #pragma warning disable SYSLIB0011
 public class StartupTests : HostTest
 {
-    // Job 1: the first screen's managers, one of each across scene loads, and the level records file.
+    // Job 1: the first screen's managers, one of each across scene loads, the advertising ID handed on, and the level records file.
     [Fact]
     public void FirstScreenManagersStayOnceAndKeepTheLevelRecords()
     {
@@ -35,6 +35,7 @@ public class StartupTests : HostTest
         Assert.Equal(new[] { "Training", "Missions", "SpecialOps" }, records.levels.Select(l => l.levelMode).Distinct());
         Assert.Equal(new[] { 0, 5, 22, 41 }, Enumerable.Range(0, 60).Where(i => records.levels[i].isLevelUnlocked));
         Assert.True(File.Exists(Path.Combine(dataPath, "garageDrive.noo")));
+        Assert.Equal("00000000-0000-0000-0000-000000000000", RALVENIXGameConstants.advertising_ID);
         Assert.Empty(exceptions);
 
         Object.Destroy(records.gameObject);
