@@ -75,9 +75,8 @@ public static class Logger {
 	public static void Clear(){	
 		lock(logLock){
 			logData = new string[20][];
+			logCount = 0;
 		}
-		
-		logCount = 0;
 	}
 	
 	/**
