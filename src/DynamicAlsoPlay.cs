@@ -178,12 +178,21 @@ public class DynamicAlsoPlay : MonoBehaviour
 		else 
 		{
 			Debug.Log ("Error! Error!");
+			alsoPlayImg01.texture = defaultImage01.texture;
+			alsoPlayImg02.texture = defaultImage02.texture;
+			alsoPlayImg03.texture = defaultImage03.texture;
+			alsoPlayImg04.texture = defaultImage04.texture;
+			thumb01.texture = defThumb01.texture;
+			thumb02.texture = defThumb02.texture;
+			thumb03.texture = defThumb03.texture;
+			thumb04.texture = defThumb04.texture;
 		}
 	}
 	
 	public void promoClick1()
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
+			if (imgLink01 == null || string.IsNullOrEmpty(clickURL01)) return;
 			Application.OpenURL(clickURL01);
 			GAHelper.LogEvent("Cross promotion - 1", "Image URL", imgLink01.url.ToString(),1);
 		}	else {
@@ -194,6 +203,7 @@ public class DynamicAlsoPlay : MonoBehaviour
 	public void promoClick2()
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
+			if (imgLink02 == null || string.IsNullOrEmpty(clickURL02)) return;
 			Application.OpenURL(clickURL02);
 			GAHelper.LogEvent("Cross promotion - 2", "Image URL", imgLink02.url.ToString(),1);
 		}	else {
@@ -204,6 +214,7 @@ public class DynamicAlsoPlay : MonoBehaviour
 	public void promoClick3()
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
+			if (imgLink03 == null || string.IsNullOrEmpty(clickURL03)) return;
 			Application.OpenURL(clickURL03);
 			GAHelper.LogEvent("Cross promotion - 3", "Image URL", imgLink03.url.ToString(),1);
 		}	else {
@@ -214,6 +225,7 @@ public class DynamicAlsoPlay : MonoBehaviour
 	public void promoClick4()
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
+			if (imgLink04 == null || string.IsNullOrEmpty(clickURL04)) return;
 			Application.OpenURL(clickURL04);
 			GAHelper.LogEvent("Cross promotion - 4", "Image URL", imgLink04.url.ToString(),1);
 		}	else {

@@ -119,6 +119,10 @@ public class RALVENIXAdHelper : MonoBehaviour
         {
             bannerPluginKeys = bannerPluginKeys.Union(names).ToArray();
         }
+        foreach (string[] names in _interstitialDict.Values)
+        {
+            interstitialPluginKeys = interstitialPluginKeys.Union(names).ToArray();
+        }
         MoPub.loadBannerPluginsForAdUnits(bannerPluginKeys);
         MoPub.loadInterstitialPluginsForAdUnits(interstitialPluginKeys);
 
@@ -135,14 +139,15 @@ public class RALVENIXAdHelper : MonoBehaviour
 
         string appKey = RALVENIXGameConstants.SUPERSONIC_APPLICATION_KEY;
 
-        IronSource.Agent.setUserId(_userId);
+        if (!limitTracking)
+            IronSource.Agent.setUserId(_userId);
         IronSource.Agent.init(appKey, IronSourceAdUnits.REWARDED_VIDEO, IronSourceAdUnits.INTERSTITIAL);
 
         IronSource.Agent.reportAppStarted();
         IronSource.Agent.validateIntegration();
     }
 
-    //Takes the advertising id and limit tracking status;
+    //Takes the advertising id and limit tracking status; the id is left empty when the user limits ad tracking.
     private void Ad_ID()
     {
 
@@ -152,6 +157,8 @@ public class RALVENIXAdHelper : MonoBehaviour
         AndroidJavaObject adInfo = advertisingIdClient.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", currentActivity);
         advertisingID = adInfo.Call<string>("getId").ToString();
         limitTracking = adInfo.Call<bool>("isLimitAdTrackingEnabled");
+        if (limitTracking)
+            advertisingID = string.Empty;
     }
     void OnApplicationPause(bool isPaused)
     {
@@ -366,7 +373,7 @@ public class RALVENIXAdHelper : MonoBehaviour
                 }
                 if (RALVENIXGameConstants.isRewardForDoubleCoins)
                 {
-                    GAHelper.LogEvent("Double Coins", GameManager.gameManager.GetCurrentChapterAndLevel());
+                    GAHelper.LogEvent("Double Coins", GameManager.gameManager != null ? GameManager.gameManager.GetCurrentChapterAndLevel() : RALVENIXGameConstants.LastUnlockedLevel);
                 }
                 IronSource.Agent.showRewardedVideo();
                 RALVENIXGameConstants.NoOFAdsWatchedForCoins++;
@@ -377,7 +384,7 @@ public class RALVENIXAdHelper : MonoBehaviour
                 if (RALVENIXGameConstants.isRewardForDoubleCoins)
                 {
                     RALVENIXGameConstants.isRewardForDoubleCoins = false;
-                    GAHelper.LogEvent("Double Coins", "No Video Available", GameManager.gameManager.GetCurrentChapterAndLevel());
+                    GAHelper.LogEvent("Double Coins", "No Video Available", GameManager.gameManager != null ? GameManager.gameManager.GetCurrentChapterAndLevel() : RALVENIXGameConstants.LastUnlockedLevel);
                 }
             }
         }
@@ -387,7 +394,7 @@ public class RALVENIXAdHelper : MonoBehaviour
             if (RALVENIXGameConstants.isRewardForDoubleCoins)
             {
                 RALVENIXGameConstants.isRewardForDoubleCoins = false;
-                GAHelper.LogEvent("Double Coins", "No Internet", GameManager.gameManager.GetCurrentChapterAndLevel());
+                GAHelper.LogEvent("Double Coins", "No Internet", GameManager.gameManager != null ? GameManager.gameManager.GetCurrentChapterAndLevel() : RALVENIXGameConstants.LastUnlockedLevel);
             }
         }
     }
@@ -606,6 +613,11 @@ public class RALVENIXAdHelper : MonoBehaviour
         {
             RALVENIXGameConstants.isRewardForDoubleCoins = false;
 
+        }
+        RALVENIXGameConstants.isRewardFromStore = false;
+        if (GameManager.gameManager != null)
+        {
+            GameManager.gameManager.GetComponent<AudioSource>().enabled = true;
         }
     }
 

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -35,6 +37,27 @@ public class DataTests : HostTest
             RALVENIXGameConstants.Minimum_Speed_Level_4));
         Assert.Equal(GameServer.BaseAddress + "Missions_Level_Data_911DS_v_1_1.json", RALVENIXGameConstants.ChallengeDynamicLevelDataURL);
         Assert.Equal(("coins:600", "coins:6200"), (RALVENIXGameConstants.GetDailyReward(0), RALVENIXGameConstants.GetDailyRewardAlternate(7)));
+        Assert.Empty(exceptions);
+    }
+
+    // Job 2: a document that omits an extras key, a level-data link, a day and the alternate table keeps those defaults and applies the rest.
+    [Fact]
+    public void ServerConfigMissingSomeKeysKeepsTheirDefaultsAndAppliesTheRest()
+    {
+        Online();
+        var root = new WWW(RALVENIXGameConstants.dynamicDataLink);
+        StepUntil(() => root.isDone);
+        string doc = Regex.Replace(root.text, "\"coin_pack_1\": \\d+, |\"challenge_dynamic_level_data_url\": \"[^\"]*\",|, \"day8\": \"coins:6500\"|,\\s*\"dailyrewards_alternate\": \\{[^}]*\\}", "");
+        File.WriteAllText(Path.Combine(dataPath, "init.json"), doc);
+        RALVENIXGameConstants.dynamicDataLink = new System.Uri(Path.Combine(dataPath, "init.json")).AbsoluteUri;
+        string challengeLink = RALVENIXGameConstants.ChallengeDynamicLevelDataURL;
+        Make<RALVENIXDynamic>();
+        StepUntil(() => PlayerPrefs.HasKey("DailyRewards"));
+
+        Assert.Equal((10000, 40, 135), (RALVENIXGameConstants.CoinPack_1, RALVENIXGameConstants.Revive_Coins, RALVENIXGameConstants.Minimum_Speed_Level_23));
+        Assert.Equal((challengeLink, GameServer.BaseAddress + "Special_Ops_Level_Data_911DS_v_1_1.json"),
+            (RALVENIXGameConstants.ChallengeDynamicLevelDataURL, RALVENIXGameConstants.SpecialOpsDynamicLevelDataURL));
+        Assert.Equal(("coins:600", "coins:6000", "coins:6000"), (RALVENIXGameConstants.GetDailyReward(0), RALVENIXGameConstants.GetDailyReward(7), RALVENIXGameConstants.GetDailyRewardAlternate(7)));
         Assert.Empty(exceptions);
     }
 
@@ -99,6 +122,18 @@ public class DataTests : HostTest
         Assert.Equal(GameServer.BaseAddress + "promo.png", panel.thumb01.texture.name);
         Assert.Equal(("one", "four"), (panel.promo01, panel.promo04));
         Assert.Equal("market://details?id=stand.in.game.three", Application.openedURLs.Last());
+    }
+
+    [Fact]
+    public void APromoTappedBeforeItsDataArrivesOpensNothing()
+    {
+        Online();
+        DynamicAlsoPlay panel = AlsoPlayPanel();
+        Step();
+        int opened = Application.openedURLs.Count;
+        panel.promoClick1();
+
+        Assert.Equal(opened, Application.openedURLs.Count);
     }
 
     // Jobs 2-4 offline: nothing is asked of the server.

@@ -12,10 +12,11 @@ using Object = UnityEngine.Object;
 #pragma warning disable SYSLIB0011
 public class StartupTests : HostTest
 {
-    // Job 1: the first screen's managers, one of each across scene loads, the advertising ID handed on, and the level records file.
+    // Job 1: the first screen's managers, one of each across scene loads, the advertising ID withheld as the phone limits ad tracking, and the level records file.
     [Fact]
     public void FirstScreenManagersStayOnceAndKeepTheLevelRecords()
     {
+        RALVENIXGameConstants.advertising_ID = "38400000-8cf0-11bd-b23e-10b96e40000d";
         PlayerPrefs.SetInt("islevelunlocked_Level_2_3", 1);
         PlayerPrefs.SetInt("islevelunlocked_Level_3_2", 1);
         OnSceneLoaded("ChapterSelect", FirstScreen.CreateManagers);
@@ -35,7 +36,8 @@ public class StartupTests : HostTest
         Assert.Equal(new[] { "Training", "Missions", "SpecialOps" }, records.levels.Select(l => l.levelMode).Distinct());
         Assert.Equal(new[] { 0, 5, 22, 41 }, Enumerable.Range(0, 60).Where(i => records.levels[i].isLevelUnlocked));
         Assert.True(File.Exists(Path.Combine(dataPath, "garageDrive.noo")));
-        Assert.Equal("00000000-0000-0000-0000-000000000000", RALVENIXGameConstants.advertising_ID);
+        Assert.Equal(string.Empty, RALVENIXGameConstants.advertising_ID);
+        Assert.Null(IronSource.Agent.userId);
         Assert.Empty(exceptions);
 
         Object.Destroy(records.gameObject);
