@@ -534,7 +534,7 @@ public class BaseGarage : MonoBehaviour
 		RALVENIXGameConstants.Last_Current_Index++;
 		Debug.Log("last index next : " + RALVENIXGameConstants.Last_Current_Index);
 		GAHelper.LogEvent("View Car " + RALVENIXGameConstants.Last_Current_Index, "Coin Balance", ScoreManager.GetCoinBalance().ToString(), 1L);
-		UnityEngine.Object.Destroy(CurrentVisibleCar);
+		UnityEngine.Object.DestroyImmediate(CurrentVisibleCar);
 		CurrentVisibleCar = Instantiate(Resources.Load("CarsPrefab/" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName), carSpawnPoint.position, carSpawnPoint.rotation) as GameObject;
 		if (RALVENIXGameConstants.Last_Current_Index < LocalGarageOrder.Count)
 		{
@@ -615,7 +615,7 @@ public class BaseGarage : MonoBehaviour
 	public void _Previous()
 	{
 		RALVENIXGameConstants.Last_Current_Index--;
-		UnityEngine.Object.Destroy(CurrentVisibleCar);
+		UnityEngine.Object.DestroyImmediate(CurrentVisibleCar);
 		CurrentVisibleCar = Instantiate(Resources.Load("CarsPrefab/" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName), carSpawnPoint.position, carSpawnPoint.rotation) as GameObject;
 		if (LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._UnlockByCoin && !LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._UnlockByIAP && !LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._IsCarUnlocked)
 		{
@@ -1184,7 +1184,7 @@ public class BaseGarage : MonoBehaviour
 			{
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire");
 			}
-			if (chapter >= 40)
+			if (chapter >= 40 || chapter < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
@@ -1192,7 +1192,7 @@ public class BaseGarage : MonoBehaviour
 					return;
 				}
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59)
+				if (chapter == 59 || chapter < 0)
 				{
 					chapter = 0;
 				}
@@ -1211,7 +1211,7 @@ public class BaseGarage : MonoBehaviour
 			{
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb");
 			}
-			if (chapter >= 40)
+			if (chapter >= 40 || chapter < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
@@ -1219,7 +1219,7 @@ public class BaseGarage : MonoBehaviour
 					return;
 				}
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59)
+				if (chapter == 59 || chapter < 0)
 				{
 					chapter = 5;
 				}
@@ -1238,7 +1238,7 @@ public class BaseGarage : MonoBehaviour
 			{
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police");
 			}
-			if (chapter >= 40)
+			if (chapter >= 40 || chapter < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
@@ -1246,7 +1246,7 @@ public class BaseGarage : MonoBehaviour
 					return;
 				}
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59)
+				if (chapter == 59 || chapter < 0)
 				{
 					chapter = 10;
 				}
@@ -1265,7 +1265,7 @@ public class BaseGarage : MonoBehaviour
 			{
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat");
 			}
-			if (chapter >= 40)
+			if (chapter >= 40 || chapter < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
@@ -1273,7 +1273,7 @@ public class BaseGarage : MonoBehaviour
 					return;
 				}
 				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59)
+				if (chapter == 59 || chapter < 0)
 				{
 					chapter = 15;
 				}

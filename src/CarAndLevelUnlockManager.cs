@@ -54,6 +54,8 @@ public class CarAndLevelUnlockManager : MonoBehaviour {
             {
                 minMaxStarForCars[i].y = PlayerPrefs.GetInt(carStats[i].maxPlayerPrefs);
             }
+            carStars[2 * i] = (int)minMaxStarForCars[i].x;
+            carStars[2 * i + 1] = (int)minMaxStarForCars[i].y;
         }
 	}
 	

@@ -72,7 +72,7 @@ public class ChapterSelect : MonoBehaviour
             ChallengeRequiredCoins.gameObject.SetActive(true);
             ChallengeRequiredCoins.text = RALVENIXGameConstants.UnlockChallenges_Coins.ToString();
 
-            if (ScoreManager.GetCoinBalance() > RALVENIXGameConstants.UnlockChallenges_Coins)
+            if (ScoreManager.GetCoinBalance() >= RALVENIXGameConstants.UnlockChallenges_Coins)
             {
                 specOpsBlip.SetActive(true);
             }
@@ -167,7 +167,7 @@ public class ChapterSelect : MonoBehaviour
     Sprite GetSpriteFromResources(string name)
     {
         Texture2D tex = Resources.Load(name) as Texture2D;
-        Sprite mySprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(tex.width / 2, tex.height / 2), 100);
+        Sprite mySprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f), 100);
         return mySprite;
     }
 

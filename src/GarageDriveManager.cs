@@ -242,7 +242,7 @@ public class GarageDriveManager : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "/garageDrive.noo")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new LevelDataBinder ();
-			FileStream file = File.Open (Application.persistentDataPath + "/garageDrive.noo", FileMode.Open);
+			using FileStream file = File.Open (Application.persistentDataPath + "/garageDrive.noo", FileMode.Open);
 			// The whole list is replaced, so the level count now comes from the file.
 			levels = (List<LevelData>)bf.Deserialize (file);
 			file.Close ();

@@ -216,7 +216,7 @@ public class LevelDataManager : MonoBehaviour
     IEnumerator StartLevelDelayed(int level,string _scenarios)
     {
         yield return new WaitForSeconds(0.01f);
-        Application.LoadLevelAsync(_scenarios);
+        Application.LoadLevel(_scenarios);
         Application.LoadLevelAdditive(level);
     }
 }

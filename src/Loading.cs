@@ -45,7 +45,11 @@ public class Loading : MonoBehaviour
         AsyncOperation async = Application.LoadLevelAsync(levelName);
         loadingPercent.text = (async.progress * 100).ToString();
 
-        yield return async;
+        while (!async.isDone)
+        {
+            yield return null;
+            loadingPercent.text = (async.progress * 100).ToString();
+        }
         Debug.Log("Loading complete");
         foreach (Transform child in transform)
         {

@@ -69,7 +69,7 @@ public class LoadingTips : MonoBehaviour
 
     void ShowOk()
     {
-        Destroy(gameObject.transform.parent);
+        Destroy(gameObject.transform.parent.gameObject);
         CancelInvoke("ShowOk");
     }
 
@@ -77,7 +77,7 @@ public class LoadingTips : MonoBehaviour
     {
         Texture2D texture = Resources.Load(name) as Texture2D;
         Sprite newSprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height),
-            new Vector2(texture.width / 2, texture.height / 2), 100.0f);
+            new Vector2(0.5f, 0.5f), 100.0f);
         return newSprite;
     }
 }

@@ -94,7 +94,7 @@ public class NewChapterUnlocked : MonoBehaviour
 	private IEnumerator StartSceneCo(string levelno)
 	{
 		int tempRandomLevel = UnityEngine.Random.Range(0, 2);
-		yield return new WaitForSeconds(0.1f);
+		yield return new WaitForSecondsRealtime(0.1f);
 		if (tempRandomLevel == 0)
 		{
 			SceneManager.LoadScene("roadsigns");

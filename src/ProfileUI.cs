@@ -82,7 +82,7 @@ public class ProfileUI : MonoBehaviour {
         TimeSpend.text = hours.ToString() + "h:" + mins.ToString() + "m:" + secs.ToString() + "s";
 
         CarsOwned.text = Profile.CarsOwned.ToString();
-        ChallangesCompleted.text = iChallengeLevelCount.ToString() + "/25";
+        ChallangesCompleted.text = iChallengeLevelCount.ToString() + "/50";
         SignalsBroken.text = Profile.SignalsBroken.ToString();
         Crash.text = Profile.Crashes.ToString();
         RevivesUsed.text = Profile.RevivesUsed.ToString();

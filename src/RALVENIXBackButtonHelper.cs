@@ -141,7 +141,7 @@ public class RALVENIXBackButtonHelper : MonoBehaviour {
 					BaseGarage._inst.LaterCar();
 					BaseGarage._inst.LaterColorSlider();
 				}
-				if(RALVENIXGameConstants.gameModePF == GameModePF.CHALLENGE){
+				else if(RALVENIXGameConstants.gameModePF == GameModePF.CHALLENGE){
 					RALVENIXGameConstants.GarageFromLevelSelect = false;
 					RALVENIXGameConstants.gameState = GameStates.LEVEL_SELECT;
 					SceneManager.LoadScene("LevelSelect_Challenge");

@@ -80,6 +80,7 @@ public class SelectLevelButtons : MonoBehaviour {
     void OnEnable()
     {
         _anim = GetComponent<Animator>();
+        myButtonNumber=Convert.ToInt16(this.gameObject.name);
         if (LevelState() == 1)
         {
 

@@ -333,7 +333,7 @@ public class Store : MonoBehaviour {
     Sprite GetSpriteFromResources(string name)
     {
         var myTexture = Resources.Load(name) as Texture2D;
-        var sprite = Sprite.Create(myTexture, new Rect(0, 0, myTexture.width, myTexture.height), new Vector2(myTexture.width / 2, myTexture.height / 2), 100.0f);
+        var sprite = Sprite.Create(myTexture, new Rect(0, 0, myTexture.width, myTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
         return sprite;
     }
     public void GarageBtn()

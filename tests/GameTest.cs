@@ -60,4 +60,17 @@ public abstract class GameTest : IDisposable
     {
         for (float t = 0; t < seconds; t += deltaTime) EngineHost.Step(deltaTime);
     }
+
+    /// <summary>A tap as the engine delivers it, during a frame (the destroys and loads it asks for wait for the frame's end); steps that frame.</summary>
+    protected static void Tap(MonoBehaviour owner, Action press)
+    {
+        owner.StartCoroutine(During(press));
+        Step();
+    }
+
+    static System.Collections.IEnumerator During(Action press)
+    {
+        yield return null;
+        press();
+    }
 }

@@ -102,6 +102,27 @@ public class MenuGarageTests : MenuTest
     }
 
     [Fact]
+    public void NextCarShowsItsOwnUpgradesInTheFrameItIsTapped()
+    {
+        PlayerPrefs.SetInt("firetruckLevel", 2);
+        BaseGarage garage = OpenGarage(0);
+        Tap(garage, garage._Next);
+        Assert.Equal("UPGRADE 0/2", garage.upgradeText.text);
+        Assert.False(garage.upgradeCostText.transform.parent.GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void DriveWithEveryLevelWonPlaysTheCarsFirstLevel()
+    {
+        P31Prefs.setBool("IsChallengeUnlocked", true);
+        BaseGarage garage = OpenGarage(0);
+        GarageDriveManager.instance.levels.ForEach(l => l.isLevelCompleted = true);
+        garage.SelectCar();
+        StepSeconds(0.2f);
+        Assert.True(Loaded("Level_1_1"));
+    }
+
+    [Fact]
     public void TryNowOnTheCarUnlockPopupOpensTheGarageOnThatCar()
     {
         PlayerPrefs.SetString("CurrentCar", "FireTruck");

@@ -29,7 +29,7 @@ public class PopupTests : HostTest
         Assert.True(RALVENIXGameConstants.CarUnlockBlip);
     }
 
-    // Job 12: the new-chapter popup over the level just won.
+    // Job 12: the new-chapter popup over the level just won, with the game paused.
     [Fact]
     public void ChapterPopupViewNowPlaysTheVehiclesFirstMission()
     {
@@ -37,6 +37,7 @@ public class PopupTests : HostTest
         Level(10);
         var popup = Build<NewChapterUnlocked>(p => p.isMissions = true);
         Step();
+        Time.timeScale = 0f;
         popup.ViewNow();
         StepSeconds(0.3f);
 
@@ -166,14 +167,15 @@ public class PopupTests : HostTest
         var tips = Build<LoadingTips>(t => t.gameObject.AddComponent<Text>());
         Step();
         string firstPercentage = tips.loadingPercentage.text;
-        StepSeconds(3);
+        StepSeconds(5);
 
         var loading = Build<Loading>();
         GameObject panel = Child(loading.gameObject, "Panel");
         panel.SetActive(false);
-        loading.LoadLevelWithPercentage("Garage");
+        Tap(loading, () => loading.LoadLevelWithPercentage("Garage"));
         bool panelWhileLoading = panel.activeSelf;
         Step();
+        string percentage = loading.loadingPercent.text;
 
         var loadingScene = Make<LoadingScene>();
         Step();
@@ -189,6 +191,7 @@ public class PopupTests : HostTest
         Assert.NotEqual("LOADING...100%", firstPercentage);
         Assert.Equal("LOADING...100%", tips.loadingPercentage.text);
         Assert.True(panelWhileLoading && !panel.activeSelf);
+        Assert.Equal("100", percentage);
         Assert.True(stayedWhileLoading && loadingScene == null);
     }
 

@@ -76,7 +76,7 @@ public class StartupTests : HostTest
         Assert.Equal("1h:2m:45s", screen.TimeSpend.text);
         Assert.Equal("75%", screen.WinPercentage.text);
         Assert.Equal("2%", screen.GameProgressPercentage.text);
-        Assert.Equal("1/25", screen.ChallangesCompleted.text);
+        Assert.Equal("1/50", screen.ChallangesCompleted.text);
         Assert.Equal("Player", screen.usernamePlaceholder.text);
         Assert.Equal("Sam", PlayerPrefs.GetString("UserName"));
     }
@@ -153,5 +153,6 @@ public class StartupTests : HostTest
 
         Assert.Equal((10f, 25f), (unlocks.minMaxStarForCars[0].x, unlocks.minMaxStarForCars[0].y));
         Assert.Equal((0f, 0f), (unlocks.minMaxStarForCars[1].x, unlocks.minMaxStarForCars[1].y));
+        Assert.Equal((10, 25), (unlocks.GetNextLowerStars(12), unlocks.GetNextHigherStars(12)));
     }
 }

@@ -63,6 +63,13 @@ namespace UnityEngine
         public void Reset() { }
     }
 
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        readonly float waitUntil;
+        public WaitForSecondsRealtime(float time) { waitUntil = Time.realtimeSinceStartup + time; }
+        public override bool keepWaiting { get { return Time.realtimeSinceStartup < waitUntil; } }
+    }
+
     public class AsyncOperation : YieldInstruction
     {
         internal Func<bool> done = () => true;
