@@ -23,7 +23,7 @@ public class AIBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if(myCar.totalWaypointPassed >= myCar.waypointsContainer.waypoints.Count && myCar.waypointsContainer != null && myCar != null && rigid != null)
+        if(myCar != null && rigid != null && myCar.waypointsContainer != null && myCar.totalWaypointPassed >= myCar.waypointsContainer.waypoints.Count)
         {
             rigid.constraints = RigidbodyConstraints.FreezeAll;
             myCar.enabled = false;

@@ -27,6 +27,7 @@ public class AICarFollowSigns : MonoBehaviour {
         {
             // This throws if the collider has fewer than three ancestors or no Rigidbody there.
             body = col.transform.parent.parent.parent.GetComponent<Rigidbody>();
+            myCar = null;
             if (body.GetComponent<TSSimpleCar>() != null)
             {
                 myCar = body.GetComponent<TSSimpleCar>();

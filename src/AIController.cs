@@ -69,7 +69,7 @@ public class AIController : MonoBehaviour {
 	
 	void AIControl () {
 		
-		headingDif = AICar.localEulerAngles.y - lastHeading;
+		headingDif = Mathf.DeltaAngle(lastHeading, AICar.localEulerAngles.y);
 		positionDif = (AICar.position - lastPosition).magnitude;
 		// Turns of 0.8 degrees or more per call add into wheelDir, capped at ±30. Smaller turns
 		// shrink it by a third each call, and it snaps to 0 only once it is below 0.3 and the

@@ -44,7 +44,7 @@ public class BlinkerReward : MonoBehaviour
 
 	private void OnTriggerExit(Collider col)
 	{
-		if (col.gameObject.tag == "Car")
+		if (col.gameObject.tag == "Car" && col.transform.parent.parent.GetComponent<VehicleControl>() == this.myCar)
 		{
 			this.myCar = null;
 			this.isActive = false;
@@ -53,7 +53,7 @@ public class BlinkerReward : MonoBehaviour
 
 	private void OnTriggerStay(Collider col)
 	{
-		if (col.gameObject.tag == "Car")
+		if (col.gameObject.tag == "Car" && this.myCar != null)
 		{
 			if (this.myCar.isLeftBlinkerOn)
 			{

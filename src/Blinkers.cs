@@ -25,8 +25,10 @@ public class Blinkers : MonoBehaviour
 		{
 			this.myChild.SetActive(true);
 			this.otherBlinker.StopBlinker();
+			this.otherBlinker.CancelInvoke("StopBlinker");
 			this.otherBlinker.blinkerOn = false;
-			this.blinkerOn = false;
+			this.blinkerOn = true;
+			base.CancelInvoke("StopBlinker");
 			base.Invoke("StopBlinker", 7f);
 			GAHelper.LogEvent("Blinkers", "Tapped");
 			if (this.myType == Blinkers.BlinkerType.Right)
@@ -44,7 +46,7 @@ public class Blinkers : MonoBehaviour
 		else
 		{
 			this.myChild.SetActive(false);
-			this.blinkerOn = true;
+			this.blinkerOn = false;
 			if (this.myType == Blinkers.BlinkerType.Right)
 			{
 				component.StartRightBlinker(false);
@@ -63,6 +65,7 @@ public class Blinkers : MonoBehaviour
 	{
 		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
 		base.transform.GetChild(0).gameObject.SetActive(false);
+		this.blinkerOn = false;
 		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
 		if (this.myType == Blinkers.BlinkerType.Right)
 		{

@@ -17,6 +17,8 @@ public class CameraDuck : MonoBehaviour
 
     bool canChangeCam = true;
 
+    Coroutine heightLerp, pitchLerp;
+
     public void Start()
     {
         cam = Camera.main.GetComponent<CarCameras>();
@@ -36,8 +38,8 @@ public class CameraDuck : MonoBehaviour
     {
         yield return new WaitForSeconds(0.05f);
         StartCoroutine(LerpDistance(cam.distance, normDistance));
-        StartCoroutine(LerpHeight(cam.height, normHeight));
-        StartCoroutine(LerpPitch(cam.pitchAngle, normPitch));
+        heightLerp = StartCoroutine(LerpHeight(cam.height, normHeight));
+        pitchLerp = StartCoroutine(LerpPitch(cam.pitchAngle, normPitch));
     }
 
     void OnEnable()
@@ -54,10 +56,10 @@ public class CameraDuck : MonoBehaviour
             {
                 canChangeCam = false;
                 cam.distance = duckDistance;
-                StopCoroutine("LerpHeight");
-                StopCoroutine("LerpPitch");
-                StartCoroutine(LerpHeight(cam.height, duckHeight));
-                StartCoroutine(LerpPitch(cam.pitchAngle, duckPitch));
+                if (heightLerp != null) StopCoroutine(heightLerp);
+                if (pitchLerp != null) StopCoroutine(pitchLerp);
+                heightLerp = StartCoroutine(LerpHeight(cam.height, duckHeight));
+                pitchLerp = StartCoroutine(LerpPitch(cam.pitchAngle, duckPitch));
                 yield return new WaitForSeconds(1.5f);
                 canChangeCam = true;
             }
@@ -76,10 +78,10 @@ public class CameraDuck : MonoBehaviour
             if (obstructors < 1)
             {
                 cam.distance = normDistance;
-                StopCoroutine("LerpHeight");
-                StopCoroutine("LerpPitch");
-                StartCoroutine(LerpHeight(cam.height, normHeight));
-                StartCoroutine(LerpPitch(cam.pitchAngle, normPitch));
+                if (heightLerp != null) StopCoroutine(heightLerp);
+                if (pitchLerp != null) StopCoroutine(pitchLerp);
+                heightLerp = StartCoroutine(LerpHeight(cam.height, normHeight));
+                pitchLerp = StartCoroutine(LerpPitch(cam.pitchAngle, normPitch));
             }
         }
     }

@@ -291,8 +291,10 @@ public class Cars : MonoBehaviour
 			{
 				if (interiorPoint2 != null)
 				{
-					Camera.main.transform.parent = transform.parent;
-					cam.overrideCam = false;
+					Camera.main.transform.parent = interiorPoint2;
+					Camera.main.transform.position = interiorPoint2.position;
+					Camera.main.transform.rotation = interiorPoint2.rotation;
+					cam.overrideCam = true;
 					Camera.main.nearClipPlane = 1.0f;
 					Camera.main.fieldOfView = originalFov;
 					body.enabled = true;

@@ -42,7 +42,7 @@ public class Checkpointer : MonoBehaviour
 	
 	private void PointAt ()
 	{
-		if (lookAtIndex < cp.Length)
+		if (lookAtIndex < cp.Length && arrow != null)
 		{
 		    var lookDirection = Quaternion.LookRotation(cpPosition - arrow.position);
 			arrow.rotation = Quaternion.Slerp(arrow.rotation, lookDirection, 5f * Time.deltaTime);
@@ -52,6 +52,7 @@ public class Checkpointer : MonoBehaviour
 	public void SetLast (int last)
 	{
 		lookAtIndex = last + 1;
+		if (arrow == null) return;
 		
 		if (lookAtIndex < cp.Length)
 		{

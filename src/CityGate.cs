@@ -109,7 +109,7 @@ public class CityGate : MonoBehaviour
 			}
 			else
 			{
-				this.msg1 = this.texts[UnityEngine.Random.Range(0, 1)];
+				this.msg1 = this.texts[UnityEngine.Random.Range(0, this.texts.Length)];
 				this.msg2 = "Careful! You’re down to last life.";
 			}
 		}

@@ -22,6 +22,7 @@ public class DisplayPointer : MonoBehaviour
 	{
 		this.pointingArrows.SetActive(true);
 		this._object=obj;
+		StopCoroutine ("directToward");
 		StartCoroutine ("directToward");
 	}
 

@@ -608,7 +608,7 @@ public class GameManager : MonoBehaviour
                             sens = RALVENIXGameConstants.tiltSensitivity;
                         }
 
-                        myCar.CarSteer(Mathf.Lerp(0, (buttonSensitivity * 10), 2 * Time.deltaTime) * RALVENIXGameConstants.sensitivity[RALVENIXGameConstants.tiltSensitivity]);
+                        myCar.CarSteer(Mathf.Lerp(0, (buttonSensitivity * 10), 2 * Time.deltaTime) * RALVENIXGameConstants.sensitivity[sens]);
 
                         curCar.steeringWheel.localEulerAngles = new Vector3(curCar.steeringWheel.localEulerAngles.x, curCar.steeringWheel.localEulerAngles.y, -(myCar.steer) * 200f);
 
@@ -661,7 +661,7 @@ public class GameManager : MonoBehaviour
                     UIManager.ui.UpdateSpeed(Convert.ToInt16(myCar.speed));
                 }
 
-                timeRemaining = (int)Time.timeSinceLevelLoad - timeToStartGame;
+                timeRemaining = isTimetrial ? maxTimeInSeconds - ((int)Time.timeSinceLevelLoad - timeToStartGame) : (int)Time.timeSinceLevelLoad - timeToStartGame;
 
                 if (UIManager.ui != null)
                 {

@@ -34,7 +34,7 @@ public class GatePassScript : MonoBehaviour {
 		{
 				if(obj.gameObject.tag == "Car")
 				{	
-					this.exitpass.GetComponent<Animator>().Play("Exit_Stoper_Animation");
+					this.exitpass.GetComponent<Animator>().Play(isEntryStopper ? "Entry_Stoper_Animation" : "Exit_Stoper_Animation");
 					Destroy(this.gameObject);
 				}
 		}

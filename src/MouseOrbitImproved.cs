@@ -100,6 +100,8 @@ public class MouseOrbitImproved : MonoBehaviour
 			
 			if(!rotatePlatform)
 			{
+				position = rotation * negDistance + target.position;
+				transform.rotation = rotation;
 				transform.position = position;
 			}
 			else

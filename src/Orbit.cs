@@ -40,7 +40,8 @@ public class Orbit : MonoBehaviour
 	{
 		if (this.player == null)
 		{
-			this.player = GameObject.FindGameObjectWithTag("Car").transform;
+			if (GameObject.FindGameObjectWithTag("Car") != null)
+				this.player = GameObject.FindGameObjectWithTag("Car").transform;
 			return;
 		}
 		if (Input.GetMouseButton(0))
@@ -52,7 +53,7 @@ public class Orbit : MonoBehaviour
 			Vector3 position = quaternion * vector3 + this.player.position;
 			base.transform.rotation = quaternion;
 			base.transform.position = position;
-			float single = base.transform.rotation.x;
+			float single = base.transform.eulerAngles.x;
 			if (Input.GetMouseButton(1))
 			{
 				this.player.eulerAngles = new Vector3(((Component)this.mainCamera).transform.eulerAngles.x + single, base.transform.eulerAngles.y, base.transform.eulerAngles.z);

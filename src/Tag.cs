@@ -19,7 +19,7 @@ public class Tag : MonoBehaviour {
 		cam.target = transform;
 		StartCoroutine(LerpHeight (cam.height,10));
 		float speed = 1;
-		while(Mathf.Abs(transform.position.magnitude - to.position.magnitude) >= 0.25f)
+		while(Vector3.Distance(transform.position, to.position) >= 0.25f)
 		{
 			transform.position = Vector3.Lerp (transform.position, to.position, speed * Time.deltaTime);
 			transform.rotation = Quaternion.Lerp(transform.rotation,to.rotation,speed * Time.deltaTime);

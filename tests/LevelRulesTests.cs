@@ -88,6 +88,15 @@ public class LevelRulesTests : LevelTest
         Assert.True(gm.myCar.isRightBlinkerOn);
         Assert.True(right.myChild.activeSelf);
         Assert.True(zone.rightBlinkerStarted);
+        // Another car leaves the zone while the player's car stays in it.
+        BoxCollider other = Make<BoxCollider>("Collider");
+        other.tag = "Car";
+        other.transform.SetParent(new GameObject("Body").transform);
+        other.transform.parent.SetParent(new GameObject("Other Car").transform);
+        zone.SendMessage("OnTriggerExit", other);
+        left.StartBlinker();
+        Trigger(zone, "OnTriggerStay");
+        Assert.True(zone.leftBlinkerStarted && !zone.rightBlinkerStarted);
 
         StepSeconds(7.1f);
         Assert.False(gm.myCar.isRightBlinkerOn);

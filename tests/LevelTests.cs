@@ -321,6 +321,24 @@ public class LevelTests : LevelTest
     }
 
     [Fact]
+    public void TimeTrial_RevivePanelShowsOnlyWhenItsTimeRunsOut()
+    {
+        Play(2);
+        gm.isTimetrial = true;
+        gm.maxTimeInSeconds = 10;
+        Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "ReachableViaLocalAreaNetwork");
+        Make<RALVENIXAdHelper>();
+        ui.Accelerator(1);
+        StepSeconds(5f);
+        Assert.False(ui.revivePanel.activeSelf);
+        Assert.True(gm.myCar.speed > 15f);
+
+        StepSeconds(5.5f);
+        Assert.True(ui.revivePanel.activeSelf);
+        Assert.Equal(GameManager.AllGameStates.REVIVE, gm.currentGameState);
+    }
+
+    [Fact]
     public void Park_NotWhileMovingNorOutsideTheHeadingWindow()
     {
         Play(1);

@@ -32,7 +32,7 @@ public class WorldNavigationTests : WorldTest
     }
 
     [Fact]
-    public void InteriorViewSeatsTheCameraAndBonnetViewFollowsAgain()
+    public void InteriorAndBonnetViewsSeatTheCameraAndTheNormalViewFollowsAgain()
     {
         GameManager gm = MakeLevel(false, new Vector3(0f, 0f, 50f));
         Step();
@@ -47,6 +47,11 @@ public class WorldNavigationTests : WorldTest
         car.currentCamPos = Cars.allCamPos.bonet;
         Step();
         Assert.True(!car.interior.activeSelf && car.body.enabled);
+        Assert.Same(car.interiorPoint2, cam.transform.parent);
+        Assert.Equal(car.interiorPoint2.position, cam.transform.position);
+
+        car.currentCamPos = Cars.allCamPos.normal;
+        Step();
         Assert.Equal(car.transform.position + car.transform.rotation * new Vector3(0f, 6.5f, -13.33f), cam.transform.position);
         Assert.Empty(exceptions);
     }
@@ -72,6 +77,16 @@ public class WorldNavigationTests : WorldTest
         duck.SendMessage("OnTriggerExit", pole);
         StepSeconds(1f);
         Assert.Equal(13.33f, cam.distance);
+        Assert.True(cam.height >= 6.5f && cam.pitchAngle <= -4.93f, cam.height + " " + cam.pitchAngle);
+
+        // Out again while it still ducks: the camera rises at once and is up within a quarter second.
+        duck.SendMessage("OnTriggerEnter", wall);
+        StepSeconds(0.1f, 0.025f);
+        float low = cam.height;
+        duck.SendMessage("OnTriggerExit", wall);
+        Step(1, 0.025f);
+        Assert.True(cam.height > low, low + " then " + cam.height);
+        StepSeconds(0.3f, 0.025f);
         Assert.True(cam.height >= 6.5f && cam.pitchAngle <= -4.93f, cam.height + " " + cam.pitchAngle);
     }
 
@@ -126,6 +141,26 @@ public class WorldNavigationTests : WorldTest
         Assert.Equal(Vector3.forward, car.transform.forward);
         StepSeconds(5.1f);
         Assert.False(pointer.pointingArrows.activeSelf);
+    }
+
+    [Fact]
+    public void OrbitCameraWithoutPlatformCirclesItsTarget()
+    {
+        var main = new GameObject("Main Camera") { tag = "MainCamera" };
+        main.AddComponent<Camera>();
+        MouseOrbitImproved orbit = main.AddComponent<MouseOrbitImproved>();
+        orbit.target = new GameObject("Target").transform;
+        orbit.target.position = new Vector3(3f, 0f, 3f);
+        orbit.canRotate = true;
+        Input.mousePosition = new Vector3(900f, 600f, 0f);
+        Input.SetMouseButton(0, true);
+        Step();
+        Input.mousePosition = new Vector3(930f, 600f, 0f);
+        StepSeconds(1f);
+
+        Assert.Equal(5f, Vector3.Distance(main.transform.position, orbit.target.position), 3);
+        Assert.True(Vector3.Angle(main.transform.forward, orbit.target.position - main.transform.position) < 0.1f);
+        Assert.NotEqual(0f, main.transform.eulerAngles.y);
     }
 
     [Fact]

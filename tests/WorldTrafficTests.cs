@@ -19,6 +19,10 @@ public class WorldTrafficTests : WorldTest
         AIBehaviour front = Child(ai, "FrontDetector", new Vector3(0f, 0f, 3f)).AddComponent<AIBehaviour>();
         AIBehaviour rear = Child(ai, "RearDetector", new Vector3(0f, 0f, -3f)).AddComponent<AIBehaviour>();
         front.isFrontDetector = true;
+        var unrouted = new GameObject("UnroutedAiCar");
+        unrouted.AddComponent<Rigidbody>();
+        unrouted.AddComponent<SAICSmartAICar>().enabled = false;
+        Child(unrouted, "FrontDetector").AddComponent<AIBehaviour>().isFrontDetector = true;
         StepSeconds(1f);
         Assert.Equal(Vector3.zero, ai.transform.position);
 
@@ -38,25 +42,28 @@ public class WorldTrafficTests : WorldTest
     }
 
     [Fact]
-    public void AiCarOnABezierPathSpeedsUpAndSteersItsFrontWheelsThroughTheCorner()
+    public void AiCarOnABezierPathSpeedsUpAndSteersItsFrontWheelsThroughTheCorners()
     {
         var car = new GameObject("AiCar");
         car.SetActive(false);
+        car.transform.eulerAngles = new Vector3(0f, 270f, 0f);
         SWS.bezierMove path = car.AddComponent<SWS.bezierMove>();
-        path.waypoints = new[] { Point(0f, 0f), Point(0f, 10f), Point(10f, 10f) };
+        // Two right turns, the first through north (heading 270 to 0).
+        path.waypoints = new[] { Point(0f, 0f), Point(-10f, 0f), Point(-10f, 10f), Point(0f, 10f) };
         AIController ai = car.AddComponent<AIController>();
         ai.time = 1f;
         ai.wheels = Enumerable.Range(0, 4).Select(i => { GameObject w = Child(car, "Wheel" + i); w.AddComponent<Animation>(); return w.transform; }).ToArray();
         car.SetActive(true);
-        float frontMax = 0f, rearMax = 0f;
-        for (float t = 0f; t < 6f; t += 0.02f)
+        float frontMin = 0f, frontMax = 0f, rearMax = 0f;
+        for (float t = 0f; t < 8f; t += 0.02f)
         {
             Step(1, 0.02f);
-            frontMax = Mathf.Max(frontMax, Mathf.Abs(Mathf.DeltaAngle(0f, ai.wheels[0].localEulerAngles.y)));
+            frontMin = Mathf.Min(frontMin, Mathf.DeltaAngle(0f, ai.wheels[0].localEulerAngles.y));
+            frontMax = Mathf.Max(frontMax, Mathf.DeltaAngle(0f, ai.wheels[0].localEulerAngles.y));
             rearMax = Mathf.Max(rearMax, Mathf.Abs(Mathf.DeltaAngle(0f, ai.wheels[3].localEulerAngles.y)));
         }
-        Assert.True(new Vector3(10f, 0f, 10f) == car.transform.position, "AI car at " + car.transform.position);
-        Assert.True(frontMax > 4f && rearMax == 0f, frontMax + " " + rearMax);
+        Assert.True(new Vector3(0f, 0f, 10f) == car.transform.position, "AI car at " + car.transform.position);
+        Assert.True(frontMax > 4f && frontMin == 0f && rearMax == 0f, frontMin + " " + frontMax + " " + rearMax);
         Assert.Empty(exceptions);
     }
 
@@ -101,8 +108,8 @@ public class WorldTrafficTests : WorldTest
         var bus = new GameObject("Bus");
         bus.SetActive(false);
         SWS.minimalMove move = bus.AddComponent<SWS.minimalMove>();
-        move.waypoints = new[] { Point(0f, 10f), Point(0f, 40f) };
-        bus.AddComponent<SWS.AiBehave>();
+        move.waypoints = new[] { Point(10f, 0f), Point(40f, 0f) };
+        bus.AddComponent<SWS.AiBehave>().fixedRotation = true;
         bus.SetActive(true);
         SWS.TriggerVehicle trigger = Make<SWS.TriggerVehicle>("Trigger");
         trigger.aicar = move;
@@ -112,16 +119,17 @@ public class WorldTrafficTests : WorldTest
         trigger.SendMessage("OnTriggerEnter", player);
         StepSeconds(1f);
         Assert.False(trigger.gameObject.activeSelf);
-        float z = bus.transform.position.z;
-        Assert.True(z > 4f, "bus at " + z);
+        float x = bus.transform.position.x;
+        Assert.True(x > 4f, "bus at " + x);
+        Assert.Equal(90f, bus.transform.eulerAngles.y, 2);
         bus.SendMessage("OnTriggerEnter", player);
         StepSeconds(1f);
-        Assert.Equal(z, bus.transform.position.z);
+        Assert.Equal(x, bus.transform.position.x);
         bus.SendMessage("OnTriggerExit", player);
         StepSeconds(0.8f);
-        Assert.Equal(z, bus.transform.position.z);
+        Assert.Equal(x, bus.transform.position.x);
         StepSeconds(1f);
-        Assert.True(bus.transform.position.z > z + 3f);
+        Assert.True(bus.transform.position.x > x + 3f);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class AiBehave : MonoBehaviour {
 	void Update()
 	{
 		if (fixedRotation) {
-			transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.x, transform.localRotation.y, 0));
+			transform.localRotation = Quaternion.Euler (new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, 0));
 		}
 	}
 
