@@ -661,7 +661,11 @@ public class GameManager : MonoBehaviour
                     UIManager.ui.UpdateSpeed(Convert.ToInt16(myCar.speed));
                 }
 
-                timeRemaining = isTimetrial ? maxTimeInSeconds - ((int)Time.timeSinceLevelLoad - timeToStartGame) : (int)Time.timeSinceLevelLoad - timeToStartGame;
+                timeRemaining = (int)Time.timeSinceLevelLoad - timeToStartGame;
+                if (isTimetrial)
+                {
+                    timeRemaining = maxTimeInSeconds - timeRemaining;
+                }
 
                 if (UIManager.ui != null)
                 {

@@ -40,8 +40,9 @@ public class Orbit : MonoBehaviour
 	{
 		if (this.player == null)
 		{
-			if (GameObject.FindGameObjectWithTag("Car") != null)
-				this.player = GameObject.FindGameObjectWithTag("Car").transform;
+			GameObject car = GameObject.FindGameObjectWithTag("Car");
+			if (car != null)
+				this.player = car.transform;
 			return;
 		}
 		if (Input.GetMouseButton(0))
