@@ -134,13 +134,12 @@ public class RALVENIXAdHelper : MonoBehaviour
     {
         Debug.Log("advertisingID " + advertisingID);
         GAHelper.LogEvent("Advertising ID", "ID's", advertisingID, 1);
-        string _userId = advertisingID;
         RALVENIXGameConstants.advertising_ID = advertisingID;
 
         string appKey = RALVENIXGameConstants.SUPERSONIC_APPLICATION_KEY;
 
         if (!limitTracking)
-            IronSource.Agent.setUserId(_userId);
+            IronSource.Agent.setUserId(advertisingID);
         IronSource.Agent.init(appKey, IronSourceAdUnits.REWARDED_VIDEO, IronSourceAdUnits.INTERSTITIAL);
 
         IronSource.Agent.reportAppStarted();
@@ -542,7 +541,6 @@ public class RALVENIXAdHelper : MonoBehaviour
     {
 
         Debug.Log("Adtest  - RewardedVideoAvailabilityChangedEvent");
-        bool rewardedVideoAvailability = available;
     }
     private void RewardedVideoAdStartedEvent()
     {
