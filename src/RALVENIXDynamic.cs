@@ -329,28 +329,28 @@ public class RALVENIXDynamic : MonoBehaviour {
                 
                 if(prizeData != null){
 
-					Hashtable trData = prizeData["dailyrewards"] as Hashtable;
-					if(trData != null){
-						string[] val = (string[])RALVENIXGameConstants.dailyRewards.Clone();
+					Hashtable rewardsTable = prizeData["dailyrewards"] as Hashtable;
+					if(rewardsTable != null){
+						string[] rewards = (string[])RALVENIXGameConstants.dailyRewards.Clone();
 						for(int i=0;i<RALVENIXGameConstants.dailyRewards.Length;i++){
-							string jsonDataNew = trData["day"+(i+1)] as string;
-							if(jsonDataNew != null){
-								val[i] = jsonDataNew;
+							string dayReward = rewardsTable["day"+(i+1)] as string;
+							if(dayReward != null){
+								rewards[i] = dayReward;
 							}
 						}
-						PlayerPrefsX.SetStringArray("DailyRewards", val);
+						PlayerPrefsX.SetStringArray("DailyRewards", rewards);
 					}
 					
-					Hashtable trData1 = prizeData["dailyrewards_alternate"] as Hashtable;
-					if(trData1 != null){
-						string[] val1 = (string[])RALVENIXGameConstants.dailyRewards_alternate.Clone();
+					Hashtable alternateRewardsTable = prizeData["dailyrewards_alternate"] as Hashtable;
+					if(alternateRewardsTable != null){
+						string[] alternateRewards = (string[])RALVENIXGameConstants.dailyRewards_alternate.Clone();
 						for(int i=0;i<RALVENIXGameConstants.dailyRewards_alternate.Length;i++){
-							string jsonDataNew = trData1["day"+(i+1)] as string;
-							if(jsonDataNew != null){
-								val1[i] = jsonDataNew;
+							string dayReward = alternateRewardsTable["day"+(i+1)] as string;
+							if(dayReward != null){
+								alternateRewards[i] = dayReward;
 							}
 						}
-						PlayerPrefsX.SetStringArray("DailyRewardsAlternate", val1);
+						PlayerPrefsX.SetStringArray("DailyRewardsAlternate", alternateRewards);
 					}
 				}
 			}else{
