@@ -112,11 +112,11 @@ public static class CodeTimer {
 	/**
 	 * Find the index of a timer
 	 */
-	private static int FindIndexOfTimer(string n){
+	private static int FindIndexOfTimer(string timerName){
 		lock(timerNames){
 			for(int i = 0; i < timerNames.Length; i++){
 				if(timerNames[i] != null)
-					if(timerNames[i] == n){
+					if(timerNames[i] == timerName){
 						return i;
 					}
 			}
@@ -160,16 +160,16 @@ public static class CodeTimer {
 		int index = FindIndexOfTimer(timerName);
 
 		if(index != -1){
-			float t;
+			float elapsed;
 			
 			lock(timerWatches)
 			{	
 				// The whole milliseconds elapsed, minutes included: 1 min 1.25 s gives 61250. An
 				// unknown name returns -1.
-				t = timerWatches[index].ElapsedMilliseconds;
+				elapsed = timerWatches[index].ElapsedMilliseconds;
 			}
 			
-			return t;
+			return elapsed;
 		}
 
 		return -1;

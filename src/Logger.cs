@@ -37,11 +37,11 @@ public static class Logger {
 		lock(logLock){
 			//Expand log if it is to small
 			if(logCount >= logData.Length){
-				string[][] myLogData = new string[logData.Length + 20][];
+				string[][] grownLogData = new string[logData.Length + 20][];
 				
-				logData.CopyTo(myLogData, 0);
+				logData.CopyTo(grownLogData, 0);
 				
-				logData = myLogData;
+				logData = grownLogData;
 			}
 			
 			//Build time stamp 
