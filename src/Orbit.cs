@@ -30,7 +30,7 @@ public class Orbit : MonoBehaviour
 
 	private void Start()
 	{
-		Vector3 vector3 = base.transform.eulerAngles;
+		Vector3 vector3 = transform.eulerAngles;
 		this.x = vector3.y;
 		this.y = vector3.x;
 		this.mainCamera = Camera.main;
@@ -52,12 +52,12 @@ public class Orbit : MonoBehaviour
 			Quaternion quaternion = Quaternion.Euler(this.y, this.x, 0f);
 			Vector3 vector3 = new Vector3(0f, 0f, -this.distance);
 			Vector3 position = quaternion * vector3 + this.player.position;
-			base.transform.rotation = quaternion;
-			base.transform.position = position;
-			float single = base.transform.eulerAngles.x;
+			transform.rotation = quaternion;
+			transform.position = position;
+			float single = transform.eulerAngles.x;
 			if (Input.GetMouseButton(1))
 			{
-				this.player.eulerAngles = new Vector3(((Component)this.mainCamera).transform.eulerAngles.x + single, base.transform.eulerAngles.y, base.transform.eulerAngles.z);
+				this.player.eulerAngles = new Vector3(this.mainCamera.transform.eulerAngles.x + single, transform.eulerAngles.y, transform.eulerAngles.z);
 			}
 			if (Input.GetMouseButtonDown(2))
 			{
@@ -75,7 +75,7 @@ public class Orbit : MonoBehaviour
 			}
 		}
 		RaycastHit raycastHit;
-		Vector3 vector31 = base.transform.position - this.player.position;
+		Vector3 vector31 = transform.position - this.player.position;
 		float single1 = this.distance;
 		if (this.distance <= 0f)
 		{
@@ -83,7 +83,7 @@ public class Orbit : MonoBehaviour
 		}
 		if (Physics.Raycast(this.player.position, vector31.normalized, out raycastHit, single1))
 		{
-			base.transform.position = raycastHit.point;
+			transform.position = raycastHit.point;
 		}
 	}
 }
