@@ -30,9 +30,9 @@ public class Orbit : MonoBehaviour
 
 	private void Start()
 	{
-		Vector3 vector3 = transform.eulerAngles;
-		this.x = vector3.y;
-		this.y = vector3.x;
+		Vector3 angles = transform.eulerAngles;
+		this.x = angles.y;
+		this.y = angles.x;
 		this.mainCamera = Camera.main;
 	}
 
@@ -49,15 +49,15 @@ public class Orbit : MonoBehaviour
 		{
 			this.x += Input.GetAxis("Mouse X") * this.xSpeed * this.distance * 0.02f;
 			this.y -= Input.GetAxis("Mouse Y") * this.ySpeed * 0.02f;
-			Quaternion quaternion = Quaternion.Euler(this.y, this.x, 0f);
-			Vector3 vector3 = new Vector3(0f, 0f, -this.distance);
-			Vector3 position = quaternion * vector3 + this.player.position;
-			transform.rotation = quaternion;
+			Quaternion rotation = Quaternion.Euler(this.y, this.x, 0f);
+			Vector3 offset = new Vector3(0f, 0f, -this.distance);
+			Vector3 position = rotation * offset + this.player.position;
+			transform.rotation = rotation;
 			transform.position = position;
-			float single = transform.eulerAngles.x;
+			float pitch = transform.eulerAngles.x;
 			if (Input.GetMouseButton(1))
 			{
-				this.player.eulerAngles = new Vector3(this.mainCamera.transform.eulerAngles.x + single, transform.eulerAngles.y, transform.eulerAngles.z);
+				this.player.eulerAngles = new Vector3(this.mainCamera.transform.eulerAngles.x + pitch, transform.eulerAngles.y, transform.eulerAngles.z);
 			}
 			if (Input.GetMouseButtonDown(2))
 			{
@@ -75,13 +75,13 @@ public class Orbit : MonoBehaviour
 			}
 		}
 		RaycastHit raycastHit;
-		Vector3 vector31 = transform.position - this.player.position;
-		float single1 = this.distance;
+		Vector3 toCamera = transform.position - this.player.position;
+		float rayLength = this.distance;
 		if (this.distance <= 0f)
 		{
-			single1 = -this.distance;
+			rayLength = -this.distance;
 		}
-		if (Physics.Raycast(this.player.position, vector31.normalized, out raycastHit, single1))
+		if (Physics.Raycast(this.player.position, toCamera.normalized, out raycastHit, rayLength))
 		{
 			transform.position = raycastHit.point;
 		}
