@@ -15,12 +15,12 @@ public class ParkedCarsContainer : MonoBehaviour
 	{
 		if (ParkedCarsContainer.instance == null)
 		{
-			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
 			ParkedCarsContainer.instance = this;
 		}
 		else if (ParkedCarsContainer.instance != this)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 }
