@@ -88,8 +88,8 @@ public class RandomizeCars : MonoBehaviour
 			this.ground.localPosition = new Vector3(-3.27f, 2.51f, -8.37f);
 			this.ground.localEulerAngles = new Vector3(7.266f, 15.619f, 0f);
 		}
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(string.Concat("CarsPrefab/", str)), base.transform.position, base.transform.rotation);
-		gameObject.transform.parent = this.ground.transform;
+		GameObject car = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(string.Concat("CarsPrefab/", str)), transform.position, transform.rotation);
+		car.transform.parent = this.ground.transform;
 	}
 
 	private void Update()
