@@ -23,7 +23,7 @@ public class AiColorSwitch : MonoBehaviour {
         SwitchColor(Random.Range(0, myMaterials.Length));
     }
 
-    public void SwitchColor(int num)
+    public void SwitchColor(int colorIndex)
     {
         Material[] myNewMat = null;
         if (body.GetComponent<Renderer>() != null && body != null)
@@ -34,28 +34,28 @@ public class AiColorSwitch : MonoBehaviour {
         }
         if(myNewMat != null)
         {
-            myNewMat[myMaterialNumInOrder] = myMaterials[num];
+            myNewMat[myMaterialNumInOrder] = myMaterials[colorIndex];
         }
         
         if(myDecalMaterials.Length > 0)
         {
-            // The same num indexes both arrays, so myDecalMaterials must be ordered like
+            // The same colorIndex indexes both arrays, so myDecalMaterials must be ordered like
             // myMaterials.
-            myNewMat[myDecalMaterialNum] = myDecalMaterials[num];
+            myNewMat[myDecalMaterialNum] = myDecalMaterials[colorIndex];
         }
         body.GetComponent<Renderer>().materials = myNewMat;
 
         if (leftDoor != null)
         {
-            Material[] mat = leftDoor.GetComponent<Renderer>().materials;
-            mat[leftDoorMaterilNum] = myMaterials[num];
-            leftDoor.GetComponent<Renderer>().materials = mat;
+            Material[] leftDoorMaterials = leftDoor.GetComponent<Renderer>().materials;
+            leftDoorMaterials[leftDoorMaterilNum] = myMaterials[colorIndex];
+            leftDoor.GetComponent<Renderer>().materials = leftDoorMaterials;
         }
         if (rightDoor != null)
         {
-            Material[] mat1 = rightDoor.GetComponent<Renderer>().materials;
-            mat1[rightDoorMaterialNum] = myMaterials[num];
-            rightDoor.GetComponent<Renderer>().materials = mat1;
+            Material[] rightDoorMaterials = rightDoor.GetComponent<Renderer>().materials;
+            rightDoorMaterials[rightDoorMaterialNum] = myMaterials[colorIndex];
+            rightDoor.GetComponent<Renderer>().materials = rightDoorMaterials;
         }
     }
 
