@@ -9,16 +9,16 @@ public class Chaser : MonoBehaviour {
 		cam = FindObjectOfType<CarCameras>();
 	}
 
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
-		if(obj.gameObject.tag=="wall")
+		if(col.gameObject.tag=="wall")
 		{	
 			cam.stopCameraUpdate=true;
 		}
 	}
-	void OnTriggerExit(Collider obj)
+	void OnTriggerExit(Collider col)
 	{	
-		if(obj.gameObject.tag=="wall")
+		if(col.gameObject.tag=="wall")
 		{
 			cam.stopCameraUpdate=false;
 		}

@@ -37,12 +37,12 @@ public class TrafficDetector : MonoBehaviour {
 		isRed = false;
 	}
 	
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
 
-		if (obj.tag == "Car")
+		if (col.tag == "Car")
 		{
-			Vector3 fwd = obj.gameObject.transform.position - gameObject.transform.position;
+			Vector3 fwd = col.gameObject.transform.position - gameObject.transform.position;
 			fwd = fwd.normalized;
 
 			if(this.detect)
@@ -62,7 +62,7 @@ public class TrafficDetector : MonoBehaviour {
 
 					Profile.SignalsBroken++;
 
-					print("duducted from traffic collider " + obj.gameObject.name + " this name " + this.gameObject.name);
+					print("duducted from traffic collider " + col.gameObject.name + " this name " + this.gameObject.name);
 
 					if(Prime31.P31Prefs.getInt(RALVENIXGameConstants.KEY_COINBALANCE,0) <= 0)
 					{

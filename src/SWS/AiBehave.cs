@@ -24,9 +24,9 @@ public class AiBehave : MonoBehaviour {
 		}
 	}
 
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
-		if (obj.gameObject.tag == "Car") {
+		if (col.gameObject.tag == "Car") {
 			StopCoroutine ("startcar");
 			stopRotation = true;
             _move.ChangeSpeed (0);
@@ -34,9 +34,9 @@ public class AiBehave : MonoBehaviour {
 
 	}
 
-	void  OnTriggerExit (Collider obj) {
+	void  OnTriggerExit (Collider col) {
 		
-			if (obj.gameObject.tag == "Car") {
+			if (col.gameObject.tag == "Car") {
 				StartCoroutine ("startcar");
 
 			}

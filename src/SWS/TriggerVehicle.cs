@@ -9,9 +9,9 @@ namespace SWS
 	{
 		public minimalMove aicar;		// the vehicle AI
 
-		void OnTriggerEnter(Collider obj)
+		void OnTriggerEnter(Collider col)
 		{
-			if(obj.gameObject.tag == "Car")
+			if(col.gameObject.tag == "Car")
 			{
 				aicar.StartMove();
 				this.gameObject.SetActive (false);
