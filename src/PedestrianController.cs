@@ -52,7 +52,7 @@ public class PedestrianController : MonoBehaviour
 				body.constraints = RigidbodyConstraints.FreezeRotation;
 			}
 
-			locomotion.Do(speed * 1f, 45.0f * direction);
+			locomotion.Do(speed, 45.0f * direction);
 		}
 
 		lastPos = transform.position;
