@@ -26,9 +26,7 @@ public class AllCarsContainer : MonoBehaviour {
 
         for (int i = 0; i < allCars.Length; i++)
         {
-            float offsetToUse = 0f;
-                offsetToUse = positionOffsets[i];
-            allCars[i].transform.position = new Vector3(allCars[0].transform.position.x,allCars[0].transform.position.y + offsetToUse, allCars[0].transform.position.z);
+            allCars[i].transform.position = new Vector3(allCars[0].transform.position.x,allCars[0].transform.position.y + positionOffsets[i], allCars[0].transform.position.z);
             allCars[i].transform.localEulerAngles = allCars[0].transform.localEulerAngles;
         }
     }
