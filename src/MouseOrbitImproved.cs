@@ -79,9 +79,8 @@ public class MouseOrbitImproved : MonoBehaviour
 				}
 			}
 			
-			float temp = delta.x;
-			temp = Mathf.Clamp( delta.x, -30, 30);
-			delta = new Vector3(temp, delta.y, delta.z);
+			float clampedX = Mathf.Clamp( delta.x, -30, 30);
+			delta = new Vector3(clampedX, delta.y, delta.z);
 
 			if (Input.touchCount==0 || Input.GetMouseButtonUp(0))
 			{
