@@ -28,8 +28,8 @@ public class Blinkers : MonoBehaviour
 			this.otherBlinker.CancelInvoke("StopBlinker");
 			this.otherBlinker.blinkerOn = false;
 			this.blinkerOn = true;
-			base.CancelInvoke("StopBlinker");
-			base.Invoke("StopBlinker", 7f);
+			CancelInvoke("StopBlinker");
+			Invoke("StopBlinker", 7f);
 			GAHelper.LogEvent("Blinkers", "Tapped");
 			if (this.myType == Blinkers.BlinkerType.Right)
 			{
@@ -64,7 +64,7 @@ public class Blinkers : MonoBehaviour
 	public void StopBlinker()
 	{
 		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
-		base.transform.GetChild(0).gameObject.SetActive(false);
+		transform.GetChild(0).gameObject.SetActive(false);
 		this.blinkerOn = false;
 		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
 		if (this.myType == Blinkers.BlinkerType.Right)

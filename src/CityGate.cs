@@ -49,10 +49,10 @@ public class CityGate : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Car")
 		{
-			base.Invoke("LoadCity", 1f);
+			Invoke("LoadCity", 1f);
 			if (!this.GetLoadedSceneByName(this.levelToLoad) && this.levelToLoad != string.Empty)
 			{
-				base.Invoke("StartAnime", 0.3f);
+				Invoke("StartAnime", 0.3f);
 			}
 		}
 	}
@@ -61,7 +61,7 @@ public class CityGate : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Car" && this.isTrigger)
 		{
-			base.transform.parent.GetComponent<CityGate>().isTriggered = false;
+			transform.parent.GetComponent<CityGate>().isTriggered = false;
 		}
 		if (col.gameObject.tag == "Car" && !this.isTrigger)
 		{
@@ -87,7 +87,7 @@ public class CityGate : MonoBehaviour
 		{
 			Application.LoadLevelAdditive("Loader");
 		}
-		base.Invoke("StopAnime", 1.5f);
+		Invoke("StopAnime", 1.5f);
 	}
 
 	private void StopAnime()

@@ -36,7 +36,7 @@ public class ParkCheck : MonoBehaviour
 				this.mp.noVelo = true;
 			}
 			yield return new WaitForSeconds(0.1f);
-			base.StartCoroutine(this.CheckVelo(r));
+			StartCoroutine(this.CheckVelo(r));
 		}
 		yield break;
 	}
@@ -52,14 +52,14 @@ public class ParkCheck : MonoBehaviour
 			this.mp.checks++;
 			if (this.mp.checks == 4 && !this.mp._checkpoint)
 			{
-				base.StartCoroutine(this.mp.fullParked());
-				base.StopCoroutine("CheckVelo");
-				base.StartCoroutine(this.CheckVelo(this.r));
+				StartCoroutine(this.mp.fullParked());
+				StopCoroutine("CheckVelo");
+				StartCoroutine(this.CheckVelo(this.r));
 				return;
 			}
 			if (this.mp.checks == 1 && this.mp._checkpoint)
 			{
-				base.StartCoroutine(this.mp.fullParked());
+				StartCoroutine(this.mp.fullParked());
 			}
 		}
 		else if (c.gameObject.tag == "Obstacles" && this.checkForAi)
@@ -68,7 +68,7 @@ public class ParkCheck : MonoBehaviour
 			Debug.Log(string.Concat("entered AI:", ParkCheck.count));
 			if (ParkCheck.count == 1)
 			{
-				base.StartCoroutine(this._AIWon());
+				StartCoroutine(this._AIWon());
 			}
 		}
 	}
@@ -83,7 +83,7 @@ public class ParkCheck : MonoBehaviour
 
 	private void Start()
 	{
-		this.mp = base.gameObject.GetComponentInParent<MainParker>();
+		this.mp = gameObject.GetComponentInParent<MainParker>();
 		ParkCheck.count = 0;
 	}
 }
