@@ -5,7 +5,7 @@ public class ParkCheck : MonoBehaviour
 {
 	private MainParker mp;
 
-	private Rigidbody r;
+	private Rigidbody carBody;
 
 	public static int count;
 
@@ -27,16 +27,16 @@ public class ParkCheck : MonoBehaviour
 		yield break;
 	}
 
-	private IEnumerator CheckVelo(Rigidbody r)
+	private IEnumerator CheckVelo(Rigidbody carBody)
 	{
 		if (this.mp.checks == 4)
 		{
-			if (r.velocity.magnitude < 0.4f)
+			if (carBody.velocity.magnitude < 0.4f)
 			{
 				this.mp.noVelo = true;
 			}
 			yield return new WaitForSeconds(0.1f);
-			StartCoroutine(this.CheckVelo(r));
+			StartCoroutine(this.CheckVelo(carBody));
 		}
 		yield break;
 	}
@@ -45,16 +45,16 @@ public class ParkCheck : MonoBehaviour
 	{
 		if (c.gameObject.tag == "Car")
 		{
-			if (this.r == null)
+			if (this.carBody == null)
 			{
-				this.r = c.gameObject.GetComponentInParent<Rigidbody>();
+				this.carBody = c.gameObject.GetComponentInParent<Rigidbody>();
 			}
 			this.mp.checks++;
 			if (this.mp.checks == 4 && !this.mp._checkpoint)
 			{
 				StartCoroutine(this.mp.fullParked());
 				StopCoroutine("CheckVelo");
-				StartCoroutine(this.CheckVelo(this.r));
+				StartCoroutine(this.CheckVelo(this.carBody));
 				return;
 			}
 			if (this.mp.checks == 1 && this.mp._checkpoint)
