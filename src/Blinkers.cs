@@ -18,8 +18,8 @@ public class Blinkers : MonoBehaviour
 	public void StartBlinker()
 	{
 		GAHelper.LogEvent("Indicators", "Tapped");
-		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
-		UnityEngine.MonoBehaviour.print(component.name);
+		VehicleControl vehicle = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
+		print(vehicle.name);
 		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
 		if (!this.myChild.activeSelf)
 		{
@@ -33,13 +33,13 @@ public class Blinkers : MonoBehaviour
 			GAHelper.LogEvent("Blinkers", "Tapped");
 			if (this.myType == Blinkers.BlinkerType.Right)
 			{
-				component.StartRightBlinker(true);
+				vehicle.StartRightBlinker(true);
 				cars.StartBlinker();
 				return;
 			}
 			if (this.myType == Blinkers.BlinkerType.Left)
 			{
-				component.StartLeftBlinker(true);
+				vehicle.StartLeftBlinker(true);
 				cars.StartBlinker();
 			}
 		}
@@ -49,13 +49,13 @@ public class Blinkers : MonoBehaviour
 			this.blinkerOn = false;
 			if (this.myType == Blinkers.BlinkerType.Right)
 			{
-				component.StartRightBlinker(false);
+				vehicle.StartRightBlinker(false);
 				cars.StopBlinker();
 				return;
 			}
 			if (this.myType == Blinkers.BlinkerType.Left)
 			{
-				component.StartLeftBlinker(false);
+				vehicle.StartLeftBlinker(false);
 				cars.StopBlinker();
 			}
 		}
@@ -63,20 +63,20 @@ public class Blinkers : MonoBehaviour
 
 	public void StopBlinker()
 	{
-		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
+		VehicleControl vehicle = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
 		transform.GetChild(0).gameObject.SetActive(false);
 		this.blinkerOn = false;
 		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
 		if (this.myType == Blinkers.BlinkerType.Right)
 		{
 			cars.StopBlinker();
-			component.StartRightBlinker(false);
+			vehicle.StartRightBlinker(false);
 			return;
 		}
 		if (this.myType == Blinkers.BlinkerType.Left)
 		{
 			cars.StopBlinker();
-			component.StartLeftBlinker(false);
+			vehicle.StartLeftBlinker(false);
 		}
 	}
 
