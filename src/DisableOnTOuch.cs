@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class DisableOnTOuch : MonoBehaviour 
 {
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
-		if(obj.gameObject.tag=="Car")
+		if(col.gameObject.tag=="Car")
 		{
 			this.gameObject.GetComponent<MeshRenderer>().enabled=false;
 		}

@@ -19,11 +19,11 @@ public class GatePassScript : MonoBehaviour {
 		}
 	} 
 
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
 		if (autoOpen)
 		{
-				if(obj.gameObject.tag == "Car")
+				if(col.gameObject.tag == "Car")
 				{	
 					if (!isEntryStopper)
 					this.exitpass.GetComponent<Animator>().Play("Exit_Stoper_Animation");
@@ -32,7 +32,7 @@ public class GatePassScript : MonoBehaviour {
 				}	
 		}else if (!autoOpen)
 		{
-				if(obj.gameObject.tag == "Car")
+				if(col.gameObject.tag == "Car")
 				{	
 					this.exitpass.GetComponent<Animator>().Play(isEntryStopper ? "Entry_Stoper_Animation" : "Exit_Stoper_Animation");
 					Destroy(this.gameObject);
@@ -40,11 +40,11 @@ public class GatePassScript : MonoBehaviour {
 		}
 	
 	}
-	void OnTriggerExit(Collider obj)
+	void OnTriggerExit(Collider col)
 	{
 		if (autoOpen)
 		{
-			if(obj.gameObject.tag == "Car")
+			if(col.gameObject.tag == "Car")
 			{	
 
 				if (!isEntryStopper)

@@ -17,11 +17,11 @@ public class RestrictedArea : MonoBehaviour
 		}
 	}
 	
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
 		if(!signalDodge)
 		{
-			if (obj.tag == "Car" && !msgDisplayed)
+			if (col.tag == "Car" && !msgDisplayed)
 			{	
 				msgDisplayed = true;
 
@@ -37,7 +37,7 @@ public class RestrictedArea : MonoBehaviour
 		}
 		else
 		{
-			if(obj.tag=="Car")
+			if(col.tag=="Car")
 			{
 				if(GameConstants.ComboPurchased)
 				{

@@ -5,12 +5,12 @@ public class WrongSide : MonoBehaviour
 	public string msg;
 	bool isMsgShowed;
 
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider col)
 	{
-		if(obj.tag == "Car" && !isMsgShowed)
+		if(col.tag == "Car" && !isMsgShowed)
 		{	
-			Debug.Log("local angle of the vehicle"+ obj.transform.rotation.y);
-			if(obj.transform.rotation.y < 0)
+			Debug.Log("local angle of the vehicle"+ col.transform.rotation.y);
+			if(col.transform.rotation.y < 0)
 			{
 				Debug.Log("right side");
 			}
