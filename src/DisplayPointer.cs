@@ -4,7 +4,7 @@ using System.Collections;
 public class DisplayPointer : MonoBehaviour 
 {
 	public GameObject pointingArrows;
-	Transform _object;
+	Transform target;
 	bool lookat = false;
 
 	void Start () 
@@ -14,14 +14,14 @@ public class DisplayPointer : MonoBehaviour
 
 	void Update () 
 	{
-		if(_object!=null && lookat)
-			pointingArrows.transform.LookAt(_object.transform.position);
+		if(target!=null && lookat)
+			pointingArrows.transform.LookAt(target.transform.position);
 	}
 
-	public void EnablePointer(Transform obj)
+	public void EnablePointer(Transform target)
 	{
 		this.pointingArrows.SetActive(true);
-		this._object=obj;
+		this.target=target;
 		StopCoroutine ("directToward");
 		StartCoroutine ("directToward");
 	}
