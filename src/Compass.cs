@@ -19,17 +19,17 @@ public class Compass : MonoBehaviour
 
 	void Update () 
 	{
-		Transform temp =GameManager.gameManager.currentParkingspot.transform;
+		Transform spot =GameManager.gameManager.currentParkingspot.transform;
 
 		if (GameManager.gameManager.currentParkingspot.GetComponent<MainParker>().myCheckPoint!= null)
 		{
-			temp = GameManager.gameManager.currentParkingspot.GetComponent<MainParker>().myCheckPoint.transform;
+			spot = GameManager.gameManager.currentParkingspot.GetComponent<MainParker>().myCheckPoint.transform;
 		}
 
-		Vector3 targetPos = new Vector3(temp.position.x, temp.position.y + _distance/10, temp.position.z);
+		Vector3 targetPos = new Vector3(spot.position.x, spot.position.y + _distance/10, spot.position.z);
 		transform.LookAt (targetPos);
 
-		Vector3 targetDir = temp.position;
+		Vector3 targetDir = spot.position;
 		targetDir.y = this.transform.position.y; 
 		Quaternion targetRotation = Quaternion.LookRotation(targetDir - this.transform.position); 
 		transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 5 * Time.deltaTime); 
