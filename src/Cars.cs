@@ -352,29 +352,29 @@ public class Cars : MonoBehaviour
 		blinkerAudio.PlayOneShot(AudioManager.aud.blipAudio);
 	}
 	
-	public void SwitchColor(int num)
+	public void SwitchColor(int colorIndex)
 	{
 		Material[] allMaterials =  body.GetComponent<Renderer>().materials;
-		allMaterials[myMaterialNumInOrder] = myMaterials[num];
+		allMaterials[myMaterialNumInOrder] = myMaterials[colorIndex];
 		if(myDecalMaterials.Length > 0)
 		{
-			allMaterials[myDecalMaterialNum] = myDecalMaterials[num];
+			allMaterials[myDecalMaterialNum] = myDecalMaterials[colorIndex];
 		}
 
 		body.GetComponent<Renderer>().materials = allMaterials;
-		currentColor = num;
+		currentColor = colorIndex;
 
 		if(leftDoor != null)
 		{
-			print(num);
+			print(colorIndex);
 			Material[] leftDoorMaterials = leftDoor.GetComponent<Renderer>().materials;
-			leftDoorMaterials[leftDoorMaterilNum] = myMaterials[num];
+			leftDoorMaterials[leftDoorMaterilNum] = myMaterials[colorIndex];
 			leftDoor.GetComponent<Renderer>().materials = leftDoorMaterials;
 		}
 		if(rightDoor != null)
 		{
 			Material[] rightDoorMaterials = rightDoor.GetComponent<Renderer>().materials;
-			rightDoorMaterials[rightDoorMaterialNum] = myMaterials[num]; 
+			rightDoorMaterials[rightDoorMaterialNum] = myMaterials[colorIndex]; 
 			rightDoor.GetComponent<Renderer>().materials = rightDoorMaterials;
 		}
 		
