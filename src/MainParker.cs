@@ -61,14 +61,14 @@ public class MainParker : MonoBehaviour
 	}
    public IEnumerator fullParked()
 	{
-		float _tempangle = 0f;
+		float carYaw = 0f;
 		if (GameManager.gameManager.myCarRigidbody != null)
 		{
-			_tempangle = GameManager.gameManager.myCarRigidbody.gameObject.transform.eulerAngles.y;
+			carYaw = GameManager.gameManager.myCarRigidbody.gameObject.transform.eulerAngles.y;
 		}
         if (CheckDirection)
         {
-		if (_tempangle>0 && _tempangle < maxAngle  ||  _tempangle<360 && _tempangle > minAngle  )
+		if (carYaw>0 && carYaw < maxAngle  ||  carYaw<360 && carYaw > minAngle  )
 		{
                 if (checks == 4)
                 {
@@ -99,7 +99,7 @@ public class MainParker : MonoBehaviour
         }
         else if (checkDirection2)
         {
-            if (_tempangle > 150 && _tempangle < 210)
+            if (carYaw > 150 && carYaw < 210)
             {
                 if (checks == 4)
                 {
@@ -130,7 +130,7 @@ public class MainParker : MonoBehaviour
         }
         else if (checkDirection3)
         {
-            if (_tempangle > 100 && _tempangle < 280)
+            if (carYaw > 100 && carYaw < 280)
             {
                 if (checks == 4)
                 {
