@@ -343,16 +343,16 @@ public class GameManager : MonoBehaviour
 
             print("Current Car " + PlayerPrefs.GetString("CurrentCar"));
 
-            GameObject temp = (GameObject)Instantiate(Resources.Load("CarsPrefab/" + PlayerPrefs.GetString("CurrentCar")), carsContainer.allCars[0].transform.position,
+            GameObject carObject = (GameObject)Instantiate(Resources.Load("CarsPrefab/" + PlayerPrefs.GetString("CurrentCar")), carsContainer.allCars[0].transform.position,
                   carsContainer.allCars[0].transform.rotation);
-            temp.transform.parent = carsContainer.gameObject.transform;
-            temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y + 0.55f, temp.transform.position.z);
-            temp.SetActive(true);
+            carObject.transform.parent = carsContainer.gameObject.transform;
+            carObject.transform.position = new Vector3(carObject.transform.position.x, carObject.transform.position.y + 0.55f, carObject.transform.position.z);
+            carObject.SetActive(true);
 
-            myCar = temp.GetComponent<VehicleControl>();
+            myCar = carObject.GetComponent<VehicleControl>();
             myCarRigidbody = myCar.GetComponent<Rigidbody>();
-            myCar = temp.GetComponent<VehicleControl>();
-            curCar = temp.GetComponent<Cars>();
+            myCar = carObject.GetComponent<VehicleControl>();
+            curCar = carObject.GetComponent<Cars>();
         }
 
         if (isRaining)
@@ -378,8 +378,8 @@ public class GameManager : MonoBehaviour
 
         if (trafficCars != null)
         {
-            Scene test = SceneManager.CreateScene("traffic");
-            SceneManager.MoveGameObjectToScene(trafficCars, test);
+            Scene trafficScene = SceneManager.CreateScene("traffic");
+            SceneManager.MoveGameObjectToScene(trafficCars, trafficScene);
         }
         print(maxDamage + " health");
 
@@ -598,17 +598,17 @@ public class GameManager : MonoBehaviour
                 {
                     if (myCar != null)
                     {
-                        int sens = 0;
+                        int sensitivityIndex = 0;
                         if (RALVENIXGameConstants.tiltSensitivity >= 4)
                         {
-                            sens = 4;
+                            sensitivityIndex = 4;
                         }
                         else
                         {
-                            sens = RALVENIXGameConstants.tiltSensitivity;
+                            sensitivityIndex = RALVENIXGameConstants.tiltSensitivity;
                         }
 
-                        myCar.CarSteer(Mathf.Lerp(0, (buttonSensitivity * 10), 2 * Time.deltaTime) * RALVENIXGameConstants.sensitivity[sens]);
+                        myCar.CarSteer(Mathf.Lerp(0, (buttonSensitivity * 10), 2 * Time.deltaTime) * RALVENIXGameConstants.sensitivity[sensitivityIndex]);
 
                         curCar.steeringWheel.localEulerAngles = new Vector3(curCar.steeringWheel.localEulerAngles.x, curCar.steeringWheel.localEulerAngles.y, -(myCar.steer) * 200f);
 
@@ -1671,7 +1671,7 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public int currentParkingNumber;
     Compass tempCompass;
-    GameObject temp_ref_obj;
+    GameObject compassReference;
 
 
     // Park number tells which park spot, current number of park
@@ -1727,12 +1727,12 @@ public class GameManager : MonoBehaviour
                         FindObjectOfType<TimeTrail>().carchanging(currentParkingNumber + 1);
                     }
 
-                    temp_ref_obj = allParkings[parkingNumber + 1].GetComponent<MainParker>().refrence_for_compass;
+                    compassReference = allParkings[parkingNumber + 1].GetComponent<MainParker>().refrence_for_compass;
                     if (allParkings[parkingNumber + 1].GetComponent<MainParker>().showReversePointer)
                     {
-                        if (temp_ref_obj != null)
+                        if (compassReference != null)
                         {
-                            _displayPointer(temp_ref_obj.transform);
+                            _displayPointer(compassReference.transform);
                         }
                         else
                         {
@@ -1864,16 +1864,16 @@ public class GameManager : MonoBehaviour
         levelEnd = true;
     }
 
-    public void _displayPointer(Transform obj)
+    public void _displayPointer(Transform target)
     {
         Debug.Log("it came to display");
         if (!manualSelect)
         {
-            myCar.gameObject.SendMessage("EnablePointer", obj);
+            myCar.gameObject.SendMessage("EnablePointer", target);
         }
         else
         {
-            carsContainer.allCars[carCounter].SendMessage("EnablePointer", obj);
+            carsContainer.allCars[carCounter].SendMessage("EnablePointer", target);
         }
     }
 
@@ -1948,17 +1948,17 @@ public class GameManager : MonoBehaviour
         return false;
     }
 
-    public void SwitchCar(int num)
+    public void SwitchCar(int carIndex)
     {
         carNumber = PlayerPrefs.GetInt("Car", 0);
-        GameObject temp = FindObjectOfType<TimeTrail>().cars[num];
+        GameObject car = FindObjectOfType<TimeTrail>().cars[carIndex];
 
-        temp.transform.parent = carsContainer.gameObject.transform;
-        temp.SetActive(true);
-        temp.transform.localScale = Vector3.one;
-        myCar = temp.GetComponent<VehicleControl>();
+        car.transform.parent = carsContainer.gameObject.transform;
+        car.SetActive(true);
+        car.transform.localScale = Vector3.one;
+        myCar = car.GetComponent<VehicleControl>();
         myCarRigidbody = myCar.GetComponent<Rigidbody>();
-        curCar = temp.GetComponent<Cars>();
+        curCar = car.GetComponent<Cars>();
     }
     private void LogGAReviveCoins(string chapterNumber, bool win)
     {
