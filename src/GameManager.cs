@@ -311,25 +311,25 @@ public class GameManager : MonoBehaviour
             }
             if (RALVENIXGameConstants.gameModePF == GameModePF.SPECIAL_OPS)
             {
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK)
                 {
                     PlayerPrefs.SetString("CurrentCar", "FireTruck");
 
 
                 }
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.AMBULANCE)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.AMBULANCE)
                 {
 
                     PlayerPrefs.SetString("CurrentCar", "Ambulance");
 
                 }
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.POLICE_CAR)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.POLICE_CAR)
                 {
                     PlayerPrefs.SetString("CurrentCar", "Dodge_Charger_Police");
 
 
                 }
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.SWAT)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.SWAT)
                 {
 
                     PlayerPrefs.SetString("CurrentCar", "GazTiger");
@@ -351,7 +351,6 @@ public class GameManager : MonoBehaviour
 
             myCar = carObject.GetComponent<VehicleControl>();
             myCarRigidbody = myCar.GetComponent<Rigidbody>();
-            myCar = carObject.GetComponent<VehicleControl>();
             curCar = carObject.GetComponent<Cars>();
         }
 
@@ -806,7 +805,7 @@ public class GameManager : MonoBehaviour
 
                 myCar.UpdateDistance();
                 Dictionary<string, string> loseLevel = new Dictionary<string, string>();
-                loseLevel.Add("Vehicle ", FindObjectOfType<Cars>().carName.ToString());
+                loseLevel.Add("Vehicle ", FindObjectOfType<Cars>().carName);
 
                 if (currentDamage == 2)
                 {
@@ -1495,7 +1494,7 @@ public class GameManager : MonoBehaviour
                 SaveUnlockedCars();
                 UIManager.ui.HideNotificationPanel();
                 Dictionary<string, string> level = new Dictionary<string, string>();
-                level.Add("Vehicle ", FindObjectOfType<Cars>().carName.ToString());
+                level.Add("Vehicle ", FindObjectOfType<Cars>().carName);
 
                 if (GameConstants.camCounter == 1)
                 {
@@ -1598,8 +1597,7 @@ public class GameManager : MonoBehaviour
 
     int totalstarsachieved()
     {
-        int a = 0;
-        return a;
+        return 0;
     }
 
     public Dictionary<string, string> achievementcount()
