@@ -678,9 +678,9 @@ public class GameManager : MonoBehaviour
                          t.Hours,
                          t.Minutes,
                          t.Seconds);
-                        string t1 = answer + ":" + milliseconds;
-                        string[] arr = t1.Split(':');
-                        UIManager.ui.timer.text = arr[1] + ":" + arr[2] + ":" + arr[3];
+                        string timeText = answer + ":" + milliseconds;
+                        string[] timeParts = timeText.Split(':');
+                        UIManager.ui.timer.text = timeParts[1] + ":" + timeParts[2] + ":" + timeParts[3];
                     }
                 }
 
@@ -784,9 +784,9 @@ public class GameManager : MonoBehaviour
                 UIManager.ui.ShowRevivePanel(false);
                 if (isFreeMode)
                 {
-                    Dictionary<string, string> CoinBalance = new Dictionary<string, string>();
-                    CoinBalance.Add("Properties", Convert.ToInt32(Time.timeSinceLevelLoad).ToString());
-                    CoinBalance.Add("Total Stars - Levels", GetCollectedStarsRange(starCollectedInFreeDrive));
+                    Dictionary<string, string> freeDriveProperties = new Dictionary<string, string>();
+                    freeDriveProperties.Add("Properties", Convert.ToInt32(Time.timeSinceLevelLoad).ToString());
+                    freeDriveProperties.Add("Total Stars - Levels", GetCollectedStarsRange(starCollectedInFreeDrive));
                 }
                 levelEnd = true;
                 myCar.GetComponent<AudioSource>().enabled = false;
