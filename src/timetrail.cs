@@ -33,15 +33,15 @@ public class TimeTrail : MonoBehaviour {
 		}
 	}
 
-	public void carchanging(int i)
+	public void carchanging(int carIndex)
 	{
-		carCounter = i;
+		carCounter = carIndex;
 		for (int j=0; j<cars.Length; j++)
 		{
 			cars[j].SetActive(false);
 			cars[j].GetComponent<Cars>().enabled=false;
 
-			if(j==i)
+			if(j==carIndex)
 			{
 				cars[j].SetActive(true);
 				timetoadd = 0;
@@ -71,7 +71,7 @@ public class TimeTrail : MonoBehaviour {
 				else
 				{
 					cam.target = null;
-					cam.target = cars[i].transform;
+					cam.target = cars[carIndex].transform;
 					StartCoroutine ("startupdatingin");
 				}
 			}
