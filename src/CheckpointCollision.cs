@@ -1,16 +1,16 @@
 using UnityEngine;
 
 public class CheckpointCollision : MonoBehaviour {
-	private Checkpointer cpr;
+	private Checkpointer checkpointer;
 	
 	void Start () {
-		cpr = transform.GetComponentInParent<Checkpointer>();
+		checkpointer = transform.GetComponentInParent<Checkpointer>();
 	}
 	
 	void OnTriggerEnter (Collider c) {
 		if (c.gameObject.tag == "Car")
 		{
-			cpr.SetLast(int.Parse(gameObject.name));
+			checkpointer.SetLast(int.Parse(gameObject.name));
 			Debug.Log("boom");
 		}
 	}

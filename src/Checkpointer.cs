@@ -19,8 +19,8 @@ public class Checkpointer : MonoBehaviour
 		}
 
 		int numOfCheckpoints = 0;
-		var t = GetComponentsInChildren<Transform>();
-		foreach (var child in t)
+		var children = GetComponentsInChildren<Transform>();
+		foreach (var child in children)
 		{
 			numOfCheckpoints++;
 		}
@@ -28,7 +28,7 @@ public class Checkpointer : MonoBehaviour
 		cp = new Transform[numOfCheckpoints];
 		
 		numOfCheckpoints = 0;
-		foreach (var child in t)
+		foreach (var child in children)
 		{
 			cp[numOfCheckpoints] = child;
 			numOfCheckpoints++;

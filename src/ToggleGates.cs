@@ -9,9 +9,9 @@ public class ToggleGates : MonoBehaviour
 	{
 		if (c.gameObject.tag == "Car")
 		{
-			foreach (Gateentry ge in gates)
+			foreach (Gateentry gate in gates)
 			{
-				ge.toggleGate();
+				gate.toggleGate();
 			}
 		}
 	}
