@@ -18,8 +18,8 @@ public class Blinkers : MonoBehaviour
 	public void StartBlinker()
 	{
 		GAHelper.LogEvent("Indicators", "Tapped");
-		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
-		UnityEngine.MonoBehaviour.print(component.name);
+		VehicleControl vehicle = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
+		print(vehicle.name);
 		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
 		if (!this.myChild.activeSelf)
 		{
@@ -28,18 +28,18 @@ public class Blinkers : MonoBehaviour
 			this.otherBlinker.CancelInvoke("StopBlinker");
 			this.otherBlinker.blinkerOn = false;
 			this.blinkerOn = true;
-			base.CancelInvoke("StopBlinker");
-			base.Invoke("StopBlinker", 7f);
+			CancelInvoke("StopBlinker");
+			Invoke("StopBlinker", 7f);
 			GAHelper.LogEvent("Blinkers", "Tapped");
 			if (this.myType == Blinkers.BlinkerType.Right)
 			{
-				component.StartRightBlinker(true);
+				vehicle.StartRightBlinker(true);
 				cars.StartBlinker();
 				return;
 			}
 			if (this.myType == Blinkers.BlinkerType.Left)
 			{
-				component.StartLeftBlinker(true);
+				vehicle.StartLeftBlinker(true);
 				cars.StartBlinker();
 			}
 		}
@@ -49,13 +49,13 @@ public class Blinkers : MonoBehaviour
 			this.blinkerOn = false;
 			if (this.myType == Blinkers.BlinkerType.Right)
 			{
-				component.StartRightBlinker(false);
+				vehicle.StartRightBlinker(false);
 				cars.StopBlinker();
 				return;
 			}
 			if (this.myType == Blinkers.BlinkerType.Left)
 			{
-				component.StartLeftBlinker(false);
+				vehicle.StartLeftBlinker(false);
 				cars.StopBlinker();
 			}
 		}
@@ -63,20 +63,20 @@ public class Blinkers : MonoBehaviour
 
 	public void StopBlinker()
 	{
-		VehicleControl component = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
-		base.transform.GetChild(0).gameObject.SetActive(false);
+		VehicleControl vehicle = GameManager.gameManager.myCar.GetComponent<VehicleControl>();
+		transform.GetChild(0).gameObject.SetActive(false);
 		this.blinkerOn = false;
 		Cars cars = GameManager.gameManager.myCar.GetComponent<Cars>();
 		if (this.myType == Blinkers.BlinkerType.Right)
 		{
 			cars.StopBlinker();
-			component.StartRightBlinker(false);
+			vehicle.StartRightBlinker(false);
 			return;
 		}
 		if (this.myType == Blinkers.BlinkerType.Left)
 		{
 			cars.StopBlinker();
-			component.StartLeftBlinker(false);
+			vehicle.StartLeftBlinker(false);
 		}
 	}
 

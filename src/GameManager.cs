@@ -311,25 +311,25 @@ public class GameManager : MonoBehaviour
             }
             if (RALVENIXGameConstants.gameModePF == GameModePF.SPECIAL_OPS)
             {
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.FIRE_TRUCK)
                 {
                     PlayerPrefs.SetString("CurrentCar", "FireTruck");
 
 
                 }
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.AMBULANCE)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.AMBULANCE)
                 {
 
                     PlayerPrefs.SetString("CurrentCar", "Ambulance");
 
                 }
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.POLICE_CAR)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.POLICE_CAR)
                 {
                     PlayerPrefs.SetString("CurrentCar", "Dodge_Charger_Police");
 
 
                 }
-                if (LevelDataManager.instance.specialOpsLevelsVehicles[System.Convert.ToInt16(thisLevelNumber - 1)] == RALVENIXGameConstants.AllVehicleTypes.SWAT)
+                if (LevelDataManager.instance.specialOpsLevelsVehicles[thisLevelNumber - 1] == RALVENIXGameConstants.AllVehicleTypes.SWAT)
                 {
 
                     PlayerPrefs.SetString("CurrentCar", "GazTiger");
@@ -343,16 +343,15 @@ public class GameManager : MonoBehaviour
 
             print("Current Car " + PlayerPrefs.GetString("CurrentCar"));
 
-            GameObject temp = (GameObject)Instantiate(Resources.Load("CarsPrefab/" + PlayerPrefs.GetString("CurrentCar")), carsContainer.allCars[0].transform.position,
+            GameObject carObject = (GameObject)Instantiate(Resources.Load("CarsPrefab/" + PlayerPrefs.GetString("CurrentCar")), carsContainer.allCars[0].transform.position,
                   carsContainer.allCars[0].transform.rotation);
-            temp.transform.parent = carsContainer.gameObject.transform;
-            temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y + 0.55f, temp.transform.position.z);
-            temp.SetActive(true);
+            carObject.transform.parent = carsContainer.gameObject.transform;
+            carObject.transform.position = new Vector3(carObject.transform.position.x, carObject.transform.position.y + 0.55f, carObject.transform.position.z);
+            carObject.SetActive(true);
 
-            myCar = temp.GetComponent<VehicleControl>();
+            myCar = carObject.GetComponent<VehicleControl>();
             myCarRigidbody = myCar.GetComponent<Rigidbody>();
-            myCar = temp.GetComponent<VehicleControl>();
-            curCar = temp.GetComponent<Cars>();
+            curCar = carObject.GetComponent<Cars>();
         }
 
         if (isRaining)
@@ -378,8 +377,8 @@ public class GameManager : MonoBehaviour
 
         if (trafficCars != null)
         {
-            Scene test = SceneManager.CreateScene("traffic");
-            SceneManager.MoveGameObjectToScene(trafficCars, test);
+            Scene trafficScene = SceneManager.CreateScene("traffic");
+            SceneManager.MoveGameObjectToScene(trafficCars, trafficScene);
         }
         print(maxDamage + " health");
 
@@ -598,17 +597,17 @@ public class GameManager : MonoBehaviour
                 {
                     if (myCar != null)
                     {
-                        int sens = 0;
+                        int sensitivityIndex = 0;
                         if (RALVENIXGameConstants.tiltSensitivity >= 4)
                         {
-                            sens = 4;
+                            sensitivityIndex = 4;
                         }
                         else
                         {
-                            sens = RALVENIXGameConstants.tiltSensitivity;
+                            sensitivityIndex = RALVENIXGameConstants.tiltSensitivity;
                         }
 
-                        myCar.CarSteer(Mathf.Lerp(0, (buttonSensitivity * 10), 2 * Time.deltaTime) * RALVENIXGameConstants.sensitivity[sens]);
+                        myCar.CarSteer(Mathf.Lerp(0, (buttonSensitivity * 10), 2 * Time.deltaTime) * RALVENIXGameConstants.sensitivity[sensitivityIndex]);
 
                         curCar.steeringWheel.localEulerAngles = new Vector3(curCar.steeringWheel.localEulerAngles.x, curCar.steeringWheel.localEulerAngles.y, -(myCar.steer) * 200f);
 
@@ -679,9 +678,9 @@ public class GameManager : MonoBehaviour
                          t.Hours,
                          t.Minutes,
                          t.Seconds);
-                        string t1 = answer + ":" + milliseconds;
-                        string[] arr = t1.Split(':');
-                        UIManager.ui.timer.text = arr[1] + ":" + arr[2] + ":" + arr[3];
+                        string timeText = answer + ":" + milliseconds;
+                        string[] timeParts = timeText.Split(':');
+                        UIManager.ui.timer.text = timeParts[1] + ":" + timeParts[2] + ":" + timeParts[3];
                     }
                 }
 
@@ -785,9 +784,9 @@ public class GameManager : MonoBehaviour
                 UIManager.ui.ShowRevivePanel(false);
                 if (isFreeMode)
                 {
-                    Dictionary<string, string> CoinBalance = new Dictionary<string, string>();
-                    CoinBalance.Add("Properties", Convert.ToInt32(Time.timeSinceLevelLoad).ToString());
-                    CoinBalance.Add("Total Stars - Levels", GetCollectedStarsRange(starCollectedInFreeDrive));
+                    Dictionary<string, string> freeDriveProperties = new Dictionary<string, string>();
+                    freeDriveProperties.Add("Properties", Convert.ToInt32(Time.timeSinceLevelLoad).ToString());
+                    freeDriveProperties.Add("Total Stars - Levels", GetCollectedStarsRange(starCollectedInFreeDrive));
                 }
                 levelEnd = true;
                 myCar.GetComponent<AudioSource>().enabled = false;
@@ -806,7 +805,7 @@ public class GameManager : MonoBehaviour
 
                 myCar.UpdateDistance();
                 Dictionary<string, string> loseLevel = new Dictionary<string, string>();
-                loseLevel.Add("Vehicle ", FindObjectOfType<Cars>().carName.ToString());
+                loseLevel.Add("Vehicle ", FindObjectOfType<Cars>().carName);
 
                 if (currentDamage == 2)
                 {
@@ -1495,7 +1494,7 @@ public class GameManager : MonoBehaviour
                 SaveUnlockedCars();
                 UIManager.ui.HideNotificationPanel();
                 Dictionary<string, string> level = new Dictionary<string, string>();
-                level.Add("Vehicle ", FindObjectOfType<Cars>().carName.ToString());
+                level.Add("Vehicle ", FindObjectOfType<Cars>().carName);
 
                 if (GameConstants.camCounter == 1)
                 {
@@ -1598,8 +1597,7 @@ public class GameManager : MonoBehaviour
 
     int totalstarsachieved()
     {
-        int a = 0;
-        return a;
+        return 0;
     }
 
     public Dictionary<string, string> achievementcount()
@@ -1671,7 +1669,7 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public int currentParkingNumber;
     Compass tempCompass;
-    GameObject temp_ref_obj;
+    GameObject compassReference;
 
 
     // Park number tells which park spot, current number of park
@@ -1727,12 +1725,12 @@ public class GameManager : MonoBehaviour
                         FindObjectOfType<TimeTrail>().carchanging(currentParkingNumber + 1);
                     }
 
-                    temp_ref_obj = allParkings[parkingNumber + 1].GetComponent<MainParker>().refrence_for_compass;
+                    compassReference = allParkings[parkingNumber + 1].GetComponent<MainParker>().refrence_for_compass;
                     if (allParkings[parkingNumber + 1].GetComponent<MainParker>().showReversePointer)
                     {
-                        if (temp_ref_obj != null)
+                        if (compassReference != null)
                         {
-                            _displayPointer(temp_ref_obj.transform);
+                            _displayPointer(compassReference.transform);
                         }
                         else
                         {
@@ -1864,16 +1862,16 @@ public class GameManager : MonoBehaviour
         levelEnd = true;
     }
 
-    public void _displayPointer(Transform obj)
+    public void _displayPointer(Transform target)
     {
         Debug.Log("it came to display");
         if (!manualSelect)
         {
-            myCar.gameObject.SendMessage("EnablePointer", obj);
+            myCar.gameObject.SendMessage("EnablePointer", target);
         }
         else
         {
-            carsContainer.allCars[carCounter].SendMessage("EnablePointer", obj);
+            carsContainer.allCars[carCounter].SendMessage("EnablePointer", target);
         }
     }
 
@@ -1948,17 +1946,17 @@ public class GameManager : MonoBehaviour
         return false;
     }
 
-    public void SwitchCar(int num)
+    public void SwitchCar(int carIndex)
     {
         carNumber = PlayerPrefs.GetInt("Car", 0);
-        GameObject temp = FindObjectOfType<TimeTrail>().cars[num];
+        GameObject car = FindObjectOfType<TimeTrail>().cars[carIndex];
 
-        temp.transform.parent = carsContainer.gameObject.transform;
-        temp.SetActive(true);
-        temp.transform.localScale = Vector3.one;
-        myCar = temp.GetComponent<VehicleControl>();
+        car.transform.parent = carsContainer.gameObject.transform;
+        car.SetActive(true);
+        car.transform.localScale = Vector3.one;
+        myCar = car.GetComponent<VehicleControl>();
         myCarRigidbody = myCar.GetComponent<Rigidbody>();
-        curCar = temp.GetComponent<Cars>();
+        curCar = car.GetComponent<Cars>();
     }
     private void LogGAReviveCoins(string chapterNumber, bool win)
     {
