@@ -868,34 +868,34 @@ public class BaseGarage : MonoBehaviour
 		}
 		else if (ColorSlider.value > 1f && ColorSlider.value <= 2f)
 		{
-			float num = (ColorSlider.value - 1f) / 1f;
-			ColorFromSlider.g = 1f - num;
-			ColorFromSlider.b = num;
+			float fraction = ColorSlider.value - 1f;
+			ColorFromSlider.g = 1f - fraction;
+			ColorFromSlider.b = fraction;
 			ColorFromSlider.r = 0f;
 			SliderColorApplication(ColorFromSlider);
 		}
 		else if (ColorSlider.value > 2f && ColorSlider.value <= 3f)
 		{
-			float num2 = (ColorSlider.value - 2f) / 1f;
+			float fraction = ColorSlider.value - 2f;
 			ColorFromSlider.g = 0f;
-			ColorFromSlider.b = 1f - num2;
-			ColorFromSlider.r = num2;
+			ColorFromSlider.b = 1f - fraction;
+			ColorFromSlider.r = fraction;
 			SliderColorApplication(ColorFromSlider);
 		}
 		else if (ColorSlider.value > 3f && ColorSlider.value <= 4f)
 		{
-			float num3 = (ColorSlider.value - 3f) / 1f;
+			float fraction = ColorSlider.value - 3f;
 			ColorFromSlider.g = 0f;
 			ColorFromSlider.b = 0f;
-			ColorFromSlider.r = 1f - num3;
+			ColorFromSlider.r = 1f - fraction;
 			SliderColorApplication(ColorFromSlider);
 		}
 		else if (ColorSlider.value > 4f)
 		{
-			float num4 = (ColorSlider.value - 4f) / 1f;
-			ColorFromSlider.g = num4;
-			ColorFromSlider.b = num4;
-			ColorFromSlider.r = num4;
+			float fraction = ColorSlider.value - 4f;
+			ColorFromSlider.g = fraction;
+			ColorFromSlider.b = fraction;
+			ColorFromSlider.r = fraction;
 			SliderColorApplication(ColorFromSlider);
 		}
 		PlayerPrefs.SetFloat(LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName + "ColoSliderVal", ColorSlider.value);
@@ -913,34 +913,34 @@ public class BaseGarage : MonoBehaviour
 		}
 		else if (DemoSlider.value > 1f && DemoSlider.value <= 2f)
 		{
-			float num = (DemoSlider.value - 1f) / 1f;
-			DemoColorFromSlider.g = 1f - num;
-			DemoColorFromSlider.b = num;
+			float fraction = DemoSlider.value - 1f;
+			DemoColorFromSlider.g = 1f - fraction;
+			DemoColorFromSlider.b = fraction;
 			DemoColorFromSlider.r = 0f;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 		else if (DemoSlider.value > 2f && DemoSlider.value <= 3f)
 		{
-			float num2 = (DemoSlider.value - 2f) / 1f;
+			float fraction = DemoSlider.value - 2f;
 			DemoColorFromSlider.g = 0f;
-			DemoColorFromSlider.b = 1f - num2;
-			DemoColorFromSlider.r = num2;
+			DemoColorFromSlider.b = 1f - fraction;
+			DemoColorFromSlider.r = fraction;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 		else if (DemoSlider.value > 3f && DemoSlider.value <= 4f)
 		{
-			float num3 = (DemoSlider.value - 3f) / 1f;
+			float fraction = DemoSlider.value - 3f;
 			DemoColorFromSlider.g = 0f;
 			DemoColorFromSlider.b = 0f;
-			DemoColorFromSlider.r = 1f - num3;
+			DemoColorFromSlider.r = 1f - fraction;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 		else if (DemoSlider.value > 4f)
 		{
-			float num4 = (DemoSlider.value - 4f) / 1f;
-			DemoColorFromSlider.g = num4;
-			DemoColorFromSlider.b = num4;
-			DemoColorFromSlider.r = num4;
+			float fraction = DemoSlider.value - 4f;
+			DemoColorFromSlider.g = fraction;
+			DemoColorFromSlider.b = fraction;
+			DemoColorFromSlider.r = fraction;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 	}
