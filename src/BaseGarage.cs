@@ -93,7 +93,7 @@ public class BaseGarage : MonoBehaviour
 	[HideInInspector]
 	public GameObject CurrentVisibleCar;
 
-	private Vector3 IAPButtonPosition = (Vector3)new Vector2(0f, -142.9f);
+	private Vector3 IAPButtonPosition = new Vector3(0f, -142.9f);
 
 	private Vector3 CoinButtonPosition = new Vector3(0f, -75.4f);
 
@@ -436,7 +436,7 @@ public class BaseGarage : MonoBehaviour
 			IAPButton.gameObject.SetActive(value: true);
 			SelectCurrentCar.gameObject.SetActive(value: false);
 			CoinButtonText.text = LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString();
-			if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
+			if (UnityEngine.Object.FindObjectOfType<Cars>())
 			{
 				string key2 = UnityEngine.Object.FindObjectOfType<Cars>().carName + "_IAP";
 				IAPButtonText.text = PlayerPrefs.GetString(key2, G2WIAPHelper.DynamicPrices[RALVENIXGameConstants.Last_Current_Index + 3]);
@@ -773,10 +773,7 @@ public class BaseGarage : MonoBehaviour
 			P31Prefs.setBool("CarIsUnlock_" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName, val: true);
 			PlayerPrefs.Save();
 			coinBalance.text = ScoreManager.GetCoinBalance().ToString();
-			string idOfEvent = "Unlock Car " + RALVENIXGameConstants.Last_Current_Index;
-			string nameOfLevel = RALVENIXGameConstants.LastUnlockedLevel;
-			_CarProperties obj = LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index];
-			GAHelper.LogEvent(idOfEvent, nameOfLevel, obj.CoinValue.ToString(), 1L);
+			GAHelper.LogEvent("Unlock Car " + RALVENIXGameConstants.Last_Current_Index, RALVENIXGameConstants.LastUnlockedLevel, LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1L);
 			UnlockTrainingLevelsOnCarPurchase();
 			if (CurrentVisibleCar.GetComponent<Cars>().thisVehicle == RALVENIXGameConstants.AllVehicleTypes.AMBULANCE)
 			{
@@ -974,7 +971,7 @@ public class BaseGarage : MonoBehaviour
 
 	public void SliderColorApplication(Color SliderVal)
 	{
-		if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
+		if (UnityEngine.Object.FindObjectOfType<Cars>())
 		{
 			UnityEngine.Object.FindObjectOfType<Cars>().myMaterials[4].color = SliderVal;
 			UnityEngine.Object.FindObjectOfType<Cars>().SwitchColor(4);
@@ -991,7 +988,7 @@ public class BaseGarage : MonoBehaviour
 	public void Demo_SliderColorApplication(Color DemoSliderVal)
 	{
 		DemoSliderVal = DemoColorFromSlider;
-		if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
+		if (UnityEngine.Object.FindObjectOfType<Cars>())
 		{
 			UnityEngine.Object.FindObjectOfType<Cars>().myMaterials[4].color = DemoSliderVal;
 			UnityEngine.Object.FindObjectOfType<Cars>().SwitchColor(4);
