@@ -505,17 +505,17 @@ public class BaseGarage : MonoBehaviour
 		}
 	}
 
-	public void SelectCar(int num)
+	public void SelectCar(int carIndex)
 	{
-		RALVENIXGameConstants.Last_Current_Index = num - 1;
+		RALVENIXGameConstants.Last_Current_Index = carIndex - 1;
 		_Next();
 		for (int i = 0; i < allCarButtons.Length; i++)
 		{
 			allCarButtons[i].interactable = true;
 			allCarButtons[i].transform.GetChild(0).GetComponent<Text>().color = Color.white;
 		}
-		allCarButtons[num].GetComponent<Button>().interactable = false;
-		allCarButtons[num].transform.GetChild(0).GetComponent<Text>().color = selectedTextColor;
+		allCarButtons[carIndex].GetComponent<Button>().interactable = false;
+		allCarButtons[carIndex].transform.GetChild(0).GetComponent<Text>().color = selectedTextColor;
 	}
 
 	public void UpdateUpgradeButton()
@@ -1169,32 +1169,32 @@ public class BaseGarage : MonoBehaviour
 
 	public void DriveNow()
 	{
-		int chapter = 0;
+		int levelIndex = 0;
 		Debug.Log("DriveNow - Current car " + PlayerPrefs.GetString("CurrentCar"));
 		if (PlayerPrefs.GetString("CurrentCar") == "FireTruck")
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 0;
+					levelIndex = 0;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1202,26 +1202,26 @@ public class BaseGarage : MonoBehaviour
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 5;
+					levelIndex = 5;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1229,26 +1229,26 @@ public class BaseGarage : MonoBehaviour
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 10;
+					levelIndex = 10;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1256,26 +1256,26 @@ public class BaseGarage : MonoBehaviour
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 15;
+					levelIndex = 15;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1295,10 +1295,10 @@ public class BaseGarage : MonoBehaviour
 		return string.Empty;
 	}
 
-	private void CalculateLevelToPlay(int num)
+	private void CalculateLevelToPlay(int levelIndex)
 	{
-		chapterNum = (num / 20) + 1;
-		levelNum = (num % 20) + 1;
+		chapterNum = (levelIndex / 20) + 1;
+		levelNum = (levelIndex % 20) + 1;
 	}
 
 	public void ShowSpecialOpsUnlockPopup()
@@ -1327,17 +1327,17 @@ public class BaseGarage : MonoBehaviour
 		}
 	}
 
-	private void SelectChapter(int num)
+	private void SelectChapter(int chapter)
 	{
-		if (num == 1)
+		if (chapter == 1)
 		{
 			RALVENIXGameConstants.gameModePF = GameModePF.TRAINING;
 		}
-		else if (num == 2)
+		else if (chapter == 2)
 		{
 			RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
 		}
-		else if (num == 3)
+		else if (chapter == 3)
 		{
 			RALVENIXGameConstants.gameModePF = GameModePF.SPECIAL_OPS;
 		}
