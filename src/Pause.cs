@@ -36,14 +36,10 @@ public class Pause : MonoBehaviour
 
 	public static Pause pause;
 
-	public Pause()
-	{
-	}
-
 	private void Awake()
 	{
-		Pause.pause = this;
-		Pause.inPause = true;
+		pause = this;
+		inPause = true;
 		if (GameManager.gameManager.isFreeMode)
 		{
 			this.pausePanelFreeDrive.SetActive(true);
@@ -52,8 +48,8 @@ public class Pause : MonoBehaviour
 		{
 			this.pausePanel.SetActive(true);
 		}
-		RALVENIXGameConstants.tiltSensitivity = (int)PlayerPrefs.GetFloat(string.Concat("sensitivity", PlayerPrefs.GetString("CurrentCar")), 1f);
-		this.sensitivitySlider.GetComponent<Slider>().value = (float)RALVENIXGameConstants.tiltSensitivity;
+		RALVENIXGameConstants.tiltSensitivity = (int)PlayerPrefs.GetFloat("sensitivity" + PlayerPrefs.GetString("CurrentCar"), 1f);
+		this.sensitivitySlider.GetComponent<Slider>().value = RALVENIXGameConstants.tiltSensitivity;
 		this.sensitivityValueText.text = RALVENIXGameConstants.tiltSensitivity.ToString();
 		this.sfxSlider.value = RALVENIXGameConstants.sfx;
 		this.musicSlider.value = RALVENIXGameConstants.music;
@@ -64,7 +60,7 @@ public class Pause : MonoBehaviour
 	public void ChangeSensitivity()
 	{
 		RALVENIXGameConstants.tiltSensitivity = (int)this.sensitivitySlider.value;
-		PlayerPrefs.SetFloat(string.Concat("sensitivity", PlayerPrefs.GetString("CurrentCar")), (float)RALVENIXGameConstants.tiltSensitivity);
+		PlayerPrefs.SetFloat("sensitivity" + PlayerPrefs.GetString("CurrentCar"), RALVENIXGameConstants.tiltSensitivity);
 		PlayerPrefs.Save();
 		GAHelper.LogEvent("Tilt Sensitivity", "Tapped");
 		GAHelper.LogEvent("Sensitivity", "Tapped");
@@ -91,7 +87,7 @@ public class Pause : MonoBehaviour
 	{
 		this.pausePanel.SetActive(false);
 		this.reallyWantToQuitPanel.SetActive(true);
-		UnityEngine.MonoBehaviour.print("here");
+		print("here");
 		this.OnClickedLevelHome = true;
 	}
 
@@ -155,13 +151,11 @@ public class Pause : MonoBehaviour
 	{
 		if (RALVENIXGameConstants.gameModePF == GameModePF.MISSIONS)
 		{
-			object[] listNumber = new object[] { "Chapter 1 Replay Level ", GameManager.gameManager.thisLevelNumber };
-			GAHelper.LogEvent(string.Concat(listNumber), "Tapped");
+			GAHelper.LogEvent("Chapter 1 Replay Level " + GameManager.gameManager.thisLevelNumber, "Tapped");
 		}
 		else if (RALVENIXGameConstants.gameModePF == GameModePF.CHALLENGE)
 		{
-			string[] str = new string[] { "Chapter 2 Replay Level ", GameManager.gameManager.thisLevelNumber.ToString() };
-			GAHelper.LogEvent(string.Concat(str), "Tapped");
+			GAHelper.LogEvent("Chapter 2 Replay Level " + GameManager.gameManager.thisLevelNumber, "Tapped");
 		}
 		if (!GameManager.gameManager.isFreeMode)
 		{
@@ -179,16 +173,16 @@ public class Pause : MonoBehaviour
 		Time.timeScale = 1f;
 		UIManager.ui.onScreenUIPanel.SetActive(true);
 		SceneManager.UnloadScene("Pause");
-		Pause.inPause = false;
+		inPause = false;
 	}
 
 	public void UpdateMusic()
 	{
 		RALVENIXGameConstants.music = this.musicSlider.value;
 		ControlMusic[] controlMusicArray = UnityEngine.Object.FindObjectsOfType<ControlMusic>();
-		if ((int)controlMusicArray.Length > 0)
+		if (controlMusicArray.Length > 0)
 		{
-			for (int i = 0; i < (int)controlMusicArray.Length; i++)
+			for (int i = 0; i < controlMusicArray.Length; i++)
 			{
 				controlMusicArray[i].UpdateVolume();
 			}
@@ -200,9 +194,9 @@ public class Pause : MonoBehaviour
 	{
 		RALVENIXGameConstants.sfx = this.sfxSlider.value;
 		ControlSFX[] controlSFXArray = UnityEngine.Object.FindObjectsOfType<ControlSFX>();
-		if ((int)controlSFXArray.Length > 0)
+		if (controlSFXArray.Length > 0)
 		{
-			for (int i = 0; i < (int)controlSFXArray.Length; i++)
+			for (int i = 0; i < controlSFXArray.Length; i++)
 			{
 				controlSFXArray[i].UpdateVolume();
 			}
