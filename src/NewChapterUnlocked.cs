@@ -11,10 +11,6 @@ public class NewChapterUnlocked : MonoBehaviour
 
 	public Text coinsReqText;
 
-	public NewChapterUnlocked()
-	{
-	}
-
 	private void Start()
 	{
 		GAHelper.LogEvent("Chapter Unlock Popup - Shown", "Tapped");
@@ -23,24 +19,24 @@ public class NewChapterUnlocked : MonoBehaviour
 			RALVENIXGameConstants.missionsUnlockedBlip = true;
 			if (GameManager.gameManager.thisLevelNumber == 5)
 			{
-				PlayerPrefs.SetInt(string.Concat(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED, "Level_2_1"), 1);
+				PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_1", 1);
 			}
 			if (GameManager.gameManager.thisLevelNumber == 10)
 			{
-				PlayerPrefs.SetInt(string.Concat(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED, "Level_2_6"), 1);
+				PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_6", 1);
 			}
 			if (GameManager.gameManager.thisLevelNumber == 15)
 			{
-				PlayerPrefs.SetInt(string.Concat(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED, "Level_2_11"), 1);
+				PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_11", 1);
 			}
 			if (GameManager.gameManager.thisLevelNumber == 20)
 			{
-				PlayerPrefs.SetInt(string.Concat(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED, "Level_2_16"), 1);
+				PlayerPrefs.SetInt(RALVENIXGameConstants.KEY_ISLEVELUNLOCKED + "Level_2_16", 1);
 			}
 		}
 		if (this.coinsReqText != null)
 		{
-			this.coinsReqText.text = string.Concat("UNLOCK THIS MODE WITH ", RALVENIXGameConstants.UnlockChallenges_Coins.ToString(), " COINS.");
+			this.coinsReqText.text = "UNLOCK THIS MODE WITH " + RALVENIXGameConstants.UnlockChallenges_Coins.ToString() + " COINS.";
 		}
 		RALVENIXGameConstants.letsTakeMissions = true;
 	}
@@ -54,7 +50,7 @@ public class NewChapterUnlocked : MonoBehaviour
 		RALVENIXGameConstants.letsTakeMissions = false;
 		GAHelper.LogEvent("Chapter Unlock Popup - Later", "Tapped");
 		Time.timeScale = 1f;
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public void ViewNow()
@@ -66,28 +62,28 @@ public class NewChapterUnlocked : MonoBehaviour
 			Application.LoadLevelAdditive("Loading");
 			RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
 			RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
-			base.StartCoroutine("StartSceneCo", "Level_2_1");
+			StartCoroutine("StartSceneCo", "Level_2_1");
 		}
 		else if (RALVENIXGameConstants.gameModePF == GameModePF.MISSIONS && GameManager.gameManager.thisLevelNumber == 10)
 		{
 			Application.LoadLevelAdditive("Loading");
 			RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
 			RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
-			base.StartCoroutine("StartSceneCo", "Level_2_6");
+			StartCoroutine("StartSceneCo", "Level_2_6");
 		}
 		else if (RALVENIXGameConstants.gameModePF == GameModePF.MISSIONS && GameManager.gameManager.thisLevelNumber == 15)
 		{
 			Application.LoadLevelAdditive("Loading");
 			RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
 			RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
-			base.StartCoroutine("StartSceneCo", "Level_2_11");
+			StartCoroutine("StartSceneCo", "Level_2_11");
 		}
 		else if (RALVENIXGameConstants.gameModePF == GameModePF.MISSIONS && GameManager.gameManager.thisLevelNumber == 20)
 		{
 			Application.LoadLevelAdditive("Loading");
 			RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
 			RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
-			base.StartCoroutine("StartSceneCo", "Level_2_16");
+			StartCoroutine("StartSceneCo", "Level_2_16");
 		}
 	}
 
@@ -104,16 +100,15 @@ public class NewChapterUnlocked : MonoBehaviour
 			SceneManager.LoadScene("roadsigns_dusk");
 		}
 		SceneManager.LoadScene(levelno, LoadSceneMode.Additive);
-		yield break;
 	}
 
 	public void UnlockNow()
 	{
 		P31Prefs.setInt(RALVENIXGameConstants.KEY_COINBALANCE, ScoreManager.GetCoinBalance() - RALVENIXGameConstants.UnlockChallenges_Coins);
-		RALVENIXGameConstants.TotalCreditsUsed = RALVENIXGameConstants.TotalCreditsUsed + RALVENIXGameConstants.UnlockChallenges_Coins;
-		GAHelper.LogEvent("Total Credits Used ", "Coins", RALVENIXGameConstants.TotalCreditsUsed.ToString(), (long)1);
-		GAHelper.LogEvent("Unlock SO ", RALVENIXGameConstants.LastUnlockedLevel, RALVENIXGameConstants.UnlockChallenges_Coins.ToString(), (long)1);
-		Prime31.P31Prefs.setBool("IsChallengeUnlocked", true);
+		RALVENIXGameConstants.TotalCreditsUsed += RALVENIXGameConstants.UnlockChallenges_Coins;
+		GAHelper.LogEvent("Total Credits Used ", "Coins", RALVENIXGameConstants.TotalCreditsUsed.ToString(), 1);
+		GAHelper.LogEvent("Unlock SO ", RALVENIXGameConstants.LastUnlockedLevel, RALVENIXGameConstants.UnlockChallenges_Coins.ToString(), 1);
+		P31Prefs.setBool("IsChallengeUnlocked", true);
 		PlayerPrefs.Save();
 		RALVENIXGameConstants.gameModePF = GameModePF.SPECIAL_OPS;
 		SceneManager.LoadScene("LevelSelect_SpecialOps");
