@@ -2,23 +2,19 @@ using UnityEngine;
 
 public class PurchaseButtons : MonoBehaviour
 {
-	public PurchaseButtons.allPurchasableCars myType;
+	public allPurchasableCars myType;
 
 	public bool isRateUsButton;
 
-	public PurchaseButtons()
-	{
-	}
-
 	private void OnEnable()
 	{
-		if (this.myType == PurchaseButtons.allPurchasableCars.pinkLambo)
+		if (this.myType == allPurchasableCars.pinkLambo)
 		{
-			UnityEngine.MonoBehaviour.print(string.Concat("lambo rate status ", GameConstants.dynamic_rateus));
+			print("lambo rate status " + GameConstants.dynamic_rateus);
 			if (GameConstants.dynamic_rateus)
 			{
-				UnityEngine.MonoBehaviour.print("there");
-				base.gameObject.SetActive(false);
+				print("there");
+				gameObject.SetActive(false);
 			}
 		}
 	}
