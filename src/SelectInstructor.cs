@@ -24,20 +24,20 @@ public class SelectInstructor : MonoBehaviour {
 	/// </summary>
 	void UpdateCharacterInfo()
 	{
-		int chosenCarIndex=-1;
+		int chosenCharacterIndex=-1;
 		switch (RALVENIXGameConstants.CurrentlyChosenCharacter) {
-		case "Katie":	chosenCarIndex=0;
+		case "Katie":	chosenCharacterIndex=0;
 			break;
-		case "Owen":   chosenCarIndex=1;
+		case "Owen":   chosenCharacterIndex=1;
 			break;
-		case "Beckie":   chosenCarIndex=2;
+		case "Beckie":   chosenCharacterIndex=2;
 			break;
-		case "Lucas":   chosenCarIndex=3;
+		case "Lucas":   chosenCharacterIndex=3;
 			break;
 		}
 		
 		for (int i = 0; i < Chosen_CharacterTick.Length; i++) {
-			if(i==chosenCarIndex)
+			if(i==chosenCharacterIndex)
 				Chosen_CharacterTick[i].SetActive(true);
 			else
 				Chosen_CharacterTick[i].SetActive(false);
