@@ -11,7 +11,7 @@ public class Profile : MonoBehaviour
 {
 	public static Profile profile;
 
-	private float timeSinceGameStarted = 0;
+	private float secondsSinceDistanceUpdate = 0;
 
 	// Use this for initialization
 	void Awake()
@@ -52,7 +52,7 @@ public class Profile : MonoBehaviour
 		}
 
 		// Seconds built up since the last UpdateDistance call, which resets it.
-		timeSinceGameStarted += Time.deltaTime;
+		secondsSinceDistanceUpdate += Time.deltaTime;
 	}
 
 	// public properties
@@ -71,8 +71,8 @@ public class Profile : MonoBehaviour
         // Adds the counter's whole seconds, truncated, to the stored distance, then resets the
         // counter so the same time is not added twice. An accumulated 12.7 adds 12 and drops the
         // 0.7.
-        DistanceTravelled = DistanceTravelled + (int)timeSinceGameStarted;
-		timeSinceGameStarted = 0;
+        DistanceTravelled = DistanceTravelled + (int)secondsSinceDistanceUpdate;
+		secondsSinceDistanceUpdate = 0;
     }
 
     public static int DistanceTravelled
