@@ -201,8 +201,8 @@ public class LevelDataManager : MonoBehaviour
         }
         else
         {
-            int randomnum = Random.Range(0, 2);
-            if (randomnum == 0)
+            int randomScenario = Random.Range(0, 2);
+            if (randomScenario == 0)
             {
                 StartCoroutine(StartLevelDelayed(level, "roadsigns"));
             }
@@ -213,10 +213,10 @@ public class LevelDataManager : MonoBehaviour
         }
     }
 
-    IEnumerator StartLevelDelayed(int level,string _scenarios)
+    IEnumerator StartLevelDelayed(int level,string scenario)
     {
         yield return new WaitForSeconds(0.01f);
-        Application.LoadLevel(_scenarios);
+        Application.LoadLevel(scenario);
         Application.LoadLevelAdditive(level);
     }
 }

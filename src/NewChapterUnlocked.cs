@@ -89,9 +89,9 @@ public class NewChapterUnlocked : MonoBehaviour
 
 	private IEnumerator StartSceneCo(string levelno)
 	{
-		int tempRandomLevel = UnityEngine.Random.Range(0, 2);
+		int randomScenario = UnityEngine.Random.Range(0, 2);
 		yield return new WaitForSecondsRealtime(0.1f);
-		if (tempRandomLevel == 0)
+		if (randomScenario == 0)
 		{
 			SceneManager.LoadScene("roadsigns");
 		}
