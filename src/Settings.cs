@@ -447,7 +447,6 @@ public class Settings : MonoBehaviour
 	public void MoreGames ()
 	{ 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -467,7 +466,6 @@ public class Settings : MonoBehaviour
 				PlayGameServices.showAchievements ();
 			}
 		} else {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 		}
 	}
@@ -535,7 +533,6 @@ public class Settings : MonoBehaviour
 	{ 
 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -548,7 +545,6 @@ public class Settings : MonoBehaviour
 	public void OnTwitter ()
 	{ 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -565,7 +561,6 @@ public class Settings : MonoBehaviour
 	public void ShowEmailComposer ()
 	{ 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -588,7 +583,6 @@ public class Settings : MonoBehaviour
 
 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
