@@ -64,7 +64,7 @@ public class ProfileUI : MonoBehaviour {
 
         // Progress is the raw count of unlocked levels, used directly as a percentage and as
         // fillAmount over 100. For example, 30 unlocked levels give a 0.3 fill and "30%".
-        int iGameProgress = ((iCityDrivingLevelCount + iChallengeLevelCount));
+        int iGameProgress = iCityDrivingLevelCount + iChallengeLevelCount;
 
         GameProgress.fillAmount = iGameProgress / 100f;
         GameProgressPercentage.text = iGameProgress.ToString() + "%";

@@ -212,7 +212,7 @@ public class Settings : MonoBehaviour
 	{
 		if(GameManager.gameManager!=null)
 		{
-			if((GameManager.gameManager.currentGameState == GameManager.AllGameStates.OTHER))
+			if(GameManager.gameManager.currentGameState == GameManager.AllGameStates.OTHER)
 			{
 				print("from here");
 				UIManager.ui.levelEndPanel.SetActive(true);
@@ -482,7 +482,7 @@ public class Settings : MonoBehaviour
 	public void ChangeSensitivity () 
 	{
 		RALVENIXGameConstants.tiltSensitivity = (int)tiltSensitivitySlider.value;
-		PlayerPrefs.SetFloat( "sensitivity"+PlayerPrefs.GetString("CurrentCar"), (float)RALVENIXGameConstants.tiltSensitivity);
+		PlayerPrefs.SetFloat( "sensitivity"+PlayerPrefs.GetString("CurrentCar"), RALVENIXGameConstants.tiltSensitivity);
 
 		PlayerPrefs.Save();
 		GAHelper.LogEvent ("Tilt Sensitivity", "Tapped");
