@@ -88,25 +88,25 @@ public class CarAndLevelUnlockManager : MonoBehaviour {
 
     public int GetNextLowerStars(int curStars)
     {
-        int val = 0;
+        int lowerStars = 0;
 
         // Returns the largest entry not above curStars, or 0 if there is none; with entries 0, 5
         // and 10 and curStars 7, the result is 5.
         for (int i = 0; i < carStars.Length; i++)
         {
             if(carStars[i] <= curStars)
-            if(val <= carStars[i])
+            if(lowerStars <= carStars[i])
             {
-                val = carStars[i];
+                lowerStars = carStars[i];
             }
         }
 
-        return val;
+        return lowerStars;
     }
 
     public int GetNextHigherStars(int curStars)
     {
-        int val = 10000;
+        int higherStars = 10000;
         
         // Returns the smallest entry above curStars, or 10000 when there is none; with entries 0,
         // 5 and 10 and curStars 7, the result is 10.
@@ -114,13 +114,13 @@ public class CarAndLevelUnlockManager : MonoBehaviour {
         {
             if(carStars[i] != curStars)
             if (carStars[i] > curStars)
-                 if (carStars[i] < val)
+                 if (carStars[i] < higherStars)
                      {
-                         val = carStars[i];
+                         higherStars = carStars[i];
                      }
         }
 
-        return val;
+        return higherStars;
     }
 
     public int GetLatestUnlockedCar2()
