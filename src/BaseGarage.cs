@@ -93,7 +93,7 @@ public class BaseGarage : MonoBehaviour
 	[HideInInspector]
 	public GameObject CurrentVisibleCar;
 
-	private Vector3 IAPButtonPosition = (Vector3)new Vector2(0f, -142.9f);
+	private Vector3 IAPButtonPosition = new Vector3(0f, -142.9f);
 
 	private Vector3 CoinButtonPosition = new Vector3(0f, -75.4f);
 
@@ -436,7 +436,7 @@ public class BaseGarage : MonoBehaviour
 			IAPButton.gameObject.SetActive(value: true);
 			SelectCurrentCar.gameObject.SetActive(value: false);
 			CoinButtonText.text = LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString();
-			if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
+			if (UnityEngine.Object.FindObjectOfType<Cars>())
 			{
 				string key2 = UnityEngine.Object.FindObjectOfType<Cars>().carName + "_IAP";
 				IAPButtonText.text = PlayerPrefs.GetString(key2, G2WIAPHelper.DynamicPrices[RALVENIXGameConstants.Last_Current_Index + 3]);
@@ -505,17 +505,17 @@ public class BaseGarage : MonoBehaviour
 		}
 	}
 
-	public void SelectCar(int num)
+	public void SelectCar(int carIndex)
 	{
-		RALVENIXGameConstants.Last_Current_Index = num - 1;
+		RALVENIXGameConstants.Last_Current_Index = carIndex - 1;
 		_Next();
 		for (int i = 0; i < allCarButtons.Length; i++)
 		{
 			allCarButtons[i].interactable = true;
 			allCarButtons[i].transform.GetChild(0).GetComponent<Text>().color = Color.white;
 		}
-		allCarButtons[num].GetComponent<Button>().interactable = false;
-		allCarButtons[num].transform.GetChild(0).GetComponent<Text>().color = selectedTextColor;
+		allCarButtons[carIndex].GetComponent<Button>().interactable = false;
+		allCarButtons[carIndex].transform.GetChild(0).GetComponent<Text>().color = selectedTextColor;
 	}
 
 	public void UpdateUpgradeButton()
@@ -773,10 +773,7 @@ public class BaseGarage : MonoBehaviour
 			P31Prefs.setBool("CarIsUnlock_" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName, val: true);
 			PlayerPrefs.Save();
 			coinBalance.text = ScoreManager.GetCoinBalance().ToString();
-			string idOfEvent = "Unlock Car " + RALVENIXGameConstants.Last_Current_Index;
-			string nameOfLevel = RALVENIXGameConstants.LastUnlockedLevel;
-			_CarProperties obj = LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index];
-			GAHelper.LogEvent(idOfEvent, nameOfLevel, obj.CoinValue.ToString(), 1L);
+			GAHelper.LogEvent("Unlock Car " + RALVENIXGameConstants.Last_Current_Index, RALVENIXGameConstants.LastUnlockedLevel, LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1L);
 			UnlockTrainingLevelsOnCarPurchase();
 			if (CurrentVisibleCar.GetComponent<Cars>().thisVehicle == RALVENIXGameConstants.AllVehicleTypes.AMBULANCE)
 			{
@@ -868,34 +865,34 @@ public class BaseGarage : MonoBehaviour
 		}
 		else if (ColorSlider.value > 1f && ColorSlider.value <= 2f)
 		{
-			float num = (ColorSlider.value - 1f) / 1f;
-			ColorFromSlider.g = 1f - num;
-			ColorFromSlider.b = num;
+			float fraction = ColorSlider.value - 1f;
+			ColorFromSlider.g = 1f - fraction;
+			ColorFromSlider.b = fraction;
 			ColorFromSlider.r = 0f;
 			SliderColorApplication(ColorFromSlider);
 		}
 		else if (ColorSlider.value > 2f && ColorSlider.value <= 3f)
 		{
-			float num2 = (ColorSlider.value - 2f) / 1f;
+			float fraction = ColorSlider.value - 2f;
 			ColorFromSlider.g = 0f;
-			ColorFromSlider.b = 1f - num2;
-			ColorFromSlider.r = num2;
+			ColorFromSlider.b = 1f - fraction;
+			ColorFromSlider.r = fraction;
 			SliderColorApplication(ColorFromSlider);
 		}
 		else if (ColorSlider.value > 3f && ColorSlider.value <= 4f)
 		{
-			float num3 = (ColorSlider.value - 3f) / 1f;
+			float fraction = ColorSlider.value - 3f;
 			ColorFromSlider.g = 0f;
 			ColorFromSlider.b = 0f;
-			ColorFromSlider.r = 1f - num3;
+			ColorFromSlider.r = 1f - fraction;
 			SliderColorApplication(ColorFromSlider);
 		}
 		else if (ColorSlider.value > 4f)
 		{
-			float num4 = (ColorSlider.value - 4f) / 1f;
-			ColorFromSlider.g = num4;
-			ColorFromSlider.b = num4;
-			ColorFromSlider.r = num4;
+			float fraction = ColorSlider.value - 4f;
+			ColorFromSlider.g = fraction;
+			ColorFromSlider.b = fraction;
+			ColorFromSlider.r = fraction;
 			SliderColorApplication(ColorFromSlider);
 		}
 		PlayerPrefs.SetFloat(LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName + "ColoSliderVal", ColorSlider.value);
@@ -913,34 +910,34 @@ public class BaseGarage : MonoBehaviour
 		}
 		else if (DemoSlider.value > 1f && DemoSlider.value <= 2f)
 		{
-			float num = (DemoSlider.value - 1f) / 1f;
-			DemoColorFromSlider.g = 1f - num;
-			DemoColorFromSlider.b = num;
+			float fraction = DemoSlider.value - 1f;
+			DemoColorFromSlider.g = 1f - fraction;
+			DemoColorFromSlider.b = fraction;
 			DemoColorFromSlider.r = 0f;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 		else if (DemoSlider.value > 2f && DemoSlider.value <= 3f)
 		{
-			float num2 = (DemoSlider.value - 2f) / 1f;
+			float fraction = DemoSlider.value - 2f;
 			DemoColorFromSlider.g = 0f;
-			DemoColorFromSlider.b = 1f - num2;
-			DemoColorFromSlider.r = num2;
+			DemoColorFromSlider.b = 1f - fraction;
+			DemoColorFromSlider.r = fraction;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 		else if (DemoSlider.value > 3f && DemoSlider.value <= 4f)
 		{
-			float num3 = (DemoSlider.value - 3f) / 1f;
+			float fraction = DemoSlider.value - 3f;
 			DemoColorFromSlider.g = 0f;
 			DemoColorFromSlider.b = 0f;
-			DemoColorFromSlider.r = 1f - num3;
+			DemoColorFromSlider.r = 1f - fraction;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 		else if (DemoSlider.value > 4f)
 		{
-			float num4 = (DemoSlider.value - 4f) / 1f;
-			DemoColorFromSlider.g = num4;
-			DemoColorFromSlider.b = num4;
-			DemoColorFromSlider.r = num4;
+			float fraction = DemoSlider.value - 4f;
+			DemoColorFromSlider.g = fraction;
+			DemoColorFromSlider.b = fraction;
+			DemoColorFromSlider.r = fraction;
 			Demo_SliderColorApplication(DemoColorFromSlider);
 		}
 	}
@@ -974,7 +971,7 @@ public class BaseGarage : MonoBehaviour
 
 	public void SliderColorApplication(Color SliderVal)
 	{
-		if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
+		if (UnityEngine.Object.FindObjectOfType<Cars>())
 		{
 			UnityEngine.Object.FindObjectOfType<Cars>().myMaterials[4].color = SliderVal;
 			UnityEngine.Object.FindObjectOfType<Cars>().SwitchColor(4);
@@ -991,7 +988,7 @@ public class BaseGarage : MonoBehaviour
 	public void Demo_SliderColorApplication(Color DemoSliderVal)
 	{
 		DemoSliderVal = DemoColorFromSlider;
-		if ((bool)UnityEngine.Object.FindObjectOfType<Cars>())
+		if (UnityEngine.Object.FindObjectOfType<Cars>())
 		{
 			UnityEngine.Object.FindObjectOfType<Cars>().myMaterials[4].color = DemoSliderVal;
 			UnityEngine.Object.FindObjectOfType<Cars>().SwitchColor(4);
@@ -1172,32 +1169,32 @@ public class BaseGarage : MonoBehaviour
 
 	public void DriveNow()
 	{
-		int chapter = 0;
+		int levelIndex = 0;
 		Debug.Log("DriveNow - Current car " + PlayerPrefs.GetString("CurrentCar"));
 		if (PlayerPrefs.GetString("CurrentCar") == "FireTruck")
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Fire");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 0;
+					levelIndex = 0;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1205,26 +1202,26 @@ public class BaseGarage : MonoBehaviour
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Amb");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 5;
+					levelIndex = 5;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1232,26 +1229,26 @@ public class BaseGarage : MonoBehaviour
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Police");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 10;
+					levelIndex = 10;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1259,26 +1256,26 @@ public class BaseGarage : MonoBehaviour
 		{
 			if (!GarageDriveManager.AllLevelsUnlocked)
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat" && !x.isLevelCompleted);
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat" && !x.isLevelCompleted);
 			}
 			else
 			{
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat");
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => x.carType == "Swat");
 			}
-			if (chapter >= 40 || chapter < 0)
+			if (levelIndex >= 40 || levelIndex < 0)
 			{
 				if (!P31Prefs.getBool("IsChallengeUnlocked"))
 				{
 					ShowSpecialOpsUnlockPopup();
 					return;
 				}
-				chapter = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
-				if (chapter == 59 || chapter < 0)
+				levelIndex = GarageDriveManager.instance.levels.FindIndex((GarageDriveManager.LevelData x) => !x.isLevelCompleted && x.levelMode == "SpecialOps");
+				if (levelIndex == 59 || levelIndex < 0)
 				{
-					chapter = 15;
+					levelIndex = 15;
 				}
 			}
-			CalculateLevelToPlay(chapter);
+			CalculateLevelToPlay(levelIndex);
 			SelectChapter(chapterNum);
 			LevelDataManager.instance.LoadNextLevel(levelNum);
 		}
@@ -1298,10 +1295,10 @@ public class BaseGarage : MonoBehaviour
 		return string.Empty;
 	}
 
-	private void CalculateLevelToPlay(int num)
+	private void CalculateLevelToPlay(int levelIndex)
 	{
-		chapterNum = (num / 20) + 1;
-		levelNum = (num % 20) + 1;
+		chapterNum = (levelIndex / 20) + 1;
+		levelNum = (levelIndex % 20) + 1;
 	}
 
 	public void ShowSpecialOpsUnlockPopup()
@@ -1330,17 +1327,17 @@ public class BaseGarage : MonoBehaviour
 		}
 	}
 
-	private void SelectChapter(int num)
+	private void SelectChapter(int chapter)
 	{
-		if (num == 1)
+		if (chapter == 1)
 		{
 			RALVENIXGameConstants.gameModePF = GameModePF.TRAINING;
 		}
-		else if (num == 2)
+		else if (chapter == 2)
 		{
 			RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
 		}
-		else if (num == 3)
+		else if (chapter == 3)
 		{
 			RALVENIXGameConstants.gameModePF = GameModePF.SPECIAL_OPS;
 		}

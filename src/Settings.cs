@@ -212,7 +212,7 @@ public class Settings : MonoBehaviour
 	{
 		if(GameManager.gameManager!=null)
 		{
-			if((GameManager.gameManager.currentGameState == GameManager.AllGameStates.OTHER))
+			if(GameManager.gameManager.currentGameState == GameManager.AllGameStates.OTHER)
 			{
 				print("from here");
 				UIManager.ui.levelEndPanel.SetActive(true);
@@ -447,7 +447,6 @@ public class Settings : MonoBehaviour
 	public void MoreGames ()
 	{ 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -467,7 +466,6 @@ public class Settings : MonoBehaviour
 				PlayGameServices.showAchievements ();
 			}
 		} else {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 		}
 	}
@@ -484,7 +482,7 @@ public class Settings : MonoBehaviour
 	public void ChangeSensitivity () 
 	{
 		RALVENIXGameConstants.tiltSensitivity = (int)tiltSensitivitySlider.value;
-		PlayerPrefs.SetFloat( "sensitivity"+PlayerPrefs.GetString("CurrentCar"), (float)RALVENIXGameConstants.tiltSensitivity);
+		PlayerPrefs.SetFloat( "sensitivity"+PlayerPrefs.GetString("CurrentCar"), RALVENIXGameConstants.tiltSensitivity);
 
 		PlayerPrefs.Save();
 		GAHelper.LogEvent ("Tilt Sensitivity", "Tapped");
@@ -535,7 +533,6 @@ public class Settings : MonoBehaviour
 	{ 
 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -548,7 +545,6 @@ public class Settings : MonoBehaviour
 	public void OnTwitter ()
 	{ 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -565,7 +561,6 @@ public class Settings : MonoBehaviour
 	public void ShowEmailComposer ()
 	{ 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
@@ -588,7 +583,6 @@ public class Settings : MonoBehaviour
 
 
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			string[] buttons = new string[]{ "OK" };
 			EtceteraAndroid.showAlert ("NO INTERNET CONNECTION.", "YOU ARE NOT CONNECTED TO INTERNET. TRY AGAIN LATER.", "OK");
 			return;
 		}
