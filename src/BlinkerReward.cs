@@ -24,10 +24,6 @@ public class BlinkerReward : MonoBehaviour
 		}
 	}
 
-	public BlinkerReward()
-	{
-	}
-
 	private void OnTriggerEnter(Collider col)
 	{
 		if (this.myCar == null && col.gameObject.tag == "Car")

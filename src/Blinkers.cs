@@ -11,10 +11,6 @@ public class Blinkers : MonoBehaviour
 
 	public GameObject myChild;
 
-	public Blinkers()
-	{
-	}
-
 	public void StartBlinker()
 	{
 		GAHelper.LogEvent("Indicators", "Tapped");

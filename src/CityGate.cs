@@ -29,10 +29,6 @@ public class CityGate : MonoBehaviour
 
 	public string commonSceneName;
 
-	public CityGate()
-	{
-	}
-
 	private void LoadCity()
 	{
 		if (this.GetLoadedSceneByName(this.levelToUnload) && this.levelToUnload != string.Empty)

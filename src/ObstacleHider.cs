@@ -2,7 +2,4 @@ using UnityEngine;
 
 public class ObstacleHider : MonoBehaviour
 {
-	public ObstacleHider()
-	{
-	}
 }

@@ -24,10 +24,6 @@ public class Orbit : MonoBehaviour
 
 	private float curDist;
 
-	public Orbit()
-	{
-	}
-
 	private void Start()
 	{
 		Vector3 angles = transform.eulerAngles;

@@ -6,10 +6,6 @@ public class PaletteMananger : MonoBehaviour
 
 	public static PaletteMananger palette;
 
-	public PaletteMananger()
-	{
-	}
-
 	private void Awake()
 	{
 		PaletteMananger.palette = this;

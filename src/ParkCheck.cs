@@ -16,10 +16,6 @@ public class ParkCheck : MonoBehaviour
 		ParkCheck.count = 0;
 	}
 
-	public ParkCheck()
-	{
-	}
-
 	private IEnumerator _AIWon()
 	{
 		yield return new WaitForSeconds(1.8f);

@@ -7,10 +7,6 @@ public class ParkedCarsContainer : MonoBehaviour
 
 	public static ParkedCarsContainer instance;
 
-	public ParkedCarsContainer()
-	{
-	}
-
 	private void Awake()
 	{
 		if (ParkedCarsContainer.instance == null)

@@ -7,10 +7,6 @@ public class RandomizeCars : MonoBehaviour
 
 	public Transform ground;
 
-	public RandomizeCars()
-	{
-	}
-
 	private void Start()
 	{
 		int randomInt = UnityEngine.Random.Range(0, 4);
